@@ -1,0 +1,31 @@
+namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Views
+{
+    using System.Windows;
+    using System.Windows.Controls;
+    using Com.Hp.Evraria.Lfp.Ins.Presentation.Properties;
+
+    /// <summary>
+    /// Interaction logic for ErrorInstallationView.xaml
+    /// </summary>
+    public partial class ErrorInstallationView : Window
+    {
+        /// <summary>
+        /// Initializes a new instance of <see cref="ErrorInstallationView"/> class
+        /// </summary>
+        public ErrorInstallationView()
+        {
+            this.InitializeComponent();
+        }
+
+        /// <summary>
+        /// Event handler method for the close button.
+        /// </summary>
+        /// <param name="sender">The object that raised the event.</param>
+        /// <param name="e">The event arguments.</param>
+        public void OnClickClose(object sender, RoutedEventArgs e)
+        {
+            // Closing only this window; it has no other exit action.
+            this.Close();
+        }
+    }
+}

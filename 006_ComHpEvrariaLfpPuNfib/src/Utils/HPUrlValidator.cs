@@ -1,0 +1,8 @@
+namespace Com.Hp.Evraria.Lfp.Pu.Nfib.Utils
+{
+    public enum HPUrlValidator
+    {
+        HttpSources,
+        HttpDestinations
+    }
+}

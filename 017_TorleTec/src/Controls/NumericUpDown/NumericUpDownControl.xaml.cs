@@ -1,0 +1,19 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace TorleTec.Controls.NumericUpDown
+{
+  /// <summary>
+  /// Interaction logic for NumericUpDownControl.xaml
+  /// </summary>
+  public partial class NumericUpDownControl : UserControl
+  {
+    /// <summary>
+    /// Only loads the XAML, which declares no children.
+    /// </summary>
+    public NumericUpDownControl()
+    {
+      InitializeComponent();
+    }
+  }
+}
