@@ -6,12 +6,12 @@ namespace TorleTec.Controls.NumericUpDown
   /// <summary>
   /// Interaction logic for NumericUpDownControl.xaml
   /// </summary>
-  public partial class NumericUpDownControl : UserControl
+  public partial class NumericUpDown : UserControl
   {
     /// <summary>
     /// Only loads the XAML, which declares no children.
     /// </summary>
-    public NumericUpDownControl()
+    public NumericUpDown()
     {
       InitializeComponent();
     }
