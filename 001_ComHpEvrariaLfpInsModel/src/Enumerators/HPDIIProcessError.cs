@@ -48,6 +48,30 @@ namespace Com.Hp.Evraria.Lfp.Ins.Model.Enumerators
         /// <summary>
         /// Error on uninstalling process
         /// </summary>
-        UninstallingError
+        UninstallingError,
+
+        // The presentation layer names the same outcomes in several ways; each name shares the
+        // value of the outcome it stands for.
+        OK = Success,
+        Ok = Success,
+        NONE = Success,
+        None = Success,
+        NoError = Success,
+        HasSuccess = Success,
+        Successful = Success,
+        ErrorGeneric = Error,
+        HasFail = Error,
+        ProcessUnsuccessful = Error,
+        FoundPrintersUnsuccessful = DiscoveringError,
+        PrinterCommunicationHasFailed = DiscoveringError,
+        PrinterNotFound = DiscoveringPrinterNotFound,
+        PrinterCommunicationHasNotFoundPrinter = DiscoveringPrinterNotFound,
+        ErrorInstallation = InstallingError,
+        ErrorOnInstallation = InstallingError,
+        WrongParameters = ErrorInParameters,
+        LaunchUninstallUnsuccessful = UninstallingError,
+        ErrorManagingRegisters = UninstallingError,
+        CancelByUser = 9,
+        EmptySupportedSKUsList = 10
     }
 }

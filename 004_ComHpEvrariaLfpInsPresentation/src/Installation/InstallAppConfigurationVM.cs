@@ -123,7 +123,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
 
             // Record lives under the current product's "Apps Installed" key; appName is the subkey
             // whose tree is deleted.
-            string pathAppInstalled = "SOFTWARE\\HP\\HP Large Format Installer\\Products\\" + AppSettings.ConfigManager.ConfigData.Product
+            string pathAppInstalled = "SOFTWARE\\HP\\HP Large Format Installer\\Products\\" + ConfigManager.ConfigData.Product
                                       + "\\Apps Installed";
             // A failed delete is only logged, never thrown, so callers cannot tell whether the
             // record was removed.
@@ -173,7 +173,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
 
             HPDIntegratedInstallerLogger.Logger.Info("InstallAppConfigurationVM:StartAppUninstallation() ---> Start uninstall apps process.");
 
-            string appsInstalledkeyPath = "SOFTWARE\\HP\\HP Large Format Installer\\Products\\" + AppSettings.ConfigManager.ConfigData.Product
+            string appsInstalledkeyPath = "SOFTWARE\\HP\\HP Large Format Installer\\Products\\" + ConfigManager.ConfigData.Product
                                           + "\\Apps Installed";
 
             try

@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using Com.Hp.Evraria.Lfp.Ins.Infrastructure.Application;
 using Com.Hp.Evraria.Lfp.Ins.Infrastructure.Services;
 using Com.Hp.Evraria.Lfp.Ins.Model.Enumerators;
-using Com.Hp.Evraria.Lfp.Ins.Model.HPDIIXmlDTO;
 using Com.Hp.Evraria.Lfp.Ins.Presentation.Enumerators;
 using Com.Hp.Evraria.Lfp.Ins.Presentation.Interfaces;
 using log4net;

@@ -7,6 +7,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
     using Infrastructure.Services;
     using Infrastructure.Utilities;
     using Presentation.Enumerators;
+    using Model.AppSettings;
     using HPDIIProcessError = Model.Enumerators.HPDIIProcessError;
 
     /// <summary>
@@ -40,7 +41,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
         /// <returns>The operation result</returns>
         public override Model.Enumerators.HPDIIProcessError RunInstall()
         {
-            var result = Model.Enumerators.HPDIIProcessError.ErrorGeneric;
+            var result = HPDIIProcessError.ErrorGeneric;
             
             // A cancelled component never runs StartDriversInstallation, so the result stays
             // ErrorGeneric even though the status reads ProcessCancelled.
@@ -63,7 +64,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
 
                 // Only Successful maps to Complete; every other result code, including
                 // ErrorInstallation, is shown as Error.
-                this.ProcessStatus = result == Model.Enumerators.HPDIIProcessError.Successful ? HPDIICheckProcessStatus.Complete : HPDIICheckProcessStatus.Error;
+                this.ProcessStatus = result == HPDIIProcessError.Successful ? HPDIICheckProcessStatus.Complete : HPDIICheckProcessStatus.Error;
 
                 this.WaitForSpecifiedTime(RetrayTimeDriverInstallingStatus);
             }
@@ -81,7 +82,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
         /// <returns>Uninstall process result</returns>
         public override Model.Enumerators.HPDIIProcessError RunUninstall()
         {
-            var result = Model.Enumerators.HPDIIProcessError.ErrorGeneric;
+            var result = HPDIIProcessError.ErrorGeneric;
 
             if (this.IsCancelled)
             {
@@ -98,7 +99,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
 
                 result = this.StartDriversUninstallation();
 
-                this.ProcessStatus = result == Model.Enumerators.HPDIIProcessError.Successful ? HPDIICheckProcessStatus.Complete : HPDIICheckProcessStatus.Error;
+                this.ProcessStatus = result == HPDIIProcessError.Successful ? HPDIICheckProcessStatus.Complete : HPDIICheckProcessStatus.Error;
 
             // Waiting for uninstalling driver
             this.WaitForSpecifiedTime(RetrayTimeDriverUninstallingStatus);
@@ -114,7 +115,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
         /// <returns>Uninstall process result.</returns>
         public override Model.Enumerators.HPDIIProcessError RunUpgrade()
         {
-            var result = Model.Enumerators.HPDIIProcessError.ErrorGeneric;
+            var result = HPDIIProcessError.ErrorGeneric;
 
             // Unlike install and uninstall, upgrade never checks IsCancelled, so it always runs
             // once called.
@@ -122,7 +123,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
             this.LaunchInstallationProcessEvent();
             this.WaitForSpecifiedTime(RetrayTimeDriverInstallingStatus);
             result = this.StartDriversUpgrade();
-            this.ProcessStatus = result == Model.Enumerators.HPDIIProcessError.Successful ? HPDIICheckProcessStatus.Complete : HPDIICheckProcessStatus.Error;
+            this.ProcessStatus = result == HPDIIProcessError.Successful ? HPDIICheckProcessStatus.Complete : HPDIICheckProcessStatus.Error;
             // Here the final event is raised before the closing wait, while install and uninstall
             // wait first and then raise it.
             this.LaunchInstallationProcessEvent();
@@ -140,7 +141,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
             var bolResult = false;
             // Must match the key path built in StartDriversUninstallation, otherwise the entry
             // removed here is not the one that was enumerated.
-            var queuesKeyPath = @"SOFTWARE\HP\HP Large Format Installer\Products\" + Model.AppSettings.ConfigManager.ConfigData.Product + @"\Queues Installed";
+            var queuesKeyPath = @"SOFTWARE\HP\HP Large Format Installer\Products\" + ConfigManager.ConfigData.Product + @"\Queues Installed";
             // Deletes the subkey named by the queue name, so this only clears the record if its
             // subkey was named after the queue it stores.
             bolResult = HPDesignjetModifyRegistry.DeleteKeyTreeRegister(queuename, queuesKeyPath, HPDesignjetTypeOfRegistryBase.HKLM32);
@@ -246,7 +247,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
             HPDIntegratedInstallerLogger.Logger.Info("InstallDriverConfigurationVM:StartDriversUninstallation() ---> Start uninstall drivers process.");
 
             var printerQueueMgr = new PrinterQueueManager();
-            var queuesKeyPath = @"SOFTWARE\HP\HP Large Format Installer\Products\" + Model.AppSettings.ConfigManager.ConfigData.Product + @"\Queues Installed";
+            var queuesKeyPath = @"SOFTWARE\HP\HP Large Format Installer\Products\" + ConfigManager.ConfigData.Product + @"\Queues Installed";
 
             try
             {
@@ -356,7 +357,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
             HPDIntegratedInstallerLogger.Logger.Info("InstallDriverConfigurationVM:StartDriversUpgrade() ---> Start uninstall drivers process.");
 
             var printerQueueMgr = new PrinterQueueManager();
-            var queuesKeyPath = @"SOFTWARE\HP\HP Large Format Installer\Products\" + Model.AppSettings.ConfigManager.ConfigData.Product + @"\Queues Installed";
+            var queuesKeyPath = @"SOFTWARE\HP\HP Large Format Installer\Products\" + ConfigManager.ConfigData.Product + @"\Queues Installed";
 
             try
             {

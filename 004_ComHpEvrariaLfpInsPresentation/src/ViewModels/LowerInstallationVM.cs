@@ -10,7 +10,6 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels
     using Com.Hp.Evraria.Lfp.Ins.Model.AppSettings;
     using Com.Hp.Evraria.Lfp.Ins.Presentation.Enumerators;
     using Com.Hp.Evraria.Lfp.Ins.Presentation.Interfaces;
-    using Com.Hp.Evraria.Lfp.Ins.Presentation.UserControls;
     
     using Microsoft.Win32;
 
@@ -134,13 +133,13 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels
 
             // NEW as of 25/03/2014     
             const string ProductKeyPath = "SOFTWARE\\IXVEVO\\IXVEVO Large Format Installer\\Products";
-            string product = AppSettings.ConfigManager.ConfigData.Product;
+            string product = ConfigManager.ConfigData.Product;
             // The product from the settings is appended under the Products key, e.g. Products\X
             // for product X.
             string productFullPath = ProductKeyPath + "\\" + product;
 
             // For the case the function is made for XML Spooler
-            string version = AppSettings.ConfigManager.ConfigData.Version;
+            string version = ConfigManager.ConfigData.Version;
 
             // This version doesn't have the specific version number instead include 0
             string installerVersion = HPDesignjetModifyRegistry.ReadRegisterEntry(

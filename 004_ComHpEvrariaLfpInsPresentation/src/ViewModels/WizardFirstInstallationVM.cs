@@ -17,7 +17,6 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels
     using Com.Hp.Evraria.Lfp.Ins.Presentation.Enumerators;
     using Com.Hp.Evraria.Lfp.Ins.Presentation.Installation;
     using Com.Hp.Evraria.Lfp.Ins.Presentation.Interfaces;
-    using Com.Hp.Evraria.Lfp.Ins.Presentation.Properties;
 
     /// <summary>
     /// Class WizardFirstInstallationVM
@@ -67,7 +66,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels
         {
             // Read on every access, so the finish page follows the configuration as currently
             // loaded rather than a value cached at construction.
-            get { return AppSettings.ConfigManager.ConfigData.PublicityConfiguration.IsActivated; }
+            get { return ConfigManager.ConfigData.PublicityConfiguration.IsActivated; }
         }
 
         /// <summary>
@@ -78,7 +77,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels
             // Each publicity label is looked up by its fixed position in RefPublicityStrings;
             // positions 0 to 4 map to the five labels below, so reordering that list in
             // configuration swaps the texts on screen.
-            get { return GetDescriptionByField(AppSettings.ConfigManager.ConfigData.PublicityConfiguration.RefPublicityStrings, 0); }
+            get { return GetDescriptionByField(ConfigManager.ConfigData.PublicityConfiguration.RefPublicityStrings, 0); }
         }
 
         /// <summary>
@@ -86,7 +85,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels
         /// </summary>
         public static string SendToPrintDynamicLiteral
         {
-            get { return GetDescriptionByField(AppSettings.ConfigManager.ConfigData.PublicityConfiguration.RefPublicityStrings, 1); }
+            get { return GetDescriptionByField(ConfigManager.ConfigData.PublicityConfiguration.RefPublicityStrings, 1); }
         }
 
         /// <summary>
@@ -94,7 +93,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels
         /// </summary>
         public static string DragAndPrintDynamicLiteral
         {
-            get { return GetDescriptionByField(AppSettings.ConfigManager.ConfigData.PublicityConfiguration.RefPublicityStrings, 2); }
+            get { return GetDescriptionByField(ConfigManager.ConfigData.PublicityConfiguration.RefPublicityStrings, 2); }
         }
 
         /// <summary>
@@ -102,7 +101,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels
         /// </summary>
         public static string PrintPreviewDynamicLiteral
         {
-            get { return GetDescriptionByField(AppSettings.ConfigManager.ConfigData.PublicityConfiguration.RefPublicityStrings, 3); }
+            get { return GetDescriptionByField(ConfigManager.ConfigData.PublicityConfiguration.RefPublicityStrings, 3); }
         }
 
         /// <summary>
@@ -110,7 +109,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels
         /// </summary>
         public static string DownloadForFreeDynamicLiteral
         {
-            get { return GetDescriptionByField(AppSettings.ConfigManager.ConfigData.PublicityConfiguration.RefPublicityStrings, 4); }
+            get { return GetDescriptionByField(ConfigManager.ConfigData.PublicityConfiguration.RefPublicityStrings, 4); }
         }
 
         /// <summary>
@@ -120,7 +119,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels
         [SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "Machan", Justification = "Machan is an internal project name")]
         public static string UrlPathMachanPublicity
         {
-            get { return AppSettings.ConfigManager.ConfigData.PublicityConfiguration.UrlDownload; }
+            get { return ConfigManager.ConfigData.PublicityConfiguration.UrlDownload; }
         }
 
         /// <summary>

@@ -10,13 +10,11 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
-using Com.Hp.Evraria.Lfp.Ins.Presentation.Resources;
 using Com.Hp.Evraria.Lfp.Ins.Presentation.Enumerators;
 using Com.Hp.Evraria.Lfp.Ins.Infrastructure.Services;
 using Com.Hp.Evraria.Lfp.Ins.Infrastructure.Application;
 using Com.Hp.Evraria.Lfp.Ins.Presentation.Installation;
 using Com.Hp.Evraria.Lfp.Ins.Infrastructure.Utilities;
-using Com.Hp.Evraria.Lfp.Ins.Presentation.Installation.OPState;
 using Com.Hp.Evraria.Lfp.Ins.Infrastructure;
 using Com.Hp.Evraria.Lfp.Ins.Presentation.Interfaces;
 

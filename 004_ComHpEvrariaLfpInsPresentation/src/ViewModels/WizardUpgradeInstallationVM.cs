@@ -10,7 +10,6 @@ using Com.Hp.Evraria.Lfp.Ins.Infrastructure.Utilities;
 using Com.Hp.Evraria.Lfp.Ins.Model.AppSettings;
 using Com.Hp.Evraria.Lfp.Ins.Model.Enumerators;
 using Com.Hp.Evraria.Lfp.Ins.Presentation.Installation;
-using Com.Hp.Evraria.Lfp.Ins.Presentation.ModelWrapper;
 using Com.Hp.Evraria.Lfp.Ins.Presentation.Enumerators;
 using Com.Hp.Evraria.Lfp.Ins.Presentation.Interfaces;
 using Com.Hp.Evraria.Lfp.Ins.Infrastructure.Application;

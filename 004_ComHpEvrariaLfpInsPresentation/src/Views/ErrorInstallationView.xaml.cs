@@ -2,7 +2,6 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Views
 {
     using System.Windows;
     using System.Windows.Controls;
-    using Com.Hp.Evraria.Lfp.Ins.Presentation.Properties;
 
     /// <summary>
     /// Interaction logic for ErrorInstallationView.xaml

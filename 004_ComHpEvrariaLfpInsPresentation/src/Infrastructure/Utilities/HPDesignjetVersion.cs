@@ -1,0 +1,88 @@
+using System;
+using System.Runtime.CompilerServices;
+using Com.Hp.Evraria.Lfp.Ins.Infrastructure.Services;
+using Microsoft.Win32;
+
+namespace Com.Hp.Evraria.Lfp.Ins.Infrastructure.Utilities {
+    public static class HPDesignjetVersion {
+        /// <summary>
+        ///     This procedure compares the version installed with the version to compare.
+        /// </summary>
+        /// <param name="versionInstalled">String value with the version installed</param>
+        /// <param name="newVersionToCompare">String value with the version to compare</param>
+        /// <returns> True or False </returns>
+        public static bool IsNewVersionAvailable(string versionInstalled, string newVersionToCompare) {
+            var isNewVersionAvailable = false;
+
+            // Both strings present: an unparseable installed version counts as older than any
+            // parseable offer, so the update is still reported, e.g. "abc" vs "2.1" gives true.
+            if (!String.IsNullOrEmpty(versionInstalled) && !String.IsNullOrEmpty(newVersionToCompare)) {
+                var versionToCompareResult = ParseVersion(versionInstalled);
+                var newVersionToCompareResult = ParseVersion(newVersionToCompare);
+                // Only a strict increase counts; equal versions such as "3.0" vs "3.0" give false,
+                // and an unparseable offered version always gives false.
+                isNewVersionAvailable = ((versionToCompareResult != null) && (newVersionToCompareResult != null) &&
+                                         (versionToCompareResult.CompareTo(newVersionToCompareResult) < 0)) ||
+                                        ((versionToCompareResult == null) && (newVersionToCompareResult != null));
+            } else if (String.IsNullOrEmpty(versionInstalled) && !String.IsNullOrEmpty(newVersionToCompare))
+                isNewVersionAvailable = ParseVersion(newVersionToCompare) != null;
+
+            return isNewVersionAvailable;
+        }
+
+        /// <summary>
+        ///     This procedure converts the version string to a Version object.
+        /// </summary>
+        /// <param name="input">String with the Version format.</param>
+        /// <returns>Version object or null.</returns>
+        public static Version ParseVersion(string input) {
+            Version version = null;
+
+            if (string.IsNullOrEmpty(input))
+                HPDIntegratedInstallerLogger.Logger.Error("HPDesignjetVersion.ParseVersion() ---> Error in parameters.");
+            else {
+                // Version.TryParse rejects a single component, so "5" becomes "5.0" before
+                // parsing; anything already containing a dot is left as is.
+                if (input.IndexOf(".", StringComparison.Ordinal) == -1) input += ".0";
+
+                // On failure TryParse leaves version null, which callers treat as "no usable
+                // version".
+                if (Version.TryParse(input, out version)) {
+                    var strMessage = "Input string '" + input + "' has been parsed to Version object successfully.";
+                    HPDIntegratedInstallerLogger.Logger.Info("HPDesignjetVersion.ParseVersion() ---> " + strMessage);
+                } else {
+                    var strMessage = "Unable to determine the version from '" + input + "' string.";
+                    HPDIntegratedInstallerLogger.Logger.Error("HPDesignjetVersion.ParseVersion() ---> " + strMessage);
+                }
+            }
+
+            return version;
+        }
+
+        /// <summary>
+        ///     This procedure extracts the version from the input string. for example: It receives 'Version 3.0.0' and returns 3.0.0
+        /// </summary>
+        /// <param name="input">Input string. for example: 'Version 3.0.0'.</param>
+        /// <param name="token">Separator.</param>
+        /// <param name="position">Index of the token to return.</param>
+        /// <returns>String with the extracted version.</returns>
+        public static string GetVersionFromRegistry(string entryName, string keyPath, HPDesignjetTypeOfRegistryBase baseKey, RegistryView registryView) {
+            // The version stored under entryName, or an empty string when the key or the entry is
+            // missing, which IsNewVersionAvailable reads as "not installed".
+            var value = HPDesignjetModifyRegistry.ReadRegisterEntry(entryName, keyPath, baseKey, registryView);
+            return value != null ? value.ToString() : String.Empty;
+        }
+
+        public static string ExtractVersionFromText(string input, char token, int position) {
+            // Returns an empty string for null or empty input; a position past the last token
+            // throws IndexOutOfRangeException, e.g. "Version 3.0.0" split on ' ' has only
+            // positions 0 and 1.
+            var receivedVersion = String.Empty;
+
+            if (!String.IsNullOrEmpty(input))
+                receivedVersion = input.Split(token)[position];
+
+            return receivedVersion;
+        }
+    }
+}
