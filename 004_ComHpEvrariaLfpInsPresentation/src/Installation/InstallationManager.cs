@@ -336,9 +336,9 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
       HPDIntegratedInstallerLogger.Logger.Info("InstallationManager:GetPrintersDriversInstalled()  ---> BEGIN");
       // Each subkey under Queues Installed is one installed queue, named after the queue, as
       // written by RegisterDriversInstalled.
-      string path = "SOFTWARE\\IXVEVO\\IXVEVO Large Format Installer\\Products\\" + ConfigManager.ConfigData.Product + "\\Queues Installed";
+      string path = "SOFTWARE\\HP\\HP Large Format Installer\\Products\\" + ConfigManager.ConfigData.Product + "\\Queues Installed";
 
-      ////i.e.: path -> SOFTWARE\IXVEVO\IXVEVO Large Format Installer\Products\HPZ6200_v2-0-0-XX_XX-XX-XXXX-XXXX\Queues Installed
+      ////i.e.: path -> SOFTWARE\HP\HP Large Format Installer\Products\HPZ6200_v2-0-0-XX_XX-XX-XXXX-XXXX\Queues Installed
       RegistryKey registerKey = HPDesignjetModifyRegistry.GetKeyRegister(path, HPDesignjetTypeOfRegistryBase.Machine);
       // A missing key means nothing was registered, and an empty collection is returned.
       if (registerKey != null)
@@ -608,49 +608,49 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
     private static void DeleteInstallerRegisterkeys()
     {
       bool result = false;
-      string appsInstalled = "SOFTWARE\\IXVEVO\\IXVEVO Large Format Installer\\Products\\" + ConfigManager.ConfigData.Product + "\\Apps Installed";
-      string queuesInstalled = "SOFTWARE\\IXVEVO\\IXVEVO Large Format Installer\\Products\\" + ConfigManager.ConfigData.Product + "\\Queues Installed";
+      string appsInstalled = "SOFTWARE\\HP\\HP Large Format Installer\\Products\\" + ConfigManager.ConfigData.Product + "\\Apps Installed";
+      string queuesInstalled = "SOFTWARE\\HP\\HP Large Format Installer\\Products\\" + ConfigManager.ConfigData.Product + "\\Queues Installed";
 
       // The product key is removed only when neither Apps Installed nor Queues Installed has any
       // subkeys left.
       if (HPDesignjetModifyRegistry.CountRegistrySonKeys(appsInstalled, HPDesignjetTypeOfRegistryBase.Machine) == 0
         && HPDesignjetModifyRegistry.CountRegistrySonKeys(queuesInstalled, HPDesignjetTypeOfRegistryBase.Machine) == 0)
       {
-        result = HPDesignjetModifyRegistry.DeleteKeyTreeRegister(ConfigManager.ConfigData.Product, "SOFTWARE\\IXVEVO\\IXVEVO Large Format Installer\\Products", HPDesignjetTypeOfRegistryBase.Machine);
+        result = HPDesignjetModifyRegistry.DeleteKeyTreeRegister(ConfigManager.ConfigData.Product, "SOFTWARE\\HP\\HP Large Format Installer\\Products", HPDesignjetTypeOfRegistryBase.Machine);
 
         if (result == true)
         {
-          HPDIntegratedInstallerLogger.Logger.Info("WizardMaintenanceInstallationVM:DeleteInstallerRegisterkeys() ---> Key: " + ConfigManager.ConfigData.Product + " deleted in key Path: SOFTWARE\\IXVEVO\\IXVEVO Large Format Installer\\Products --> Sucessfully");
+          HPDIntegratedInstallerLogger.Logger.Info("WizardMaintenanceInstallationVM:DeleteInstallerRegisterkeys() ---> Key: " + ConfigManager.ConfigData.Product + " deleted in key Path: SOFTWARE\\HP\\HP Large Format Installer\\Products --> Sucessfully");
         }
         else
         {
-          HPDIntegratedInstallerLogger.Logger.Error("WizardMaintenanceInstallationVM:DeleteInstallerRegisterkeys()  ---> ERROR Deleting Key " + ConfigManager.ConfigData.Product + " in key Path: SOFTWARE\\IXVEVO\\IXVEVO Large Format Installer\\Products");
+          HPDIntegratedInstallerLogger.Logger.Error("WizardMaintenanceInstallationVM:DeleteInstallerRegisterkeys()  ---> ERROR Deleting Key " + ConfigManager.ConfigData.Product + " in key Path: SOFTWARE\\HP\\HP Large Format Installer\\Products");
         }
       }
       else
       {
-        HPDIntegratedInstallerLogger.Logger.Info("WizardMaintenanceInstallationVM:DeleteInstallerRegisterkeys()  ---> Key register " + ConfigManager.ConfigData.Product + " in key Path: SOFTWARE\\IXVEVO\\IXVEVO Large Format Installer\\Products has not been erased because exist App subkeys or Queues subKeys.");
+        HPDIntegratedInstallerLogger.Logger.Info("WizardMaintenanceInstallationVM:DeleteInstallerRegisterkeys()  ---> Key register " + ConfigManager.ConfigData.Product + " in key Path: SOFTWARE\\HP\\HP Large Format Installer\\Products has not been erased because exist App subkeys or Queues subKeys.");
       }
 
       // The installer key is removed only when Products is empty and the installer key has exactly
       // one subkey, which is Products itself.
-      if (HPDesignjetModifyRegistry.CountRegistrySonKeys("SOFTWARE\\IXVEVO\\IXVEVO Large Format Installer\\Products", HPDesignjetTypeOfRegistryBase.Machine) == 0
-        && HPDesignjetModifyRegistry.CountRegistrySonKeys("SOFTWARE\\IXVEVO\\IXVEVO Large Format Installer", HPDesignjetTypeOfRegistryBase.Machine) == 1)
+      if (HPDesignjetModifyRegistry.CountRegistrySonKeys("SOFTWARE\\HP\\HP Large Format Installer\\Products", HPDesignjetTypeOfRegistryBase.Machine) == 0
+        && HPDesignjetModifyRegistry.CountRegistrySonKeys("SOFTWARE\\HP\\HP Large Format Installer", HPDesignjetTypeOfRegistryBase.Machine) == 1)
       {
-        result = HPDesignjetModifyRegistry.DeleteKeyTreeRegister("IXVEVO Large Format Installer", "SOFTWARE\\IXVEVO", HPDesignjetTypeOfRegistryBase.Machine);
+        result = HPDesignjetModifyRegistry.DeleteKeyTreeRegister("HP Large Format Installer", "SOFTWARE\\HP", HPDesignjetTypeOfRegistryBase.Machine);
 
         if (result == true)
         {
-          HPDIntegratedInstallerLogger.Logger.Info("WizardMaintenanceInstallationVM:DeleteInstallerRegisterkeys() ---> Key: IXVEVO Large Format Installer deleted in key Path: SOFTWARE\\IXVEVO --> Sucessfully");
+          HPDIntegratedInstallerLogger.Logger.Info("WizardMaintenanceInstallationVM:DeleteInstallerRegisterkeys() ---> Key: HP Large Format Installer deleted in key Path: SOFTWARE\\HP --> Sucessfully");
         }
         else
         {
-          HPDIntegratedInstallerLogger.Logger.Error("WizardMaintenanceInstallationVM:DeleteInstallerRegisterkeys()  ---> ERROR Deleting Key IXVEVO Large Format Installer in key Path: SOFTWARE\\IXVEVO");
+          HPDIntegratedInstallerLogger.Logger.Error("WizardMaintenanceInstallationVM:DeleteInstallerRegisterkeys()  ---> ERROR Deleting Key HP Large Format Installer in key Path: SOFTWARE\\HP");
         }
       }
       else
       {
-        HPDIntegratedInstallerLogger.Logger.Info("WizardMaintenanceInstallationVM:DeleteInstallerRegisterkeys()  ---> Key register IXVEVO Large Format Installer in key Path: SOFTWARE\\IXVEVO has not been erased because some installer product installed exist.");
+        HPDIntegratedInstallerLogger.Logger.Info("WizardMaintenanceInstallationVM:DeleteInstallerRegisterkeys()  ---> Key register HP Large Format Installer in key Path: SOFTWARE\\HP has not been erased because some installer product installed exist.");
       }
     }
 
@@ -662,11 +662,11 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
     private static void RegisterDriversInstalled(InstallConfigurationBase component)
     {
       bool result = false;
-      string path = "SOFTWARE\\IXVEVO\\IXVEVO Large Format Installer\\Products\\" + ConfigManager.ConfigData.Product + "\\Queues Installed";
+      string path = "SOFTWARE\\HP\\HP Large Format Installer\\Products\\" + ConfigManager.ConfigData.Product + "\\Queues Installed";
       // Non-driver components and null are ignored, with nothing logged.
       if (component != null && component.IsDriver)
       {
-        // Registry in: HKLM Software IXVEVO Large Format Installer Products InstallerVersion Queues Installed Driver Key
+        // Registry in: HKLM Software HP Large Format Installer Products InstallerVersion Queues Installed Driver Key
         result = HPDesignjetModifyRegistry.CreateKeyRegister(component.QueueName, path, HPDesignjetTypeOfRegistryBase.Machine);
         if (result == true)
         {
@@ -750,7 +750,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
     private static void RegisterAppInstalled(InstallConfigurationBase component)
     {
       bool result = false;
-      string path = "SOFTWARE\\IXVEVO\\IXVEVO Large Format Installer\\Products\\" + ConfigManager.ConfigData.Product + "\\Apps Installed";
+      string path = "SOFTWARE\\HP\\HP Large Format Installer\\Products\\" + ConfigManager.ConfigData.Product + "\\Apps Installed";
       // Only apps flagged for uninstall are recorded, so other apps leave no key to prune on
       // removal.
       if (component != null && component.IsApp && component.Uninstall)
@@ -817,7 +817,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
     private static void RegisterAppVersionUpgrade(InstallConfigurationBase component)
     {
       bool result = false;
-      string path = "SOFTWARE\\IXVEVO\\IXVEVO Large Format Installer\\Products\\" + ConfigManager.ConfigData.Product + "\\Apps Installed";
+      string path = "SOFTWARE\\HP\\HP Large Format Installer\\Products\\" + ConfigManager.ConfigData.Product + "\\Apps Installed";
       if (component != null && component.IsApp && component.Uninstall)
       {
         // Creates the app key as well, so an app with no record from a previous install gets one
@@ -872,13 +872,13 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
     private static void RegisterInstaller()
     {
       bool result = false;
-      string path = "SOFTWARE\\IXVEVO\\IXVEVO Large Format Installer\\Products";
+      string path = "SOFTWARE\\HP\\HP Large Format Installer\\Products";
 
-      // Registry in: HKLM Software IXVEVO Large Format Installer
+      // Registry in: HKLM Software HP Large Format Installer
       // Add the Products Installed Key
       result = HPDesignjetModifyRegistry.CreateKeyRegister(ConfigManager.ConfigData.Product, path, HPDesignjetTypeOfRegistryBase.Machine);
 
-      // Registry in: HKLM Software IXVEVO Large Format Installer Products Product Id Installed Key
+      // Registry in: HKLM Software HP Large Format Installer Products Product Id Installed Key
       if (result == true)
       {
         HPDIntegratedInstallerLogger.Logger.Info("WizardInstallationBase:RegisterInstaller() ---> Key " + ConfigManager.ConfigData.Product + " in key Path: " + path + " --> Created Sucessfully");
@@ -888,8 +888,8 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
         HPDIntegratedInstallerLogger.Logger.Error("WizardInstallationBase:RegisterInstaller() ---> ERROR Creating Key " + ConfigManager.ConfigData.Product + " in key Path: " + path);
       }
 
-      // Registry in: HKLM Software IXVEVO Large Format Installer Products InstallerVersion Register entries
-      string keyPath = "SOFTWARE\\IXVEVO\\IXVEVO Large Format Installer\\Products\\" + ConfigManager.ConfigData.Product;
+      // Registry in: HKLM Software HP Large Format Installer Products InstallerVersion Register entries
+      string keyPath = "SOFTWARE\\HP\\HP Large Format Installer\\Products\\" + ConfigManager.ConfigData.Product;
 
       result = HPDesignjetModifyRegistry.CreateRegisterEntry("Installer Name", ConfigManager.ConfigData.Title, keyPath, RegistryValueKind.Unknown, HPDesignjetTypeOfRegistryBase.Machine);
       if (result == true)

@@ -370,12 +370,15 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels
         public void LoadComponentsMessageBox(
             string messageInfo, string title, HPDIIMessageBoxType type, HPDIIButtonBoxType buttonTypeInfo)
         {
-            // Overwrites all four values, so this form can be reused for a new message after the
-            // parameterless constructor.
+            // Overwrites all four values and clears the previous answer, so this form can be reused
+            // for a new message after the parameterless constructor.
             this.windowTitle = title;
             this.message = messageInfo;
             this.messageType = type;
             this.buttonType = buttonTypeInfo;
+            this.yesClicked = false;
+            this.okeyClicked = false;
+            this.closeClicked = false;
         }
 
         /// <summary>

@@ -132,7 +132,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels
             string resultingString = string.Empty;
 
             // NEW as of 25/03/2014     
-            const string ProductKeyPath = "SOFTWARE\\IXVEVO\\IXVEVO Large Format Installer\\Products";
+            const string ProductKeyPath = "SOFTWARE\\HP\\HP Large Format Installer\\Products";
             string product = ConfigManager.ConfigData.Product;
             // The product from the settings is appended under the Products key, e.g. Products\X
             // for product X.
