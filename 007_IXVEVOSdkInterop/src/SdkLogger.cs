@@ -4,6 +4,27 @@ using System.Linq;
 namespace IXVEVO.SdkInterop
 {
     /// <summary>
+    /// Level of a wrapper log message.
+    /// </summary>
+    public enum InteropLogLevel
+    {
+        Info,
+        Warn,
+        Error,
+        Fatal
+    }
+
+    /// <summary>
+    /// The route of every message given to SdkLogger.Trace.
+    /// </summary>
+    public delegate void OnLogSdkInteropCallback(InteropLogLevel level, string text);
+
+    /// <summary>
+    /// Subscribers of SdkLogger.OnLoggedEvent.
+    /// </summary>
+    public delegate void LogSdkEventHandler(LogData data);
+
+    /// <summary>
     /// Carries one log message to OnLoggedEvent subscribers. Level and text are fixed at
     /// construction and have no setters. The class also hosts the static helpers that turn strings
     /// and result codes into kit levels and readable text.

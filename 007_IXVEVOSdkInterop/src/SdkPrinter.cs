@@ -25,6 +25,20 @@ namespace IXVEVO.SdkInterop
         }
 
         /// <summary>
+        /// Logs the SDK result of a query and gives its XML answer, or an empty string when the
+        /// result is not OK.
+        /// </summary>
+        internal static string SdkAnswer(string method, HPLFPSDK.Types.Result result, string xml)
+        {
+            bool m_isOk = result == HPLFPSDK.Types.Result.RESULT_OK;
+
+            SdkLogger.Trace(m_isOk ? InteropLogLevel.Info : InteropLogLevel.Error, method + " -> " +
+                "HPLFPSDK::Types::Result = " + LogData.GetSdkError(result));
+
+            return m_isOk ? xml : "";
+        }
+
+        /// <summary>
         /// Override point for subclasses. The base body releases nothing, including m_device.
         /// </summary>
         protected virtual void Dispose(bool disposing)
@@ -35,6 +49,29 @@ namespace IXVEVO.SdkInterop
         {
             Dispose(true);
             GC.SuppressFinalize(this);
+        }
+    }
+
+    /// <summary>
+    /// Starts and stops the SDK library for the whole program. The level name is read by
+    /// LogData.GetSdkLevelLog, so an unknown name starts the SDK with its log off.
+    /// </summary>
+    public class SdkConnectionManaged
+    {
+        public static void Init(string levelLogSdk)
+        {
+            HPLFPSDK.Types.Result m_resultSdkRequest = NativeMethods.hplfpsdk_init(LogData.GetSdkLevelLog(levelLogSdk));
+
+            SdkLogger.Trace(InteropLogLevel.Info, "SdkConnectionManaged::Init -> " +
+                "HPLFPSDK::Types::Result (hplfpsdk_init) = " + LogData.GetSdkError(m_resultSdkRequest));
+        }
+
+        public static void Release()
+        {
+            HPLFPSDK.Types.Result m_resultSdkRequest = NativeMethods.hplfpsdk_release();
+
+            SdkLogger.Trace(InteropLogLevel.Info, "SdkConnectionManaged::Release -> " +
+                "HPLFPSDK::Types::Result (hplfpsdk_release) = " + LogData.GetSdkError(m_resultSdkRequest));
         }
     }
 
@@ -52,6 +89,14 @@ namespace IXVEVO.SdkInterop
            // Starts as RESULT_NOT_SUPPORTED rather than RESULT_OK, so a fresh object never reports
            // success. GetSdkError would describe it as not supported for the configured model.
            resultSdkRequest = HPLFPSDK.Types.Result.RESULT_NOT_SUPPORTED;
+        }
+
+        public unsafe string GetPrinterStatus(HPLFPSDK.IDevice* device)
+        {
+            string m_xml;
+            resultSdkRequest = device->GetPrinterStatus(out m_xml);
+
+            return SdkPrinter.SdkAnswer("SdkPrinterStatusManaged::GetPrinterStatus", resultSdkRequest, m_xml);
         }
 
         protected virtual void Dispose(bool disposing)
@@ -80,6 +125,14 @@ namespace IXVEVO.SdkInterop
            resultSdkRequest = HPLFPSDK.Types.Result.RESULT_NOT_SUPPORTED;
         }
 
+        public unsafe string GetPrinterConfiguration(HPLFPSDK.IDevice* device)
+        {
+            string m_xml;
+            resultSdkRequest = device->GetPrinterConfiguration(out m_xml);
+
+            return SdkPrinter.SdkAnswer("SdkPrinterDetailsManaged::GetPrinterConfiguration", resultSdkRequest, m_xml);
+        }
+
         protected virtual void Dispose(bool disposing)
         {
         }
@@ -99,6 +152,14 @@ namespace IXVEVO.SdkInterop
         {
 
            resultSdkRequest = HPLFPSDK.Types.Result.RESULT_NOT_SUPPORTED;
+        }
+
+        public unsafe string GetPrinterInkStatus(HPLFPSDK.IDevice* device)
+        {
+            string m_xml;
+            resultSdkRequest = device->GetPrinterInkStatus(out m_xml);
+
+            return SdkPrinter.SdkAnswer("SdkPrinterInkSystemManaged::GetPrinterInkStatus", resultSdkRequest, m_xml);
         }
 
         protected virtual void Dispose(bool disposing)
@@ -122,6 +183,14 @@ namespace IXVEVO.SdkInterop
            resultSdkRequest = HPLFPSDK.Types.Result.RESULT_NOT_SUPPORTED;
         }
 
+        public unsafe string GetPrintheadStatus(HPLFPSDK.IDevice* device)
+        {
+            string m_xml;
+            resultSdkRequest = device->GetPrintheadStatus(out m_xml);
+
+            return SdkPrinter.SdkAnswer("SdkPrintheadSystemManaged::GetPrintheadStatus", resultSdkRequest, m_xml);
+        }
+
         protected virtual void Dispose(bool disposing)
         {
         }
@@ -141,6 +210,14 @@ namespace IXVEVO.SdkInterop
         {
 
            resultSdkRequest = HPLFPSDK.Types.Result.RESULT_NOT_SUPPORTED;
+        }
+
+        public unsafe string GetPrinterInputDevicesStatus(HPLFPSDK.IDevice* device)
+        {
+            string m_xml;
+            resultSdkRequest = device->GetPrinterInputDevicesStatus(out m_xml);
+
+            return SdkPrinter.SdkAnswer("SdkInputDevicesManaged::GetPrinterInputDevicesStatus", resultSdkRequest, m_xml);
         }
 
         protected virtual void Dispose(bool disposing)
@@ -164,6 +241,14 @@ namespace IXVEVO.SdkInterop
            resultSdkRequest = HPLFPSDK.Types.Result.RESULT_NOT_SUPPORTED;
         }
 
+        public unsafe string GetMediaInformation(HPLFPSDK.IDevice* device, string mediaKey)
+        {
+            string m_xml;
+            resultSdkRequest = device->GetMediaInformation(mediaKey, out m_xml);
+
+            return SdkPrinter.SdkAnswer("SdkPrinterMediasManaged::GetMediaInformation", resultSdkRequest, m_xml);
+        }
+
         protected virtual void Dispose(bool disposing)
         {
         }
@@ -183,6 +268,14 @@ namespace IXVEVO.SdkInterop
         {
 
            resultSdkRequest = HPLFPSDK.Types.Result.RESULT_NOT_SUPPORTED;
+        }
+
+        public unsafe string GetPrinterOutputDevicesStatus(HPLFPSDK.IDevice* device)
+        {
+            string m_xml;
+            resultSdkRequest = device->GetPrinterOutputDevicesStatus(out m_xml);
+
+            return SdkPrinter.SdkAnswer("SdkOutputDevicesManaged::GetPrinterOutputDevicesStatus", resultSdkRequest, m_xml);
         }
 
         protected virtual void Dispose(bool disposing)
@@ -206,6 +299,14 @@ namespace IXVEVO.SdkInterop
            resultSdkRequest = HPLFPSDK.Types.Result.RESULT_NOT_SUPPORTED;
         }
 
+        public unsafe string GetPrinterMaintenanceSystemStatus(HPLFPSDK.IDevice* device)
+        {
+            string m_xml;
+            resultSdkRequest = device->GetPrinterMaintenanceSystemStatus(out m_xml);
+
+            return SdkPrinter.SdkAnswer("SdkMaintenanceSuppliesManaged::GetPrinterMaintenanceSystemStatus", resultSdkRequest, m_xml);
+        }
+
         protected virtual void Dispose(bool disposing)
         {
         }
@@ -225,6 +326,14 @@ namespace IXVEVO.SdkInterop
         {
 
            resultSdkRequest = HPLFPSDK.Types.Result.RESULT_NOT_SUPPORTED;
+        }
+
+        public unsafe string GetPrinterAlertsStatus(HPLFPSDK.IDevice* device, string alertFilter)
+        {
+            string m_xml;
+            resultSdkRequest = device->GetPrinterAlertsStatus(alertFilter, out m_xml);
+
+            return SdkPrinter.SdkAnswer("SdkPrinterAlertsManaged::GetPrinterAlertsStatus", resultSdkRequest, m_xml);
         }
 
         protected virtual void Dispose(bool disposing)
