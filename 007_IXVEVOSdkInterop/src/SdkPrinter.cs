@@ -76,7 +76,7 @@ namespace IXVEVO.SdkInterop
     }
 
     /// <summary>
-    /// Placeholder for a printer status request. Dispose does nothing beyond suppressing
+    /// Wraps the SDK printer status request. Dispose does nothing beyond suppressing
     /// finalization.
     /// </summary>
     public class SdkPrinterStatusManaged:IDisposable
