@@ -245,6 +245,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.WebReferencePM {
             }
         }
         
+        public bool yCutterCanChange { get; set; }
+        
         public bool VacuumCanChange {
             get {
                 return this.vacuumCanChangeField;

@@ -1,4 +1,6 @@
 namespace Com.Hp.Evraria.Lfp.Pu.Ncc.WebReferencePM47 {
+    using Com.Hp.Evraria.Lfp.Pu.Ncc.WebReferencePM;
+
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.8.3761.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]

@@ -174,7 +174,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                                     // taking in account the timezone then the value can be false.
                                     string data = mediumList.Medium[count].Calibration.date;
                                     CalibrationType calibrationObsolete = mediumList.Medium[count].Calibration.obsolete ?
-                                                                          CalibrationType.Required : CalibrationType.NotRequired;
+                                                                          CalibrationType.Obsolete : CalibrationType.Ok;
                                     paper.CalibrationType = calibrationObsolete;
                                     DateTime calibrationDate;
                                     // Check the DateTime format of the Calibration Date

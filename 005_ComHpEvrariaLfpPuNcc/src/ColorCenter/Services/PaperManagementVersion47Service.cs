@@ -10,6 +10,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
     using System.Xml;
     using log4net;
     using Sources.Logger;
+    using WebReferencePM;
     using WebReferencePM47;
     using HPCCError = Model.HPCCError;
 
@@ -167,7 +168,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                                     // The obsolete flag decides Obsolete or Valid regardless of
                                     // the date. A valid type can therefore come with a MinValue
                                     // date.
-                                    newMedium.CalibrationType = mediumList.Medium[countMediums].Calibration.obsolete ? Model.CalibrationType.Obsolete : Model.CalibrationType.Valid;
+                                    newMedium.CalibrationType = mediumList.Medium[countMediums].Calibration.obsolete ? Model.CalibrationType.Obsolete : Model.CalibrationType.Ok;
 
                                     // When the text does not parse, calibrationDate holds
                                     // DateTime.MinValue. That value is logged and stored, so
