@@ -31,7 +31,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.WebReferencePM {
 
         public Calibration Calibration { get; set; }
 
-        [System.Xml.Serialization.XmlElementAttribute("ProfilingTicket")]
+        [System.Xml.Serialization.XmlArrayAttribute("ProfilingTickets")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("ProfilingTicket")]
         public ProfilingTicket[] ProfilingTicket { get; set; }
 
         public string Version { get; set; }

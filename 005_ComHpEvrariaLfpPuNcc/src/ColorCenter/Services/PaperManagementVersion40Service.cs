@@ -462,7 +462,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                             logger.Error("ColorCenter-PaperManagement: Error in params.");
                             result = HPCCError.ErrorInParameters;
                             break;
-                        case "MEDIUMDOESNOTEXIST":
+                        case "MEDIUMDOESNTEXIST":
                             logger.Error("ColorCenter-PaperManagement: Medium does not exist.");
                             result = HPCCError.MediumDoesNotExist;
                             break;
@@ -716,7 +716,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                             logger.Error("ColorCenter-RemoteManagement-GetProfile: Error in params.");
                             result = HPCCError.ErrorInParameters;
                             break;
-                        case "MEDIUMDOESNOTEXIST":
+                        case "MEDIUMDOESNTEXIST":
                             logger.Error("ColorCenter-RemoteManagement-GetProfile: Medium does not exist.");
                             result = HPCCError.MediumDoesNotExist;
                             break;
@@ -832,7 +832,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                             logger.Error("ColorCenter-PaperManagement-SetProfile: Error in params.");
                             result = HPCCError.ErrorInParameters;
                             break;
-                        case "MEDIUMDOESNOTEXIST":
+                        case "MEDIUMDOESNTEXIST":
                             logger.Error("ColorCenter-PaperManagement-SetProfile: Medium does not exist.");
                             result = HPCCError.MediumDoesNotExist;
                             break;
@@ -1017,7 +1017,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                             logger.Error("ColorCenter-RemoteManagement-DeleteCustomMedium: Error in params.");
                             returnCode = HPCCError.ErrorInParameters;
                             break;
-                        case "MEDIUMDOESNOTEXIST":
+                        case "MEDIUMDOESNTEXIST":
                             logger.Error("ColorCenter-RemoteManagement-DeleteCustomMedium: Medium does not exist.");
                             returnCode = HPCCError.MediumDoesNotExist;
                             break;

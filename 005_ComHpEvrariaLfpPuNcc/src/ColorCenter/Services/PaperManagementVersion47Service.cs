@@ -474,7 +474,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                             logger.Error("ColorCenter-PaperManagement: Error in params.");
                             communicationError = HPCCError.ErrorInParameters;
                             break;
-                        case "MEDIUMDOESNOTEXIST":
+                        case "MEDIUMDOESNTEXIST":
                             logger.Error("ColorCenter-PaperManagement: Medium does not exist.");
                             communicationError = HPCCError.MediumDoesNotExist;
                             break;
@@ -686,7 +686,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                             logger.Error("ColorCenter-RemoteManagement-GetProfile: Error in params.");
                             communicationError = HPCCError.ErrorInParameters;
                             break;
-                        case "MEDIUMDOESNOTEXIST":
+                        case "MEDIUMDOESNTEXIST":
                             logger.Error("ColorCenter-RemoteManagement-GetProfile: Medium does not exist.");
                             communicationError = HPCCError.MediumDoesNotExist;
                             break;
@@ -779,7 +779,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                             logger.Error("ColorCenter-PaperManagement-SetProfile: Error in params.");
                             communicationError = HPCCError.ErrorInParameters;
                             break;
-                        case "MEDIUMDOESNOTEXIST":
+                        case "MEDIUMDOESNTEXIST":
                             logger.Error("ColorCenter-PaperManagement-SetProfile: Medium does not exist.");
                             communicationError = HPCCError.MediumDoesNotExist;
                             break;
@@ -932,7 +932,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                             logger.Error("ColorCenter-RemoteManagement-DeleteCustomMedium: Error in params.");
                             communicationError = HPCCError.ErrorInParameters;
                             break;
-                        case "MEDIUMDOESNOTEXIST":
+                        case "MEDIUMDOESNTEXIST":
                             logger.Error("ColorCenter-RemoteManagement-DeleteCustomMedium: Medium does not exist.");
                             communicationError = HPCCError.MediumDoesNotExist;
                             break;
