@@ -161,7 +161,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                             paper.PaperCategoryId = mediumList.Medium[count].CategoryId;
                             // Calibration state has three sources. No scanning support gives
                             // NotSupported. Scanning with no calibration record gives Recommended.
-                            // Otherwise the obsolete flag picks Required or NotRequired.
+                            // Otherwise the obsolete flag picks Obsolete or Ok.
                             if (mediumList.Medium[count].Properties.Fixed.ScanningSupported)
                             {
                                 if (mediumList.Medium[count].Calibration == null)

@@ -165,8 +165,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                                     DateTime calibrationDate;
                                     string calibrationDateStr = mediumList.Medium[countMediums].Calibration.date;
 
-                                    // The obsolete flag decides Obsolete or Valid regardless of
-                                    // the date. A valid type can therefore come with a MinValue
+                                    // The obsolete flag decides Obsolete or Ok regardless of
+                                    // the date. An Ok type can therefore come with a MinValue
                                     // date.
                                     newMedium.CalibrationType = mediumList.Medium[countMediums].Calibration.obsolete ? Model.CalibrationType.Obsolete : Model.CalibrationType.Ok;
 
