@@ -161,7 +161,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                             paper.PaperCategoryId = mediumList.Medium[count].CategoryId;
                             // Calibration state has three sources. No scanning support gives
                             // NotSupported. Scanning with no calibration record gives Recommended.
-                            // Otherwise the obsolete flag picks Required or NotRequired.
+                            // Otherwise the obsolete flag picks Obsolete or Ok.
                             if (mediumList.Medium[count].Properties.Fixed.ScanningSupported)
                             {
                                 if (mediumList.Medium[count].Calibration == null)
@@ -174,7 +174,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                                     // taking in account the timezone then the value can be false.
                                     string data = mediumList.Medium[count].Calibration.date;
                                     CalibrationType calibrationObsolete = mediumList.Medium[count].Calibration.obsolete ?
-                                                                          CalibrationType.Required : CalibrationType.NotRequired;
+                                                                          CalibrationType.Obsolete : CalibrationType.Ok;
                                     paper.CalibrationType = calibrationObsolete;
                                     DateTime calibrationDate;
                                     // Check the DateTime format of the Calibration Date
@@ -462,7 +462,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                             logger.Error("ColorCenter-PaperManagement: Error in params.");
                             result = HPCCError.ErrorInParameters;
                             break;
-                        case "MEDIUMDOESNOTEXIST":
+                        case "MEDIUMDOESNTEXIST":
                             logger.Error("ColorCenter-PaperManagement: Medium does not exist.");
                             result = HPCCError.MediumDoesNotExist;
                             break;
@@ -716,7 +716,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                             logger.Error("ColorCenter-RemoteManagement-GetProfile: Error in params.");
                             result = HPCCError.ErrorInParameters;
                             break;
-                        case "MEDIUMDOESNOTEXIST":
+                        case "MEDIUMDOESNTEXIST":
                             logger.Error("ColorCenter-RemoteManagement-GetProfile: Medium does not exist.");
                             result = HPCCError.MediumDoesNotExist;
                             break;
@@ -832,7 +832,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                             logger.Error("ColorCenter-PaperManagement-SetProfile: Error in params.");
                             result = HPCCError.ErrorInParameters;
                             break;
-                        case "MEDIUMDOESNOTEXIST":
+                        case "MEDIUMDOESNTEXIST":
                             logger.Error("ColorCenter-PaperManagement-SetProfile: Medium does not exist.");
                             result = HPCCError.MediumDoesNotExist;
                             break;
@@ -1017,7 +1017,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                             logger.Error("ColorCenter-RemoteManagement-DeleteCustomMedium: Error in params.");
                             returnCode = HPCCError.ErrorInParameters;
                             break;
-                        case "MEDIUMDOESNOTEXIST":
+                        case "MEDIUMDOESNTEXIST":
                             logger.Error("ColorCenter-RemoteManagement-DeleteCustomMedium: Medium does not exist.");
                             returnCode = HPCCError.MediumDoesNotExist;
                             break;

@@ -10,6 +10,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
     using System.Xml;
     using log4net;
     using Sources.Logger;
+    using WebReferencePM;
     using WebReferencePM47;
     using HPCCError = Model.HPCCError;
 
@@ -164,10 +165,10 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                                     DateTime calibrationDate;
                                     string calibrationDateStr = mediumList.Medium[countMediums].Calibration.date;
 
-                                    // The obsolete flag decides Obsolete or Valid regardless of
-                                    // the date. A valid type can therefore come with a MinValue
+                                    // The obsolete flag decides Obsolete or Ok regardless of
+                                    // the date. An Ok type can therefore come with a MinValue
                                     // date.
-                                    newMedium.CalibrationType = mediumList.Medium[countMediums].Calibration.obsolete ? Model.CalibrationType.Obsolete : Model.CalibrationType.Valid;
+                                    newMedium.CalibrationType = mediumList.Medium[countMediums].Calibration.obsolete ? Model.CalibrationType.Obsolete : Model.CalibrationType.Ok;
 
                                     // When the text does not parse, calibrationDate holds
                                     // DateTime.MinValue. That value is logged and stored, so
@@ -473,7 +474,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                             logger.Error("ColorCenter-PaperManagement: Error in params.");
                             communicationError = HPCCError.ErrorInParameters;
                             break;
-                        case "MEDIUMDOESNOTEXIST":
+                        case "MEDIUMDOESNTEXIST":
                             logger.Error("ColorCenter-PaperManagement: Medium does not exist.");
                             communicationError = HPCCError.MediumDoesNotExist;
                             break;
@@ -685,7 +686,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                             logger.Error("ColorCenter-RemoteManagement-GetProfile: Error in params.");
                             communicationError = HPCCError.ErrorInParameters;
                             break;
-                        case "MEDIUMDOESNOTEXIST":
+                        case "MEDIUMDOESNTEXIST":
                             logger.Error("ColorCenter-RemoteManagement-GetProfile: Medium does not exist.");
                             communicationError = HPCCError.MediumDoesNotExist;
                             break;
@@ -778,7 +779,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                             logger.Error("ColorCenter-PaperManagement-SetProfile: Error in params.");
                             communicationError = HPCCError.ErrorInParameters;
                             break;
-                        case "MEDIUMDOESNOTEXIST":
+                        case "MEDIUMDOESNTEXIST":
                             logger.Error("ColorCenter-PaperManagement-SetProfile: Medium does not exist.");
                             communicationError = HPCCError.MediumDoesNotExist;
                             break;
@@ -931,7 +932,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                             logger.Error("ColorCenter-RemoteManagement-DeleteCustomMedium: Error in params.");
                             communicationError = HPCCError.ErrorInParameters;
                             break;
-                        case "MEDIUMDOESNOTEXIST":
+                        case "MEDIUMDOESNTEXIST":
                             logger.Error("ColorCenter-RemoteManagement-DeleteCustomMedium: Medium does not exist.");
                             communicationError = HPCCError.MediumDoesNotExist;
                             break;
