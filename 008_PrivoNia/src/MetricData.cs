@@ -210,10 +210,15 @@ namespace PrivoNia
             this.SystemInfo.ToolPlatform = toolPlatform;
             this.SystemInfo.ToolVersion = toolVersion;
             this.SystemInfo.OSPlatform = osPlatform;
-            // WPF reports the screen size in device-independent units. At 150% scaling a 2880x1620
-            // screen is recorded as "1920x1080".
-            this.SystemInfo.ScreenResolution = string.Format(CultureInfo.InvariantCulture, "{0}x{1}", SystemParameters.PrimaryScreenWidth, SystemParameters.PrimaryScreenHeight);
-            this.SystemInfo.HighContrast = SystemParameters.HighContrast;
+            try
+            {
+                this.SetScreenInfo();
+            }
+            catch (System.IO.FileNotFoundException)
+            {
+                // Without WPF (under Mono) the screen values stay empty.
+            }
+
             this.PcId = pcId;
             this.Uuid = uuid;
 
@@ -267,6 +272,18 @@ namespace PrivoNia
             this.ProactiveSupportSettings.UpdateProactiveSupportFrequency = updateFrequency;
             this.OnMetricsChanged();
         } 
+
+        /// <summary>
+        /// Apart from SetSystemInfo, so that where PresentationFramework is missing only this
+        /// method fails to load.
+        /// </summary>
+        private void SetScreenInfo()
+        {
+            // WPF reports the screen size in device-independent units. At 150% scaling a 2880x1620
+            // screen is recorded as "1920x1080".
+            this.SystemInfo.ScreenResolution = string.Format(CultureInfo.InvariantCulture, "{0}x{1}", SystemParameters.PrimaryScreenWidth, SystemParameters.PrimaryScreenHeight);
+            this.SystemInfo.HighContrast = SystemParameters.HighContrast;
+        }
 
         /// <summary>
         /// Each loop overwrites the same fields, so when WMI returns several instances the last one
@@ -347,13 +364,18 @@ namespace PrivoNia
             }
             catch (FormatException exFormat)
             {                
-                // Only format and COM errors are caught. Any other exception reaches the caller of
-                // SetSystemInfo, which then logs nothing and raises no change event.
+                // Only format, COM and missing-WMI errors are caught. Any other exception reaches
+                // the caller of SetSystemInfo, which then logs nothing and raises no change event.
                 TraceLog.Logger.Error(exFormat.Message, exFormat);
             }
             catch (System.Runtime.InteropServices.COMException exCom)
             {                
                 TraceLog.Logger.Error(exCom.Message, exCom);
+            }
+            catch (NotImplementedException exWmi)
+            {
+                // Mono has no WMI: the values read so far are kept.
+                TraceLog.Logger.Error(exWmi.Message, exWmi);
             }
         }
 
