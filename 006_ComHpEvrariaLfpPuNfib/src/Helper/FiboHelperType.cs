@@ -13,6 +13,11 @@ namespace Com.Hp.Evraria.Lfp.Pu.Nfib.Helper
         /// <summary>
         /// This helper supports XDM
         /// </summary>
-        XDM
+        XDM,
+
+        /// <summary>
+        /// The name the utility gives the LEDM helper
+        /// </summary>
+        Capsule = LEDM
     }
 }

@@ -13,6 +13,11 @@ namespace Com.Hp.Evraria.Lfp.Pu.Nfib.Interfaces
         /// <summary>
         /// Profile configuration for XDM
         /// </summary>
-        XDM
+        XDM,
+
+        /// <summary>
+        /// The name the utility gives the LEDM profile (LEDM trees on port 8080)
+        /// </summary>
+        VisualFactory = LEDM
     }
 }

@@ -30,7 +30,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Nfib.Interfaces
         [SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "Anonymized data", Justification = "Using Anonymized data to get anonymous data.")]
         [SuppressMessage("Microsoft.Design", "CA1002:DoNotExposeGenericLists", Justification = "List element is required instead of Collection")]
         [SuppressMessage("Microsoft.Design", "CA1059:MembersShouldNotExposeCertainConcreteTypes", MessageId = "System.Xml.XmlNode", Justification = "Exception is required because we cannot use IXPathNavigable.")]
-        XmlDocument AnonymousUsageData(XmlDocument doc, string keyTree, List<string> elementsToAnonymize, List<string> elementsToRemove);
+        XmlDocument AnonymousUsageData(XmlDocument doc, string keyTree, List<string> elementsToAnonymize = null, List<string> elementsToRemove = null);
 
         /// <summary>
         /// Removes confidential information from a string document.
