@@ -277,6 +277,7 @@ namespace PrivoNia
         /// Apart from SetSystemInfo, so that where PresentationFramework is missing only this
         /// method fails to load.
         /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void SetScreenInfo()
         {
             // WPF reports the screen size in device-independent units. At 150% scaling a 2880x1620
