@@ -1,0 +1,197 @@
+// Stand-in for a printer (a device, not a rebuilt printer): it serves, on 127.0.0.1, the printer's
+// documents from a folder of files and saves what a firmware upload sends, over HTTP
+// (POST /LFPWebServices/PI/PM/Upload.xml) or as raw bytes on a TCP port (9100 on a printer).
+namespace PrinterStandIn
+{
+    using System;
+    using System.Collections.Generic;
+    using System.IO;
+    using System.Net;
+    using System.Net.Sockets;
+    using System.Text;
+    using System.Threading;
+
+    /// <summary>The serving logic of the printer stand-in, started by the program or by a test.</summary>
+    public sealed class PrinterServer : IDisposable
+    {
+        public const string UploadPath = "/LFPWebServices/PI/PM/Upload.xml";
+
+        private readonly string documentsFolder;
+        private readonly string uploadFolder;
+        private readonly List<HttpListener> listeners = new List<HttpListener>();
+        private readonly List<string> uploads = new List<string>();
+        private TcpListener rawListener;
+        private int count;
+
+        /// <param name="documentsFolder">Folder whose files are served: the URL path /DevMgmt/ProductStatusDyn.xml is the file DevMgmt/ProductStatusDyn.xml in it.</param>
+        /// <param name="uploadFolder">Folder where the uploads are saved.</param>
+        public PrinterServer(string documentsFolder, string uploadFolder)
+        {
+            this.documentsFolder = Path.GetFullPath(documentsFolder);
+            this.uploadFolder = Path.GetFullPath(uploadFolder);
+            Directory.CreateDirectory(this.uploadFolder);
+        }
+
+        /// <summary>Raised with the path of each saved upload.</summary>
+        public event EventHandler<string> Uploaded;
+
+        /// <summary>Gets the paths of the uploads saved so far.</summary>
+        public IList<string> Uploads
+        {
+            get
+            {
+                lock (this.uploads)
+                {
+                    return this.uploads.ToArray();
+                }
+            }
+        }
+
+        /// <summary>Starts listening on 127.0.0.1: HTTP on each of <paramref name="httpPorts"/>, raw TCP on <paramref name="rawPort"/> (0: none).</summary>
+        public void Start(IEnumerable<int> httpPorts, int rawPort)
+        {
+            foreach (int port in httpPorts)
+            {
+                HttpListener listener = new HttpListener();
+                listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+                listener.Start();
+                this.listeners.Add(listener);
+                new Thread(() => this.ServeHttp(listener)) { IsBackground = true, Name = "http " + port }.Start();
+            }
+
+            if (rawPort != 0)
+            {
+                this.rawListener = new TcpListener(IPAddress.Loopback, rawPort);
+                this.rawListener.Start();
+                new Thread(this.ServeRaw) { IsBackground = true, Name = "raw " + rawPort }.Start();
+            }
+        }
+
+        public void Dispose()
+        {
+            foreach (HttpListener listener in this.listeners)
+            {
+                listener.Close();
+            }
+
+            this.listeners.Clear();
+            if (this.rawListener != null)
+            {
+                this.rawListener.Stop();
+                this.rawListener = null;
+            }
+        }
+
+        private void ServeHttp(HttpListener listener)
+        {
+            while (listener.IsListening)
+            {
+                HttpListenerContext context;
+                try
+                {
+                    context = listener.GetContext();
+                }
+                catch (Exception ex) when (ex is HttpListenerException || ex is ObjectDisposedException || ex is InvalidOperationException)
+                {
+                    return;
+                }
+
+                try
+                {
+                    this.Answer(context);
+                }
+                catch (Exception ex) when (ex is IOException || ex is HttpListenerException)
+                {
+                    Console.Error.WriteLine(context.Request.HttpMethod + " " + context.Request.Url.AbsolutePath + ": " + ex.Message);
+                }
+                finally
+                {
+                    context.Response.Close();
+                }
+            }
+        }
+
+        private void Answer(HttpListenerContext context)
+        {
+            HttpListenerRequest request = context.Request;
+            string path = request.Url.AbsolutePath;
+            Console.WriteLine(request.HttpMethod + " " + path);
+            if (request.HttpMethod == "POST" && path == UploadPath)
+            {
+                this.Save("upload", request.InputStream);
+                Reply(context.Response, 200, "text/xml", "<Location>/LFPWebServices/PI/PM/PackageManagerStatus.xml</Location>");
+                return;
+            }
+
+            string file = Path.GetFullPath(Path.Combine(this.documentsFolder, Uri.UnescapeDataString(path).TrimStart('/')));
+            if (request.HttpMethod != "GET")
+            {
+                Reply(context.Response, 405, "text/plain", "Method not allowed");
+            }
+            else if (!file.StartsWith(this.documentsFolder + Path.DirectorySeparatorChar, StringComparison.Ordinal) || !File.Exists(file))
+            {
+                Reply(context.Response, 404, "text/plain", "Not found");
+            }
+            else
+            {
+                Reply(context.Response, 200, file.EndsWith(".xml", StringComparison.OrdinalIgnoreCase) ? "text/xml" : "text/html", File.ReadAllText(file));
+            }
+        }
+
+        private static void Reply(HttpListenerResponse response, int status, string contentType, string text)
+        {
+            byte[] body = Encoding.UTF8.GetBytes(text);
+            response.StatusCode = status;
+            response.ContentType = contentType + "; charset=utf-8";
+            response.ContentLength64 = body.Length;
+            response.OutputStream.Write(body, 0, body.Length);
+        }
+
+        private void ServeRaw()
+        {
+            TcpListener listener = this.rawListener;
+            while (true)
+            {
+                TcpClient client;
+                try
+                {
+                    client = listener.AcceptTcpClient();
+                }
+                catch (Exception ex) when (ex is SocketException || ex is ObjectDisposedException || ex is InvalidOperationException)
+                {
+                    return;
+                }
+
+                new Thread(() =>
+                {
+                    using (client)
+                    {
+                        Console.WriteLine("raw job from " + client.Client.RemoteEndPoint);
+                        this.Save("raw", client.GetStream());
+                    }
+                }) { IsBackground = true }.Start();
+            }
+        }
+
+        private void Save(string kind, Stream data)
+        {
+            string file = Path.Combine(this.uploadFolder, kind + "-" + DateTime.UtcNow.ToString("yyyyMMddHHmmss") + "-" + Interlocked.Increment(ref this.count) + ".bin");
+            using (FileStream output = File.Create(file))
+            {
+                data.CopyTo(output);
+            }
+
+            lock (this.uploads)
+            {
+                this.uploads.Add(file);
+            }
+
+            Console.WriteLine("saved " + file);
+            EventHandler<string> handler = this.Uploaded;
+            if (handler != null)
+            {
+                handler(this, file);
+            }
+        }
+    }
+}
