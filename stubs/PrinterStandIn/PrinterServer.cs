@@ -1,5 +1,6 @@
 // Stand-in for a printer (a device, not a rebuilt printer): it serves, on 127.0.0.1, the printer's
-// documents from a folder of files and saves what a firmware upload sends, over HTTP
+// documents from a folder of files (over HTTP, and over HTTPS when given a certificate) and saves
+// what a firmware upload sends, over HTTP
 // (POST /LFPWebServices/PI/PM/Upload.xml) or as raw bytes on a TCP port (9100 on a printer).
 namespace PrinterStandIn
 {
@@ -7,7 +8,10 @@ namespace PrinterStandIn
     using System.Collections.Generic;
     using System.IO;
     using System.Net;
+    using System.Net.Security;
     using System.Net.Sockets;
+    using System.Security.Authentication;
+    using System.Security.Cryptography.X509Certificates;
     using System.Text;
     using System.Threading;
 
@@ -21,6 +25,7 @@ namespace PrinterStandIn
         private readonly List<HttpListener> listeners = new List<HttpListener>();
         private readonly List<string> uploads = new List<string>();
         private TcpListener rawListener;
+        private TcpListener httpsListener;
         private int count;
 
         /// <param name="documentsFolder">Folder whose files are served: the URL path /DevMgmt/ProductStatusDyn.xml is the file DevMgmt/ProductStatusDyn.xml in it.</param>
@@ -67,8 +72,39 @@ namespace PrinterStandIn
             }
         }
 
+        /// <summary>Starts answering GET requests for the documents over HTTPS on 127.0.0.1, with the given certificate (with its private key).</summary>
+        public void StartHttps(int port, X509Certificate2 certificate)
+        {
+            this.httpsListener = new TcpListener(IPAddress.Loopback, port);
+            this.httpsListener.Start();
+            TcpListener listener = this.httpsListener;
+            new Thread(() =>
+            {
+                while (true)
+                {
+                    TcpClient client;
+                    try
+                    {
+                        client = listener.AcceptTcpClient();
+                    }
+                    catch (Exception ex) when (ex is SocketException || ex is ObjectDisposedException || ex is InvalidOperationException)
+                    {
+                        return;
+                    }
+
+                    new Thread(() => this.AnswerHttps(client, certificate)) { IsBackground = true }.Start();
+                }
+            }) { IsBackground = true, Name = "https " + port }.Start();
+        }
+
         public void Dispose()
         {
+            if (this.httpsListener != null)
+            {
+                this.httpsListener.Stop();
+                this.httpsListener = null;
+            }
+
             foreach (HttpListener listener in this.listeners)
             {
                 listener.Close();
@@ -123,19 +159,31 @@ namespace PrinterStandIn
                 return;
             }
 
-            string file = Path.GetFullPath(Path.Combine(this.documentsFolder, Uri.UnescapeDataString(path).TrimStart('/')));
+            string file = this.FindDocument(path);
             if (request.HttpMethod != "GET")
             {
                 Reply(context.Response, 405, "text/plain", "Method not allowed");
             }
-            else if (!file.StartsWith(this.documentsFolder + Path.DirectorySeparatorChar, StringComparison.Ordinal) || !File.Exists(file))
+            else if (file == null)
             {
                 Reply(context.Response, 404, "text/plain", "Not found");
             }
             else
             {
-                Reply(context.Response, 200, file.EndsWith(".xml", StringComparison.OrdinalIgnoreCase) ? "text/xml" : "text/html", File.ReadAllText(file));
+                Reply(context.Response, 200, ContentType(file), File.ReadAllText(file));
             }
+        }
+
+        private static string ContentType(string file)
+        {
+            return file.EndsWith(".xml", StringComparison.OrdinalIgnoreCase) ? "text/xml" : "text/html";
+        }
+
+        /// <summary>Gives the file of the documents folder that a URL path names, or null.</summary>
+        private string FindDocument(string urlPath)
+        {
+            string file = Path.GetFullPath(Path.Combine(this.documentsFolder, Uri.UnescapeDataString(urlPath).TrimStart('/')));
+            return file.StartsWith(this.documentsFolder + Path.DirectorySeparatorChar, StringComparison.Ordinal) && File.Exists(file) ? file : null;
         }
 
         private static void Reply(HttpListenerResponse response, int status, string contentType, string text)
@@ -145,6 +193,38 @@ namespace PrinterStandIn
             response.ContentType = contentType + "; charset=utf-8";
             response.ContentLength64 = body.Length;
             response.OutputStream.Write(body, 0, body.Length);
+        }
+
+        private void AnswerHttps(TcpClient client, X509Certificate2 certificate)
+        {
+            using (client)
+            using (SslStream tls = new SslStream(client.GetStream()))
+            {
+                try
+                {
+                    tls.AuthenticateAsServer(certificate, false, SslProtocols.Tls12, false);
+                    StreamReader reader = new StreamReader(tls, Encoding.ASCII);
+                    string[] requestLine = (reader.ReadLine() ?? string.Empty).Split(' ');
+                    while (!string.IsNullOrEmpty(reader.ReadLine()))
+                    {
+                    }
+
+                    string path = requestLine.Length > 1 ? new Uri(new Uri("https://127.0.0.1/"), requestLine[1]).AbsolutePath : "/";
+                    Console.WriteLine("HTTPS " + requestLine[0] + " " + path);
+                    string file = requestLine[0] == "GET" ? this.FindDocument(path) : null;
+                    byte[] body = Encoding.UTF8.GetBytes(file == null ? "Not found" : File.ReadAllText(file));
+                    string head = (file == null ? "HTTP/1.1 404 Not Found" : "HTTP/1.1 200 OK") + "\r\nContent-Type: " + (file == null ? "text/plain" : ContentType(file))
+                        + "; charset=utf-8\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n";
+                    byte[] headBytes = Encoding.ASCII.GetBytes(head);
+                    tls.Write(headBytes, 0, headBytes.Length);
+                    tls.Write(body, 0, body.Length);
+                    tls.Flush();
+                }
+                catch (Exception ex) when (ex is IOException || ex is AuthenticationException || ex is UriFormatException)
+                {
+                    Console.Error.WriteLine("HTTPS: " + ex.Message);
+                }
+            }
         }
 
         private void ServeRaw()

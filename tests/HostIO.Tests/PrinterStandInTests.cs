@@ -1,10 +1,12 @@
 namespace HostIO.Tests
 {
     using System;
+    using System.Diagnostics;
     using System.IO;
     using System.Linq;
     using System.Net;
     using System.Net.Sockets;
+    using System.Security.Cryptography.X509Certificates;
     using System.Threading;
     using Com.Hp.Evraria.Lfp.HostIO;
     using PrinterStandIn;
@@ -86,6 +88,40 @@ namespace HostIO.Tests
             }
 
             Assert.Equal(firmware, File.ReadAllBytes(this.printer.Uploads.Single()));
+        }
+
+        [Fact]
+        public void DocumentsAreServedOverHttpsWithACertificateTheTestMakes()
+        {
+            int port = FreePort();
+            this.printer.StartHttps(port, this.MakeCertificate());
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create("https://127.0.0.1:" + port + "/DevMgmt/ProductStatusDyn.xml");
+            request.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => true;
+            request.Timeout = 10000;
+            using (WebResponse response = request.GetResponse())
+            using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+            {
+                Assert.Contains("<pscat:StatusCategory>ready</pscat:StatusCategory>", reader.ReadToEnd());
+            }
+        }
+
+        /// <summary>Makes a self-signed certificate for 127.0.0.1 with openssl (Mono has no CertificateRequest).</summary>
+        private X509Certificate2 MakeCertificate()
+        {
+            foreach (string arguments in new[]
+            {
+                "req -x509 -newkey rsa:2048 -nodes -subj /CN=127.0.0.1 -days 1 -keyout key.pem -out cert.pem",
+                "pkcs12 -export -inkey key.pem -in cert.pem -out cert.pfx -passout pass:test -certpbe PBE-SHA1-3DES -keypbe PBE-SHA1-3DES -macalg sha1"
+            })
+            {
+                using (Process openssl = Process.Start(new ProcessStartInfo("openssl", arguments) { WorkingDirectory = this.uploads, UseShellExecute = false, RedirectStandardError = true }))
+                {
+                    openssl.StandardError.ReadToEnd();
+                    Assert.True(openssl.WaitForExit(30000) && openssl.ExitCode == 0, "openssl " + arguments);
+                }
+            }
+
+            return new X509Certificate2(Path.Combine(this.uploads, "cert.pfx"), "test");
         }
 
         private static int FreePort()
