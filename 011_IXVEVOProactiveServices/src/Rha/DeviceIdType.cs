@@ -26,6 +26,19 @@ namespace IXVEVO.ProactiveServices.Rha
 		/// <summary>
 		/// Application-designated and supported method of device identification
 		/// </summary>
-		ApplicationSpecific			= 3
+		ApplicationSpecific			= 3,
+		// The names below are the ones the other parts of the library use.
+		/// <summary>Same as <see cref="Unknown"/></summary>
+		None						= Unknown,
+		/// <summary>Same as <see cref="Unknown"/></summary>
+		NotSet						= Unknown,
+		/// <summary>Same as <see cref="PrinterInPrintersFolder"/></summary>
+		PrinterName					= PrinterInPrintersFolder,
+		/// <summary>Same as <see cref="HostName"/></summary>
+		Hostname					= HostName,
+		/// <summary>IP address</summary>
+		IP							= 4,
+		/// <summary>Serial number of the device</summary>
+		SerialNumber				= 5
 	}
 }

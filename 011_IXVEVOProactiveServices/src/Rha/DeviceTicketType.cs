@@ -16,6 +16,11 @@ namespace IXVEVO.ProactiveServices.Rha
         /// <summary>
         /// An LEDM device ticket is requested
         /// </summary>
-        Ledm    = 2
+        Ledm    = 2,
+        // The generic device ticket.
+        /// <summary>
+        /// The device's own ticket
+        /// </summary>
+        Device  = 3
     }
 }

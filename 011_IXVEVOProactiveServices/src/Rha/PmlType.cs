@@ -60,6 +60,35 @@ namespace IXVEVO.ProactiveServices.Rha
 		/// <summary>
 		/// An END_OF_MIB_VIEW value
 		/// </summary>
-		V3EndOfMibView			= 0x82
+		V3EndOfMibView			= 0x82,
+		// The names below are the ones the data adaptors use.
+		/// <summary>Same as <see cref="AsnInteger"/></summary>
+		Int						= AsnInteger,
+		/// <summary>Same as <see cref="AsnOctetString"/></summary>
+		OctString				= AsnOctetString,
+		/// <summary>Same as <see cref="AsnOid"/></summary>
+		Oid						= AsnOid,
+		/// <summary>Same as <see cref="AsnBits"/></summary>
+		Bits					= AsnBits,
+		/// <summary>Same as <see cref="AsnIPAddress"/></summary>
+		IpAddress				= AsnIPAddress,
+		/// <summary>Same as <see cref="AsnCounter"/></summary>
+		Counter					= AsnCounter,
+		/// <summary>Same as <see cref="AsnGauge"/></summary>
+		Gauge					= AsnGauge,
+		/// <summary>Same as <see cref="AsnTimeticks"/></summary>
+		Ticks					= AsnTimeticks,
+		/// <summary>Same as <see cref="AsnOpaque"/></summary>
+		Opaque					= AsnOpaque,
+		/// <summary>An ASN_NULL value</summary>
+		Null					= 0x05,
+		/// <summary>A UTF-8 string</summary>
+		StrUtf8					= 0x0C,
+		/// <summary>A PML binary value</summary>
+		Binary					= 0x68,
+		/// <summary>A PML primitive value</summary>
+		Primitive				= 0x69,
+		/// <summary>A PML constructed value</summary>
+		Constructed				= 0x6A
 	}
 }

@@ -35,6 +35,23 @@ namespace IXVEVO.ProactiveServices.Ccl.VariablesManagement
 		/// <summary>
 		/// Value was returned by a step handler
 		/// </summary>
-		Action			= 0x10
+		Action			= 0x10,
+		// The names below are the ones other parts of the library use for the same sources.
+		/// <summary>Same as <see cref="Hardcoded"/></summary>
+		HardCoded		= Hardcoded,
+		/// <summary>Folder and device values set by the library: same as <see cref="Hardcoded"/></summary>
+		Environment		= Hardcoded,
+		/// <summary>Same as <see cref="Metadata"/></summary>
+		MetaData		= Metadata,
+		/// <summary>Metadata set by the session: same as <see cref="Metadata"/></summary>
+		Internal		= Metadata,
+		/// <summary>Solution messages: same as <see cref="Messages"/></summary>
+		MetaHardcoded	= Messages,
+		/// <summary>Solution messages: same as <see cref="Messages"/></summary>
+		RhaDefaults		= Messages,
+		/// <summary>Prescription variables: same as <see cref="Prescription"/></summary>
+		FunctionInfo	= Prescription,
+		/// <summary>Input given by the user to an action: same as <see cref="Action"/></summary>
+		USER			= Action
 	}
 }

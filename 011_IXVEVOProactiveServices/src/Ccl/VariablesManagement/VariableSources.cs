@@ -43,6 +43,27 @@ namespace IXVEVO.ProactiveServices.Ccl.VariablesManagement
 		/// <summary>
 		/// Return all supported sources
 		/// </summary>
-		All							= (Hardcoded | Metadata | Prescription | Messages | Action)
+		All							= (Hardcoded | Metadata | Prescription | Messages | Action),
+		// The names below are the groups of sources that the solution object model names.
+		/// <summary>Values given by the user</summary>
+		User						= Action,
+		/// <summary>Values set by the system</summary>
+		System						= (Hardcoded | Metadata),
+		/// <summary>Values that come with the solution or the prescription</summary>
+		Custom						= (Prescription | Messages),
+		/// <summary>Values defined by the library and the solution author</summary>
+		HP							= (Hardcoded | Metadata | Messages),
+		/// <summary>Values given at run time by the prescription and the actions</summary>
+		CCL							= (Prescription | Action),
+		/// <summary>Values of the client's settings</summary>
+		ClientSettings				= Hardcoded,
+		/// <summary>Values set while actions run</summary>
+		RuntimeVariables			= Action,
+		/// <summary>Values of the rule's metadata</summary>
+		RemoteRuleSettings			= Metadata,
+		/// <summary>Values of the solution's messages</summary>
+		RemoteResponseSettings		= Messages,
+		/// <summary>Values of the prescription</summary>
+		Coordinator					= Prescription
 	}
 }
