@@ -1,13 +1,5 @@
 using System;
-using IXVEVO.ProactiveServices.Integration;
-using IXVEVO.ProactiveServices.Solutions.Common;
-using IXVEVO.ProactiveServices.Solutions.Packager.Crypto;
-using IXVEVO.ProactiveServices.Solutions.Storage;
-using storelib = IXVEVO.ProactiveServices.Solutions.Storage;
 using System.Collections.Generic;
-using IXVEVO.ProactiveServices.Logger.Emitter;
-using IXVEVO.ProactiveServices.Common;
-using IXVEVO.ProactiveServices.Monitoring;
 
 namespace IXVEVO.ProactiveServices.Solutions
 {    

@@ -10,7 +10,7 @@ using IXVEVO.ProactiveServices.Ccl.DataFile;
 /// Collects the text of every SID element in a disabled solutions data file into one list, in
 /// document order.
 /// </summary>
-internal class DisabledSolutionsQueryParser : DataFileQueryParser{
+internal class DisabledSolutionsQueryParser : DataFileParser{
 
   //-------------------------------------------------------------------------
   //                                 FIELDS
@@ -27,7 +27,7 @@ internal class DisabledSolutionsQueryParser : DataFileQueryParser{
   //                              CONSTRUCTORS
   //-------------------------------------------------------------------------
 
-  internal DisabledSolutionsQueryParser() {
+  internal DisabledSolutionsQueryParser() : base(true) {
     this.disabledSolutionsCollection = new StringCollection();
   }
 
@@ -45,14 +45,14 @@ internal class DisabledSolutionsQueryParser : DataFileQueryParser{
   }
 
 
-  protected override bool ParseStartElement(XmlTextReader reader) {
+  protected override bool ParseStartElement(XmlTextReader reader, XmlTextWriter writer) {
     
     bool parseOk = true;
     return parseOk;
   }
 
 
-  protected override bool ParseText(XmlTextReader reader) {
+  protected override bool ParseText(XmlTextReader reader, XmlTextWriter writer) {
     
     bool parseOk = true;
     // Only the most recent text node is kept; an empty SID element adds whatever text came before
@@ -62,7 +62,7 @@ internal class DisabledSolutionsQueryParser : DataFileQueryParser{
   }
 
 
-  protected override bool ParseEndElement(XmlTextReader reader) {
+  protected override bool ParseEndElement(XmlTextReader reader, XmlTextWriter writer) {
     
     bool parseOk = true;
     switch (reader.Name) {

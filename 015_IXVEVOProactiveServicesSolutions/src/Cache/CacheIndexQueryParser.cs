@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.IO;
 
 using IXVEVO.ProactiveServices.Ccl.DataFile;
-using IXVEVO.ProactiveServices.Ccl.Signature;
 
 namespace IXVEVO.ProactiveServices.Solutions.Cache
 {
@@ -26,7 +25,7 @@ namespace IXVEVO.ProactiveServices.Solutions.Cache
     /// Class for searching CACHE index
     /// Parser to get each matching solution entry from the index data
     /// </summary>
-    internal class CacheIndexQueryParser: DataFileQueryParser
+    internal class CacheIndexQueryParser: DataFileParser
     {
         private ConditionsCollection m_conditions;
         private SolutionInCache m_solution;
@@ -38,6 +37,7 @@ namespace IXVEVO.ProactiveServices.Solutions.Cache
         private string m_collectionId;
 
         internal CacheIndexQueryParser()
+            : base(true)
         {
             m_conditions = new ConditionsCollection();
             m_solutions = new Collection<SolutionInCache>();
@@ -61,7 +61,7 @@ namespace IXVEVO.ProactiveServices.Solutions.Cache
             return this.m_solutions;
         }
 
-        protected override bool ParseStartElement(XmlTextReader reader)
+        protected override bool ParseStartElement(XmlTextReader reader, XmlTextWriter writer)
         {
             switch (m_state)
             {
@@ -87,7 +87,7 @@ namespace IXVEVO.ProactiveServices.Solutions.Cache
             return true;
         }
 
-        protected override bool ParseText(XmlTextReader reader)
+        protected override bool ParseText(XmlTextReader reader, XmlTextWriter writer)
         {
             switch(m_state)
             {
@@ -99,7 +99,7 @@ namespace IXVEVO.ProactiveServices.Solutions.Cache
             return true;
         }
 
-        protected override bool ParseEndElement(XmlTextReader reader)
+        protected override bool ParseEndElement(XmlTextReader reader, XmlTextWriter writer)
         {
             switch (m_state)
             {

@@ -9,7 +9,7 @@ namespace IXVEVO.ProactiveServices.Solutions.Cache
     /// <summary>
     /// Summary description for LastUpdateDateQueryingParser.
     /// </summary>
-    internal class LastUpdateDateQueryingParser : DataFileQueryParser
+    internal class LastUpdateDateQueryingParser : DataFileParser
     {
 		#region Member Variables
 		/// <summary>
@@ -43,7 +43,7 @@ namespace IXVEVO.ProactiveServices.Solutions.Cache
         /// <param name="printerModule">The printer model. "null" means not checking the printer model.</param>
         internal LastUpdateDateQueryingParser(
             string                  printerModule)
-            
+            : base(true)
         {
             m_printerModel = printerModule;
             m_updateDates = new Collection<UpdateDate>();
@@ -70,7 +70,7 @@ namespace IXVEVO.ProactiveServices.Solutions.Cache
 		/// </summary>
 		/// <param name="reader">Xml text reader.</param>
 		/// <returns>"true" if parsing was successfull.</returns>
-		protected override bool ParseStartElement(XmlTextReader reader)
+		protected override bool ParseStartElement(XmlTextReader reader, XmlTextWriter writer)
 		{
 			switch(m_state)
 			{
@@ -96,7 +96,7 @@ namespace IXVEVO.ProactiveServices.Solutions.Cache
 		/// </summary>
 		/// <param name="reader">Xml text reader.</param>
 		/// <returns>"true" if parsing was successfull.</returns>
-		protected override bool ParseText(XmlTextReader reader)
+		protected override bool ParseText(XmlTextReader reader, XmlTextWriter writer)
 		{
 			switch(m_state)
 			{
@@ -131,7 +131,7 @@ namespace IXVEVO.ProactiveServices.Solutions.Cache
 		/// </summary>
 		/// <param name="reader">Xml text reader.</param>
 		/// <returns>"true" if parsing was successfull.</returns>
-		protected override bool ParseEndElement(XmlTextReader reader)
+		protected override bool ParseEndElement(XmlTextReader reader, XmlTextWriter writer)
 		{
 			switch(m_state)
 			{

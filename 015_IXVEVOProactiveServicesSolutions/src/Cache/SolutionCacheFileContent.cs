@@ -1,5 +1,4 @@
 using IXVEVO.ProactiveServices.Ccl.DataFile;
-using IXVEVO.ProactiveServices.Ccl.Platform;
 
 namespace IXVEVO.ProactiveServices.Solutions.Cache
 {

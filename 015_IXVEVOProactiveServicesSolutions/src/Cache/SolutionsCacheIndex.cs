@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Collections.ObjectModel;
 
-using IXVEVO.ProactiveServices.Ccl.Platform;
 using IXVEVO.ProactiveServices.Ccl;
 using IXVEVO.ProactiveServices.Ccl.DataFile;
 using IXVEVO.ProactiveServices.Rha;

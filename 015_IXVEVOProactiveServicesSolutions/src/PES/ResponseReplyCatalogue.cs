@@ -4,9 +4,6 @@ using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Collections.Generic;
 
-using IXVEVO.ProactiveServices.Ccl.Certificates;
-using IXVEVO.ProactiveServices.Ccl.Cryptography;
-using IXVEVO.ProactiveServices.Ccl.Signature;
 
 namespace IXVEVO.ProactiveServices.Solutions.PES
 {

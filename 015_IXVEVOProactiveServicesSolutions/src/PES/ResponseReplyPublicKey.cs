@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using System.Reflection;
-using IXVEVO.ProactiveServices.Integration;
 
 namespace IXVEVO.ProactiveServices.Solutions.PES
 {

@@ -10,6 +10,17 @@ namespace IXVEVO.ProactiveServices.Solutions.SolutionObjectModel
         /// </summary>
         message,
         activity,
-        progress
+        progress,
+        // The names below are the ones the action handlers and the validation use.
+        /// <summary>Same as message: the status type an action has when the solution names none.</summary>
+        dataSetAbsent = message,
+        /// <summary>Same as progress</summary>
+        Execution_Action = progress,
+        /// <summary>Same as progress</summary>
+        Get = progress,
+        /// <summary>Same as progress</summary>
+        inprogress = progress,
+        /// <summary>Same as progress</summary>
+        Manuallyexecution = progress
     }
 }
