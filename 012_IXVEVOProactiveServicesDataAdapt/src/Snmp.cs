@@ -1,7 +1,6 @@
 using IXVEVO.ProactiveServices.Rha;
 using IXVEVO.ProactiveServices.Solutions.SolutionObjectModel;
 using IXVEVO.ProactiveServices.DataAdaptors.Exceptions;
-using IXVEVO.ProactiveServices.DataAdaptors.CommonUtility;
 
 namespace IXVEVO.ProactiveServices.DataAdaptors
 {

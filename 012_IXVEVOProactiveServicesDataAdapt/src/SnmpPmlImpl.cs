@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 using System.Xml.XPath;
 using System.Reflection;
-using IXVEVO.ProactiveServices.AsyncIO;
 using IXVEVO.ProactiveServices.Ccl;
 using IXVEVO.ProactiveServices.Rha;
 using IXVEVO.ProactiveServices.DataAdaptors.Exceptions;

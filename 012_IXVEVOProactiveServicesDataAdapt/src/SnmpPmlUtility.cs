@@ -5,7 +5,6 @@ using IXVEVO.ProactiveServices.DataAdaptors.Exceptions;
 using IXVEVO.ProactiveServices.Rha;
 using IXVEVO.ProactiveServices.Solutions.SolutionObjectModel;
 using System.Globalization;
-using IXVEVO.ProactiveServices.DataAdaptors.CommonUtility;
 
 namespace IXVEVO.ProactiveServices.DataAdaptors
 {

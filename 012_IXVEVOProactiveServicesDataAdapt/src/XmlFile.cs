@@ -5,7 +5,6 @@ using System.IO;
 using System.Net;
 using System.Reflection;
 
-using IXVEVO.ProactiveServices.AsyncIO;
 using IXVEVO.ProactiveServices.Ccl;
 using IXVEVO.ProactiveServices.Rha;
 using IXVEVO.ProactiveServices.DataAdaptors.Exceptions;

@@ -290,6 +290,8 @@ namespace IXVEVO.ProactiveServices.Solutions
         /// </summary>
         None,
         New,
-        Update
+        Update,
+        // The name the session uses.
+        Updated = Update
     }
 }

@@ -17,6 +17,14 @@ namespace IXVEVO.ProactiveServices.Solutions.SolutionObjectModel
         date,
         version,
         serial,
-        any
+        any,
+        // The names below are the ones the engine and the data adaptors use.
+        Number = number,
+        Binary = binary,
+        Date = date,
+        Version = version,
+        Serial = serial,
+        /// <summary>A type no solution names; the data adaptors refuse it.</summary>
+        Unknown
     }
 }

@@ -23,6 +23,22 @@ namespace IXVEVO.ProactiveServices.Solutions.SolutionObjectModel
         endsWith,
         lastDays,
         nextDays,
-        set
+        set,
+        // The names below are the ones the engine's comparisons use.
+        Equals = equal,
+        IsNot = notEqual,
+        Smaller = smaller,
+        Greater = greater,
+        SmallerOrEqual = smallerOrEqual,
+        GreaterOrEqual = greaterOrEqual,
+        Like = matches,
+        NotLike = notMatches,
+        Contains = contains,
+        BeginsWith = startsWith,
+        EndsWith = endsWith,
+        HPLastDays = lastDays,
+        HPNextDays = nextDays,
+        /// <summary>Compared as equal; no solution names it.</summary>
+        IS
     }
 }

@@ -24,6 +24,9 @@ namespace IXVEVO.ProactiveServices.Solutions.SolutionObjectModel
         OneDotVersion,
         TwoDotVersion,
         ThreeDotVersion,
-        RegBinaryVersion
+        RegBinaryVersion,
+        // The names below are the ones the engine's comparisons use.
+        Normal = caseSensitive,
+        NoCase = caseInsensitive
     }
 }

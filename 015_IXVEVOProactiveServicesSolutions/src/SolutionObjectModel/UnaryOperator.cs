@@ -19,6 +19,13 @@ namespace IXVEVO.ProactiveServices.Solutions.SolutionObjectModel
         previousWeek,
         nextMonth,
         nextYear,
-        nextWeek
+        nextWeek,
+        // The names below are the ones the engine's comparisons use.
+        HPPreviousMonth = previousMonth,
+        HPPreviousYear = previousYear,
+        HPPreviousWeek = previousWeek,
+        HPNextMonth = nextMonth,
+        HPNextYear = nextYear,
+        HPNextWeek = nextWeek
     }
 }
