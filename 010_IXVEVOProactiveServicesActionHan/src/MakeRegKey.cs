@@ -6,6 +6,7 @@ using System.Collections.Specialized;
 using IXVEVO.ProactiveServices.Rha;
 using IXVEVO.ProactiveServices.ActionHandlers.Exceptions;
 using IXVEVO.ProactiveServices.Solutions.SolutionObjectModel;
+using Action = IXVEVO.ProactiveServices.Solutions.SolutionObjectModel.Action;
 using IXVEVO.ProactiveServices.Ccl.VariablesManagement;
 
 namespace IXVEVO.ProactiveServices.ActionHandlers

@@ -4,11 +4,11 @@ using System.Collections.Generic;
 
 using Microsoft.VisualBasic.FileIO;
 
-using IXVEVO.ProactiveServices.Logging;
 using IXVEVO.ProactiveServices.Rha;
 using IXVEVO.ProactiveServices.ActionHandlers;
 using IXVEVO.ProactiveServices.ActionHandlers.Exceptions;
 using IXVEVO.ProactiveServices.Solutions.SolutionObjectModel;
+using Action = IXVEVO.ProactiveServices.Solutions.SolutionObjectModel.Action;
 using IXVEVO.ProactiveServices.Ccl;
 using IXVEVO.ProactiveServices.Ccl.VariablesManagement;
 

@@ -6,6 +6,7 @@ using IXVEVO.ProactiveServices.Prescriptions;
 using IXVEVO.ProactiveServices.ActionHandlers.Exceptions;
 using IXVEVO.ProactiveServices.Solutions.SolutionObjectModel;
 using Action = IXVEVO.ProactiveServices.Solutions.SolutionObjectModel.Action;
+using ApplicationNotRegisteredException = IXVEVO.ProactiveServices.Solutions.ApplicationNotRegisteredException;
 
 namespace IXVEVO.ProactiveServices.ActionHandlers
 {

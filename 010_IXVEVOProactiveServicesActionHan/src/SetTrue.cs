@@ -8,6 +8,7 @@ using IXVEVO.ProactiveServices.Prescriptions;
 using IXVEVO.ProactiveServices.Rha;
 using IXVEVO.ProactiveServices.Solutions;
 using IXVEVO.ProactiveServices.Solutions.SolutionObjectModel;
+using ApplicationNotRegisteredException = IXVEVO.ProactiveServices.Solutions.ApplicationNotRegisteredException;
 
 namespace IXVEVO.ProactiveServices.ActionHandlers
 {

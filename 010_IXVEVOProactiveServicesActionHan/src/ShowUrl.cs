@@ -4,11 +4,11 @@ using System.IO;
 using System.Diagnostics;
 using System.ComponentModel;
 
-using IXVEVO.ProactiveServices.Logging;
 using IXVEVO.ProactiveServices.Rha;
 using IXVEVO.ProactiveServices.ActionHandlers;
 using IXVEVO.ProactiveServices.ActionHandlers.Exceptions;
 using IXVEVO.ProactiveServices.Solutions.SolutionObjectModel;
+using Action = IXVEVO.ProactiveServices.Solutions.SolutionObjectModel.Action;
 
 /// <summary>        
 /// "Using the ShowUrl action, a URL can be shown in a browser window.
