@@ -107,7 +107,7 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
                 // ArgumentOutOfRangeException, which is not caught here.
                 int idx = asn.IndexOf("Version", StringComparison.InvariantCultureIgnoreCase);
                 string sessionTypeString = string.Format(CultureInfo.InvariantCulture,
-                                                         "IXVEVO.ProactiveServices.Session.AutomatedSupportManager, pelvivan, {0}",
+                                                         "IXVEVO.ProactiveServices.Session.AutomatedSupportManager, IXVEVO.ProactiveServices.Session, {0}",
                                                          asn.Substring(idx));
                 // throwOnError is true, so a missing type throws instead of returning null;
                 // ignoreCase is true as well.

@@ -142,7 +142,7 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
 				string sasmName =
 					string.Format(
 						CultureInfo.InvariantCulture,
-						"IXVEVO.ProactiveServices.Solutions.SolutionsManager, hppssm, {0}",
+						"IXVEVO.ProactiveServices.Solutions.SolutionsManager, IXVEVO.ProactiveServices.Solutions, {0}",
 						newAssemblyName.Substring(versionIndex));
 				Type targetType;
 				targetType = Type.GetType(sasmName, true, true);

@@ -5,7 +5,6 @@ using IXVEVO.ProactiveServices.Rha;
 using IXVEVO.ProactiveServices.Engine;
 using IXVEVO.ProactiveServices.Solutions.SolutionObjectModel;
 using IXVEVO.ProactiveServices.ActionHandlers;
-using IXVEVO.ProactiveServices.ActionHandlers.Notifications.Exceptions;
 using IXVEVO.ProactiveServices.ActionHandlers.Exceptions;
 using Action = IXVEVO.ProactiveServices.Solutions.SolutionObjectModel.Action;
 

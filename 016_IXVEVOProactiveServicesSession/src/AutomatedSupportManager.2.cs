@@ -11,15 +11,11 @@ using System.Collections.ObjectModel;
 using IXVEVO.ProactiveServices.Ccl;
 using IXVEVO.ProactiveServices.Ccl.DataFile;
 using IXVEVO.ProactiveServices.DataAdaptors;
-using IXVEVO.ProactiveServices.Metadata;
 using Rha = IXVEVO.ProactiveServices.Rha;
-using IXVEVO.ProactiveServices.Session.Settings;
-using IXVEVO.ProactiveServices.ServiceEvents;
 using IXVEVO.ProactiveServices.Solutions;
 using IXVEVO.ProactiveServices.Engine;
 using IXVEVO.ProactiveServices.Solutions.SolutionObjectModel;
 using IXVEVO.ProactiveServices.ActionHandlers;
-using IXVEVO.ProactiveServices.ActionHandlers.Notifications.Exceptions;
 using IXVEVO.ProactiveServices.ActionHandlers.Exceptions;
 using Action = IXVEVO.ProactiveServices.Solutions.SolutionObjectModel.Action;
 

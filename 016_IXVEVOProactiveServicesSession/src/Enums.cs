@@ -25,13 +25,5 @@ namespace IXVEVO.ProactiveServices.Session
     Error
   }
 
-  /// <summary>
-  ///   Defines all the possible accept prescription states.
-  /// </summary>
-  public enum AcceptPrescriptionState
-  {
-    ExecutingAction,
-    ActionExecuted,
-    Reevaluating
-  }
+  // AcceptPrescriptionState stands in AutomatedSupportManager.2.cs.
 }
