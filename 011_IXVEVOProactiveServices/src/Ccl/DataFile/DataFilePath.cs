@@ -22,23 +22,18 @@ namespace IXVEVO.ProactiveServices.Ccl.DataFile
             Directory.CreateDirectory(path);
         }
 
-        /// <summary>The path built so far.</summary>
-        public string Path
-        {
-            get { return path; }
-        }
-
         /// <summary>
-        /// Appends a name to the path and returns the new path; a name that is not a file ends
-        /// with a directory separator.
+        /// Appends a name to the path and returns the new path. With <paramref name="checkName"/>
+        /// the name must be a valid file name.
         /// </summary>
-        public string Append(string name, bool isFile)
+        /// <exception cref="ArgumentOutOfRangeException">The name is checked and is not a valid file name.</exception>
+        public string Append(string name, bool checkName)
         {
-            path = System.IO.Path.Combine(path.TrimEnd(System.IO.Path.DirectorySeparatorChar), name);
-            if (!isFile)
+            if (checkName && (name.Length == 0 || name.IndexOfAny(System.IO.Path.GetInvalidFileNameChars()) >= 0))
             {
-                path += System.IO.Path.DirectorySeparatorChar;
+                throw new ArgumentOutOfRangeException("name");
             }
+            path = System.IO.Path.Combine(path, name);
             return path;
         }
     }
