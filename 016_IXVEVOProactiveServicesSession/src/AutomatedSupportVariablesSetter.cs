@@ -205,6 +205,11 @@ namespace IXVEVO.ProactiveServices.Session
       {
         string rawvalue = item.Value.ToString();
         string folderVariable = item.Key.ToString();
+        // A folder the system does not have (an empty path) sets no variable.
+        if (rawvalue.Length == 0)
+        {
+          continue;
+        }
 
         folderVariables.Add(string.Format(CultureInfo.InvariantCulture, FolderVariableFormatConstant, folderVariable, RawPrefixConstant), rawvalue);
         // A leading "/" is added to the URI's AbsolutePath. Each raw value must be an absolute

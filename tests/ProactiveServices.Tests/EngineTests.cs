@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using IXVEVO.ProactiveServices.ActionHandlers.Exceptions;
+using IXVEVO.ProactiveServices.Rha;
+using IXVEVO.ProactiveServices.Session;
+using Xunit;
+
+namespace ProactiveServices.Tests
+{
+    /// <summary>Issue 4: a check evaluates the rules of the cached solutions; accepting a prescription runs its actions.</summary>
+    public class EngineTests
+    {
+        private static readonly TimeSpan Timeout = TimeSpan.FromSeconds(60);
+
+        static EngineTests()
+        {
+            // The check and the accept set the folder variables, WINDOWSFOLDER from windir, which
+            // Mono does not have.
+            if (Environment.GetEnvironmentVariable("windir") == null)
+            {
+                Environment.SetEnvironmentVariable("windir", Path.GetTempPath());
+            }
+        }
+
+        /// <summary>Caches a solution whose rule holds when data.xml says "error", and writes data.xml.</summary>
+        private static string Prepare(AutomatedSupportManager manager, string id, string state, string actions, out string directory)
+        {
+            string application = TestSupport.NewApplication(manager, out directory);
+            string data = Path.Combine(directory, "data.xml");
+            File.WriteAllText(data, "<status><state>" + state + "</state></status>");
+            TestSupport.Cache(application, id, TestSupport.SolutionXml(id, TestSupport.XmlFileRule(data, "/status/state", "error"), actions));
+            return application;
+        }
+
+        private static CheckCompletedEventArgs Check(AutomatedSupportManager manager, string application)
+        {
+            CheckCompletedEventArgs completed = null;
+            ManualResetEvent done = new ManualResetEvent(false);
+            manager.CheckCompleted += (sender, e) => { completed = e; done.Set(); };
+            manager.CheckAsync(new Host(), application, new DevicesCollection(), "computer", false);
+            Assert.True(done.WaitOne(Timeout));
+            return completed;
+        }
+
+        private static AcceptPrescriptionCompletedEventArgs Accept(AutomatedSupportManager manager, string application, string id, List<AcceptPrescriptionProgressChangedEventArgs> progress)
+        {
+            AcceptPrescriptionCompletedEventArgs completed = null;
+            ManualResetEvent done = new ManualResetEvent(false);
+            manager.AcceptPrescriptionProgressChanged += (sender, e) => progress.Add(e);
+            manager.AcceptPrescriptionCompleted += (sender, e) => { completed = e; done.Set(); };
+            manager.AcceptPrescriptionAsync(new Host(), application, id, null);
+            Assert.True(done.WaitOne(Timeout));
+            return completed;
+        }
+
+        [Theory]
+        [InlineData("error", true)]
+        [InlineData("ok", false)]
+        public void CheckPrescribesTheSolutionWhoseRuleTheDataMeets(string state, bool prescribed)
+        {
+            AutomatedSupportManager manager = new AutomatedSupportManager();
+            string directory;
+            string application = Prepare(manager, "CHK", state, TestSupport.Action("Wait", "WaitLength", "1"), out directory);
+
+            CheckCompletedEventArgs completed = Check(manager, application);
+
+            Assert.Null(completed.Error);
+            Assert.Equal(prescribed, completed.Inbox.PrescribedSolutions().Contains("CHK"));
+        }
+
+        [Fact]
+        public void AcceptRunsTheActionsReportsProgressAndDisablesTheSolution()
+        {
+            AutomatedSupportManager manager = new AutomatedSupportManager();
+            string directory;
+            string application = TestSupport.NewApplication(manager, out directory);
+            string source = Path.Combine(directory, "fix.txt");
+            string destination = Path.Combine(directory, "copied.txt");
+            File.WriteAllText(source, "fix");
+            TestSupport.Cache(application, "OTHER", TestSupport.SolutionXml("OTHER", "<Atom type=\"any\"><Rel>exists</Rel><Var><Source>XmlFile</Source><Location>file:///none.xml</Location><Xpath>/a</Xpath></Var></Atom>", TestSupport.Action("Wait", "WaitLength", "1")));
+            string data = Path.Combine(directory, "data.xml");
+            File.WriteAllText(data, "<status><state>error</state></status>");
+            TestSupport.Cache(application, "ACC", TestSupport.SolutionXml("ACC", TestSupport.XmlFileRule(data, "/status/state", "error"),
+                TestSupport.Action("CopyFile", "Source", new Uri(source).AbsoluteUri, "Destination", new Uri(destination).AbsoluteUri) +
+                TestSupport.Action("SetTrue", "SolutionID", "OTHER")));
+            Assert.True(Check(manager, application).Inbox.PrescribedSolutions().Contains("ACC"));
+            List<AcceptPrescriptionProgressChangedEventArgs> progress = new List<AcceptPrescriptionProgressChangedEventArgs>();
+
+            AcceptPrescriptionCompletedEventArgs completed = Accept(manager, application, "ACC", progress);
+
+            Assert.True(completed.Result, completed.Error == null ? null : completed.Error.ToString());
+            Assert.Equal("fix", File.ReadAllText(destination));
+            Assert.True(manager.GetPrescriptionsInbox(application).PrescribedSolutions().Contains("OTHER"));
+            Assert.Equal(2, progress.FindAll(e => e.State == AcceptPrescriptionState.ActionExecuted && e.ActionResult).Count);
+            Assert.True(manager.DisabledSolutions(application).Contains("ACC"));
+            Assert.False(manager.GetPrescriptionsInbox(application).PrescribedSolutions().Contains("ACC"));
+        }
+
+        [Fact]
+        public void AcceptReportsTheErrorOfAnActionWithoutItsRequiredParameter()
+        {
+            AutomatedSupportManager manager = new AutomatedSupportManager();
+            string directory;
+            string application = Prepare(manager, "MISS", "error", TestSupport.Action("CopyFile", "Source", "file:///tmp/a.txt"), out directory);
+            Check(manager, application);
+
+            AcceptPrescriptionCompletedEventArgs completed = Accept(manager, application, "MISS", new List<AcceptPrescriptionProgressChangedEventArgs>());
+
+            Assert.IsType<ParameterMissingException>(completed.Error);
+            Assert.ThrowsAny<Exception>(() => completed.Result);
+            Assert.False(manager.DisabledSolutions(application).Contains("MISS"));
+        }
+    }
+}
