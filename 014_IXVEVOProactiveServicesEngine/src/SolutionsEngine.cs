@@ -228,7 +228,7 @@ namespace IXVEVO.ProactiveServices.Engine
                 result = EvaluateBinary(rha, device, (AtomBinaryElement)element, variables);
             }
 
-            OnRuleElementEvaluated(new RuleElementEvaluatedEventArgs(result));
+            Raise(RuleElementEvaluated, new RuleElementEvaluatedEventArgs(result));
             return result;
         }
 
@@ -317,6 +317,8 @@ namespace IXVEVO.ProactiveServices.Engine
                 return EvaluationResult.Success;
             }
 
+            // inList holds when the data equals one of the values.
+            BinaryOperator rel = atom.Rel == BinaryOperator.inList ? BinaryOperator.equal : atom.Rel;
             EvaluationResult result = EvaluationResult.Error;
             foreach (string leftValue in leftValues)
             {
@@ -326,7 +328,7 @@ namespace IXVEVO.ProactiveServices.Engine
                     SolutionData right = GetSolutionData(atom.Type, rightFormat, -1, -1, rightValue);
                     EvaluationResult valueResult = (left == null || right == null)
                         ? EvaluationResult.Error
-                        : left.BinaryCompare(atom.Rel, right);
+                        : left.BinaryCompare(rel, right);
                     if (valueResult == EvaluationResult.Success)
                     {
                         return valueResult;
@@ -474,7 +476,7 @@ namespace IXVEVO.ProactiveServices.Engine
             ActionsEventArgs actionsArgs = new ActionsEventArgs();
             actionsArgs.Device = device;
             actionsArgs.Solution = solution;
-            OnExecutingActions(actionsArgs);
+            Raise(ExecutingActions, actionsArgs);
 
             bool errorsOccured = false;
             bool stopped = false;
@@ -510,7 +512,7 @@ namespace IXVEVO.ProactiveServices.Engine
             actionsArgs.Device = device;
             actionsArgs.Solution = solution;
             actionsArgs.Result = !errorsOccured;
-            OnActionsExecuted(actionsArgs);
+            Raise(ActionsExecuted, actionsArgs);
 
             ExecuteActionsResult result;
             if (errorsOccured)
@@ -542,7 +544,7 @@ namespace IXVEVO.ProactiveServices.Engine
             ActionEventArgs args = new ActionEventArgs();
             args.Device = device;
             args.Action = action;
-            OnExecutingIndividualAction(args);
+            Raise(ExecutingIndividualAction, args);
 
             args = new ActionEventArgs();
             args.Device = device;
@@ -550,7 +552,7 @@ namespace IXVEVO.ProactiveServices.Engine
             args.StatusMessage = action.Status;
             bool goOn = true;
             IActionHandler handler = CreateHandler(action.Type);
-            EventHandler<ActionProgressEventArgs> progress = delegate(object sender, ActionProgressEventArgs e) { OnIndividualActionProgress(e); };
+            EventHandler<ActionProgressEventArgs> progress = delegate(object sender, ActionProgressEventArgs e) { Raise(IndividualActionProgress, e); };
             try
             {
                 if (handler == null)
@@ -582,7 +584,7 @@ namespace IXVEVO.ProactiveServices.Engine
                     handler.ActionProgress -= progress;
                 }
             }
-            OnIndividualActionExecuted(args);
+            Raise(IndividualActionExecuted, args);
             return goOn;
         }
 
@@ -617,54 +619,8 @@ namespace IXVEVO.ProactiveServices.Engine
 
         #region Event raisers
 
-        private void OnExecutingActions(ActionsEventArgs e)
+        private void Raise<T>(EventHandler<T> handler, T e) where T : EventArgs
         {
-            EventHandler<ActionsEventArgs> handler = ExecutingActions;
-            if (handler != null)
-            {
-                handler(this, e);
-            }
-        }
-
-        private void OnActionsExecuted(ActionsEventArgs e)
-        {
-            EventHandler<ActionsEventArgs> handler = ActionsExecuted;
-            if (handler != null)
-            {
-                handler(this, e);
-            }
-        }
-
-        private void OnExecutingIndividualAction(ActionEventArgs e)
-        {
-            EventHandler<ActionEventArgs> handler = ExecutingIndividualAction;
-            if (handler != null)
-            {
-                handler(this, e);
-            }
-        }
-
-        private void OnIndividualActionProgress(ActionProgressEventArgs e)
-        {
-            EventHandler<ActionProgressEventArgs> handler = IndividualActionProgress;
-            if (handler != null)
-            {
-                handler(this, e);
-            }
-        }
-
-        private void OnIndividualActionExecuted(ActionEventArgs e)
-        {
-            EventHandler<ActionEventArgs> handler = IndividualActionExecuted;
-            if (handler != null)
-            {
-                handler(this, e);
-            }
-        }
-
-        private void OnRuleElementEvaluated(RuleElementEvaluatedEventArgs e)
-        {
-            EventHandler<RuleElementEvaluatedEventArgs> handler = RuleElementEvaluated;
             if (handler != null)
             {
                 handler(this, e);
