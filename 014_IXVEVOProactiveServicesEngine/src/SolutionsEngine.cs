@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Specialized;
+using System.Globalization;
 using System.Net.NetworkInformation;
 using System.Reflection;
 using System.Security.Principal;
@@ -136,7 +137,23 @@ namespace IXVEVO.ProactiveServices.Engine
 
             // The other lists are checked against the metadata variables the caller set; one that
             // is not set (for example an operating system of unknown version) is not checked.
-            CheckList(meta.Languages, VariablesManager.LanguagesConstant, delegate(string value) { return new LanguageNotCompatibleException(null, null, value); });
+            // Languages are named by their two-letter or three-letter ISO code.
+            if (meta.Languages.Count > 0 && VariablesManager.Instance.IsSet(VariablesManager.LanguagesConstant))
+            {
+                string language = VariablesManager.Instance.VariableValue(VariablesManager.LanguagesConstant);
+                string threeLetterLanguage = language;
+                try
+                {
+                    threeLetterLanguage = new CultureInfo(language).ThreeLetterISOLanguageName;
+                }
+                catch (ArgumentException)
+                {
+                }
+                if (!Contains(meta.Languages, language) && !Contains(meta.Languages, threeLetterLanguage))
+                {
+                    throw new LanguageNotCompatibleException(null, null, language);
+                }
+            }
             CheckList(meta.OperatingSystems, VariablesManager.OperatingSystemsConstant, delegate(string value) { return new OperatingSystemNotCompatibleException(null, null, value); });
             CheckList(meta.Products, VariablesManager.ProductsConstant, delegate(string value) { return new ProductNumberNotCompatibleException(null, null, value); });
         }
