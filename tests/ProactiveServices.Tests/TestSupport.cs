@@ -11,6 +11,8 @@ using IXVEVO.ProactiveServices.Rha;
 using IXVEVO.ProactiveServices.Session;
 using IXVEVO.ProactiveServices.Solutions;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace ProactiveServices.Tests
 {
     /// <summary>
