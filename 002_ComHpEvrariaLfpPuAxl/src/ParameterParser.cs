@@ -16,7 +16,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl
         /// Logs under the shared utility logger type so parser output lands in the same log as the
         /// rest of the application.
         /// </summary>
-        private static readonly ILog Log = LogManager.GetLogger(typeof(HPDesignJetUtilityLogger.HPDesignjetUtilityLogger));
+        private static readonly ILog Log = LogManager.GetLogger(typeof(HPDesignjetUtilityLogger));
 
         #endregion Constants
 

@@ -292,7 +292,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Mocks
         /// <returns>Gets error info wether the service started.</returns>
         public HPCCError StartColorCenterService(HPCCPaperServiceType service, HPCCPaper paper, bool glossEnhancer)
         {
-            HPCCError result = HPCCError.Ok;
+            HPCCError result = HPCCError.Success;
 
             // Service types without a case fall through and return Ok without doing anything.
             switch (service)
@@ -355,7 +355,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Mocks
         /// <returns>Gets error info wether the paper categories were updated.</returns>
         public HPCCError UpdatePapersCategories()
         {
-            HPCCError result = HPCCError.Ok;
+            HPCCError result = HPCCError.Success;
             Collection<string> categories = new Collection<string>();
             categories.Add("Custom Paper");
             categories.Add("Photo Paper");
@@ -387,7 +387,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Mocks
         /// <returns>Gets error info wether the paper list was updated.</returns>
         public HPCCError UpdatePapers()
         {
-            HPCCError result = HPCCError.Ok;
+            HPCCError result = HPCCError.Success;
             Collection<HPCCPaper> papers = new Collection<HPCCPaper>();
             papers.Add(new HPCCPaper("1000", "Bond and Coated Paper", "BOND_AND_COATED_PAPER", "Plain paper", true, false, true, false, true, false, 50, 25, 0, false, HPCCCalibrationType.Recommended, "11-11-2011", true, true, 0, false, 0, HPCCDryTimePreset.DryTimeAutomatic, "1", new Collection<HPCCProfile>(), string.Empty, false, HPCCPaperThicknessType.Normal, false, HPCCStarwheelType.Down, HPCCStarwheelType.Down, false, false));
             papers.Add(new HPCCPaper("1121", "Bond and Coated Paper", "BOND_AND_COATED_PAPER", "HP Super Heavyweight Plus Matte Paper", true, false, true, false, true, false, 100, 25, 0, false, HPCCCalibrationType.Ok, "11-04-2013", true, false, 0, false, 0, HPCCDryTimePreset.DryTimeAutomatic, "1", new Collection<HPCCProfile>(), string.Empty, false, HPCCPaperThicknessType.Normal, false, HPCCStarwheelType.Down, HPCCStarwheelType.Down, false, false));
@@ -441,7 +441,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Mocks
                 this.maxMilliseconds += 500;
             }
 
-            return HPCCError.Ok;
+            return HPCCError.Success;
         }
 
         /// <summary>
@@ -459,7 +459,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Mocks
                 this.maxMilliseconds += 500;
             }
 
-            return HPCCError.Ok;
+            return HPCCError.Success;
         }
         #endregion Service to save the paper properties.
 
@@ -486,7 +486,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Mocks
                 this.maxMilliseconds += 500;
             }
 
-            return HPCCError.Ok;
+            return HPCCError.Success;
         }
         #endregion Service to restore the paper properties.
 
@@ -513,7 +513,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Mocks
                 this.maxMilliseconds += 500;
             }
 
-            return HPCCError.Ok;
+            return HPCCError.Success;
         }
         #endregion Service to calibrate a paper.
 
@@ -542,7 +542,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Mocks
                 this.maxMilliseconds += 500;
             }
 
-            return HPCCError.Ok;
+            return HPCCError.Success;
         }
         #endregion Service to profile a paper.
 
@@ -563,7 +563,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Mocks
                 this.maxMilliseconds += 500;
             }
 
-            return HPCCError.Ok;
+            return HPCCError.Success;
         }
         #endregion Service to cancel the current running process.
 
@@ -590,7 +590,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Mocks
                 this.maxMilliseconds += 500;
             }
 
-            return HPCCError.Ok;
+            return HPCCError.Success;
         }
         #endregion Service to remove a paper.
 
@@ -615,7 +615,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Mocks
                 this.maxMilliseconds += 500;
             }
 
-            return HPCCError.Ok;
+            return HPCCError.Success;
         }
         #endregion Service to export the profile properties.
 
@@ -640,7 +640,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Mocks
                 this.maxMilliseconds += 500;
             }
 
-            return HPCCError.Ok;
+            return HPCCError.Success;
         }
         #endregion Service to import the profile properties.
 
@@ -666,7 +666,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Mocks
                 this.maxMilliseconds += 500;
             }
 
-            return HPCCError.Ok;
+            return HPCCError.Success;
         }
         #endregion Service to restore the profile properties.
 
@@ -688,7 +688,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Mocks
                 this.maxMilliseconds += 500;
             }
 
-            return HPCCError.Ok;
+            return HPCCError.Success;
         }
         #endregion Service to Serialize an ICC profile.
 
@@ -709,7 +709,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Mocks
                 this.maxMilliseconds += 500;
             }
 
-            return HPCCError.Ok;
+            return HPCCError.Success;
         }
         #endregion Service to synchronize the paper presets.
 
@@ -743,7 +743,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Mocks
                 pap.GlobalInkLimit = paper.GlobalInkLimit;
                 pap.PaperAdvance = paper.PaperAdvance;
                 pap.PaperAdvanceSpecified = paper.PaperAdvanceSpecified;
-                pap.CalibrationType = paper.CalibrationType;
+                pap.CalibrationType = (CCServices.Model.CalibrationType)paper.CalibrationType;
                 // ParseExact needs the date as day-month-year with two-digit day and month and a
                 // four-digit year, in the invariant culture. Any other layout throws
                 // FormatException and a null date throws ArgumentNullException, so every fixed

@@ -1,4 +1,3 @@
-using Com.Hp.Evraria.Lfp.Pu.Axl.Model.Data;
 using Com.Hp.Evraria.Lfp.Pu.Axl.Services;
 using Com.Hp.Evraria.Lfp.Pu.Axl.Utils;
 

@@ -9,10 +9,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
     /// Printers configuration File
     /// </summary>
     [XmlRoot("NPrintersCfg", Namespace = "", IsNullable = false)]
-    [XmlInclude(typeof(DevicePrinterHostSdk))]
-    [XmlInclude(typeof(DevicePrinterHostIO))]    
     [Serializable]
-    public class ConfigurationPrintersDriverlessInfo
+    public partial class ConfigurationPrintersDriverlessInfo
     {
         /// <summary>The list of printers.</summary>
         private Collection<DevicePrinter> printers = new Collection<DevicePrinter>();

@@ -1,9 +1,5 @@
 using System;
 using Com.Hp.Evraria.Lfp.HostIO;
-using Com.Hp.Evraria.Lfp.NQuirePrinterInterface;
-using Model.ProductCommandAbstraction;
-using HP.IMG.Core;
-using Com.Hp.Evraria.Lfp.Log4NetWrapper;
 
 namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
 {

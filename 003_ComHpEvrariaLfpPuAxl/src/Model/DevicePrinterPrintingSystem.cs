@@ -23,8 +23,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
             // The alert settings come from the default lookup (empty identifier), and both alert
             // levels are then forced to ShowAlways.
             AlertManagerInfo.Settings = ConfigurationManager.Instance.ConfigurationSettings.AlertSettingsConfig.GetDeviceAlertSetting(string.Empty, null);
-            AlertManagerInfo.Settings.CriticalAlertsStatus = Utils.AlertStatus.ShowAlways;
-            AlertManagerInfo.Settings.UncriticalAlertsStatus = Utils.AlertStatus.ShowAlways;
+            AlertManagerInfo.Settings.CriticalAlertsStatus = AlertStatus.ShowAlways;
+            AlertManagerInfo.Settings.UncriticalAlertsStatus = AlertStatus.ShowAlways;
         }
 
         #endregion Contructors

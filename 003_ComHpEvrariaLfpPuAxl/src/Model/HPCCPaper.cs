@@ -3,7 +3,6 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
     using System;
     using System.Collections.ObjectModel;
     using System.Diagnostics.CodeAnalysis;
-    using Com.Hp.Evraria.Ps.HPSSCCLIB;
 
     /// <summary>
     /// Type for contain all information of printers papers list from file internal.

@@ -2,16 +2,7 @@
 
 namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
 {
-    using Com.Hp.Evraria.Lfp.HostIO;
-    using Com.Hp.Evraria.Lfp.Hs.Jm.Interfaces;
-    using Com.Hp.Evraria.Lfp.Hs.Jm.Interfaces.Fc;
-    using Com.Hp.Evraria.Lfp.Pu.Axl.Dal;
     using Com.Hp.Evraria.Lfp.Pu.Axl.Utils;
-    using Com.Hp.Evraria.Lfp.Pu.Se;
-    using Com.Hp.Evraria.Lfp.Pumpkin.Eo.Internal;
-    using NhpSdk.Internal.Printing.EmbeddedApp.Api.Gen.Dto.SystemStateApi;
-    using Com.Hp.Evraria.Lfp.Hs.Jm.Interfaces.Jd;
-    using Com.Hp.Evraria.Lfp.Hs.Jm.Interfaces.Mw;
     using System;
     using System.Collections;
     using System.Collections.Generic;
@@ -1016,7 +1007,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
     /// <summary>
     /// object to represent an alert that can be dismissed by the user
     /// </summary>
-    public class Alert : AlertNotification, IComparable<Alert>
+    public partial class Alert : AlertNotification, IComparable<Alert>
     {
         #region properties
 
@@ -1091,30 +1082,6 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
             // DescriptionName, DescriptionIndex and Timestamp are not set here, so they keep their
             // type defaults (null, 0, 0) instead of the empty string and -1 the other constructors
             // use; Compare sees the difference.
-            this.IsExpanded = !string.IsNullOrEmpty(this.Description);
-        }
-
-        /// <summary>
-        /// Initializes a new instance of the Alert class
-        /// </summary>
-        /// <param name="alertBase">An alert notification object</param>
-        /// <param name="alert">An alert object coming from printer</param>
-        [CLSCompliant(false)]
-        public Alert(AlertNotification alertBase, PrinterAlert alert)
-            : base(PassThroughNonNull(alertBase).Id, PassThroughNonNull(alertBase).Description, PassThroughNonNull(alertBase).SolutionId, PassThroughNonNull(alertBase).Info, PassThroughNonNull(alertBase).Severity)
-        {
-            // With a null printer alert the same defaults as in the constructor above are left:
-            // AlertType null, DescriptionName null, index 0, timestamp 0.
-            if (alert != null)
-            {
-                // alert.Description is dereferenced without a check, so a printer alert with no
-                // description throws here.
-                this.AlertType = alert.Description.Type;
-                this.DescriptionName = alert.Description.Name;
-                this.DescriptionIndex = alert.Description.Index;
-                this.Timestamp = alert.Timestamp;
-            }
-
             this.IsExpanded = !string.IsNullOrEmpty(this.Description);
         }
 

@@ -177,7 +177,10 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         /// as Working.
         /// </summary>
         AlmostFull = ((long)1) << 32,
-        Full = ((long)1) << 33
+        Full = ((long)1) << 33,
+        EmptyToStartUp = ((long)1) << 34,
+        Missing = NotPresent,
+        OutOfInk = Empty
     }
 
     /// <summary>
@@ -207,7 +210,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         NonApprovedOem = 4,
         Clone = 5,
         Refill = 6,
-        Unauthorized = 7
+        Unauthorized = 7,
+        HP = Hp
     }
 
     /// <summary>
@@ -515,7 +519,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         /// Bit 21 is the highest in use. This enum is int-based, so bit 31 is the sign bit and
         /// would need a long base as in InkStatus.
         /// </summary>
-        ChromaticBlue = 1 << 21
+        ChromaticBlue = 1 << 21,
+        None = Unknown
     }
 
     /// <summary>

@@ -7,13 +7,11 @@ using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Com.Hp.Evraria.Lfp.HostIO;
-using Com.Hp.Evraria.Lfp.PrintPath.PathConfiguration;
 using Com.Hp.Evraria.Lfp.Pu.Axl.Config;
 using Com.Hp.Evraria.Lfp.Pu.Axl.Model.Radar;
 using Com.Hp.Evraria.Lfp.Pu.Axl.Utils;
 using Com.Hp.Evraria.Lfp.Pu.Nfib;
 using Com.Hp.Evraria.Lfp.Pu.Nfib.Interfaces;
-using Com.Hp.Evraria.Lfp.Axl.StorageSubSystem;
 
 namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
 {

@@ -12,7 +12,12 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         Ready = 0,
         SleepMode,
         NotReady,
-        NotInitialized
+        NotInitialized,
+
+        /// <summary>
+        /// Ready, as the main window names it beside SleepMode.
+        /// </summary>
+        ReadyMode = Ready
     }
 
     /// <summary>

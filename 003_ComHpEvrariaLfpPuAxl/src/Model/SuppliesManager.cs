@@ -889,7 +889,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
 
                     ret.IsRefilled = hostIOInk.isRefilled;
 
-                    ret.Brand = (Utils.ManufacturerType)hostIOInk.Brand;
+                    ret.Brand = (ManufacturerType)hostIOInk.Brand;
                 }
             }
 
@@ -1001,7 +1001,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
                         ret.MaxCapacity = hostIOInkSysKit.Capacity / 1000;
                     }
 
-                    ret.Manufacturer = (Utils.ManufacturerType)hostIOInkSysKit.Data.Manufacturer;
+                    ret.Manufacturer = (ManufacturerType)hostIOInkSysKit.Data.Manufacturer;
 
                     ret.ProductNumber = hostIOInkSysKit.Data.PartNumber;
 

@@ -7,7 +7,6 @@ using System.Printing;
 using System.Security;
 using Com.Hp.Evraria.Lfp.HostIO;
 using Com.Hp.Evraria.Lfp.Pu.Axl.Utils;
-using Com.Hp.Evraria.Lfp.LogUtilities;
 
 namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
 {

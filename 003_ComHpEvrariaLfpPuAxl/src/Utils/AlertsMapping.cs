@@ -1,6 +1,5 @@
 namespace Com.Hp.Evraria.Lfp.Pu.Axl.Utils
 {
-	using Com.Hp.Evraria.Lfp.Pu.Axl.Device;
 	using Com.Hp.Evraria.Lfp.Pu.Axl.Model;
 	using Com.Hp.Evraria.Lfp.Pu.Axl.Services;
 	using System;
@@ -213,6 +212,16 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Utils
 			{
 				return AlertsMapping.Singleton;
 			}
+		}
+
+		/// <summary>
+		/// Tells whether the mapping translates the alert id given, for any of its details.
+		/// </summary>
+		/// <param name="alertId">The alert id.</param>
+		/// <returns>True if the alert id is mapped.</returns>
+		public bool ContainsAlertId(string alertId)
+		{
+			return this.alertsCollection.Keys.Any(key => key.Item1 == alertId);
 		}
 
 		/// <summary>

@@ -64,9 +64,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Utils
                 HPDesignjetUtilityLogger.Logger.Error("SDK2GetMediaInformationParser.GetMediaInformationFromXml: " + ex.Message);
             }
             
-            // TrimStart is applied to the value Debug returns, not to the message, so the leading
-            // space is still logged.
-            HPDesignjetUtilityLogger.Logger.Debug(" " + "<****_***>" + "  END SUCCESSFULLY SDK2GetMediaInformationParser.GetMediaInformationFromXml (SDK2).").TrimStart();
+            HPDesignjetUtilityLogger.Logger.Debug((" " + "<****_***>" + "  END SUCCESSFULLY SDK2GetMediaInformationParser.GetMediaInformationFromXml (SDK2).").TrimStart());
             return mediaName;
         }
     } 

@@ -17,7 +17,11 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Utils
         /// </summary>
         Weekly,
         TwiceMonthly,
-        Monthly
+        Monthly,
+        /// <summary>
+        /// No period chosen.
+        /// </summary>
+        NotRestricted
     }
 
     /// <summary>

@@ -50,7 +50,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
                     this.windowTitle = FormBarTitle.GetFormBarTitle(
                         "litAbout",
                         ServiceLocator.GetService<ILiteralStringLocator>(),
-                        isMainFormBar: false);
+                        withSuffix: false);
                 }
 
                 return this.windowTitle;

@@ -115,7 +115,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
                     this.windowTitle = FormBarTitle.GetFormBarTitle(
                         "litMenuAlertSettingsLowerCase",
                         ServiceLocator.GetService<ILiteralStringLocator>(),
-                        isMainFormBar: false);
+                        withSuffix: false);
                 }
 
                 return this.windowTitle;

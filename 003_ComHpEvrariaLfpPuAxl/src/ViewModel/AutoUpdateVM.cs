@@ -121,7 +121,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
                     this.windowTitle = FormBarTitle.GetFormBarTitle(
                         "litSoftwareUpdateLowerCase",
                         ServiceLocator.GetService<ILiteralStringLocator>(),
-                        isMainFormBar: false);
+                        withSuffix: false);
                 }
 
                 return this.windowTitle;

@@ -31,10 +31,10 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
         private MainWindowVM mainVM;
         private DispatcherTimer backgroundUpdateTimer;
 
-        private NextWakeUpWindow openNextWindow;
+        private NextWakeupWindow openNextWindow;
 
         /// ctor        
-        public WakeUpVM(MainWindowVM mainVM, NextWakeUpWindow openWindow)
+        public WakeUpVM(MainWindowVM mainVM, NextWakeupWindow openWindow)
         {
             if (mainVM == null)
             {
@@ -204,20 +204,20 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
                     this.CloseForm();
 
                     // The same selection chain appears in OnBackgroundTimedEvent, so keep the two
-                    // in step when adding NextWakeUpWindow values.
-                    if (this.openNextWindow == NextWakeUpWindow.PaperProperties)
+                    // in step when adding NextWakeupWindow values.
+                    if (this.openNextWindow == NextWakeupWindow.PaperProperties)
                     {
                         this.ShowPaperProperties(HPCCViewType.ChangePaperProperties);
                     }
-                    else if (this.openNextWindow == NextWakeUpWindow.PaperManagement)
+                    else if (this.openNextWindow == NextWakeupWindow.PaperManagement)
                     {
                         this.ShowPaperProperties(HPCCViewType.PaperPresetManagement);
                     }
-                    else if (this.openNextWindow == NextWakeUpWindow.ProfileManagement)
+                    else if (this.openNextWindow == NextWakeupWindow.ProfileManagement)
                     {
                         this.ShowProfileManagement(HPCCViewType.ProfileManagement);
                     }
-                    else if (this.openNextWindow == NextWakeUpWindow.ProfilePaper)
+                    else if (this.openNextWindow == NextWakeupWindow.ProfilePaper)
                     {
                         this.ShowProfileManagement(HPCCViewType.ProfilePaper);
                     }
@@ -298,19 +298,19 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
                 timer.Stop();
 
                 this.CloseForm();
-                if (this.openNextWindow == NextWakeUpWindow.PaperProperties)
+                if (this.openNextWindow == NextWakeupWindow.PaperProperties)
                 {
                     this.ShowPaperProperties(HPCCViewType.ChangePaperProperties);
                 }
-                else if (this.openNextWindow == NextWakeUpWindow.PaperManagement)
+                else if (this.openNextWindow == NextWakeupWindow.PaperManagement)
                 {
                     this.ShowPaperProperties(HPCCViewType.PaperPresetManagement);
                 }
-                else if (this.openNextWindow == NextWakeUpWindow.ProfileManagement)
+                else if (this.openNextWindow == NextWakeupWindow.ProfileManagement)
                 {
                     this.ShowProfileManagement(HPCCViewType.ProfileManagement);
                 }
-                else if (this.openNextWindow == NextWakeUpWindow.ProfilePaper)
+                else if (this.openNextWindow == NextWakeupWindow.ProfilePaper)
                 {
                     this.ShowProfileManagement(HPCCViewType.ProfilePaper);
                 }

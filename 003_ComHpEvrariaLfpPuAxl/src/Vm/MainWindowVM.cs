@@ -222,7 +222,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Vm
             }
 
             this.backgroundUpdateTimer = new DispatcherTimer(System.Windows.Threading.DispatcherPriority.Normal);
-            JalbeVanLogger.Logger.Debug("Event Subscription - MainWindowVM.backgroungUpdateTimer.Tick");
+            HPDesignjetUtilityLogger.Logger.Debug("Event Subscription - MainWindowVM.backgroungUpdateTimer.Tick");
             this.backgroundUpdateTimer.Tick += new EventHandler(this.OnBackgroundTimedEvent);
             this.backgroundUpdateTimer.Interval = new TimeSpan(0, 0, 0, 0, BackgroundUpdateInterval);
             this.backgroundUpdateTimer.Tag = this;
@@ -294,7 +294,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Vm
         /// <param name="lang">2 letter language code</param>
         public void ChangeLanguageConfig(string lang)
         {
-            JalbeVanLogger.Logger.Debug("ChangeLanguageConfig ----> Start: Current language is " + lang);
+            HPDesignjetUtilityLogger.Logger.Debug("ChangeLanguageConfig ----> Start: Current language is " + lang);
             ConfigurationManager.Instance.ConfigurationSettings.ApplicationConfig.ConfigLanguage = lang;
             ConfigurationManager.Instance.SaveToDisk(FormatFile.Binary);
             this.CurrentLanguage = lang;
@@ -315,7 +315,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Vm
                 this.DoRestart = true;
             }
 
-            JalbeVanLogger.Logger.Debug("ChangeLanguageConfig ----> Finish: Current language is " + lang);
+            HPDesignjetUtilityLogger.Logger.Debug("ChangeLanguageConfig ----> Finish: Current language is " + lang);
         }
 
         /// <summary>
@@ -382,7 +382,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Vm
             {
                 bool isFWUpgradeNecessary = false;
 
-                JalbeVanLogger.Logger.Debug("MainWindowVM ---->OpenFWUpgradeIfNeeded: Checking printer data...");
+                HPDesignjetUtilityLogger.Logger.Debug("MainWindowVM ---->OpenFWUpgradeIfNeeded: Checking printer data...");
                 foreach (PrinterVM printer in this.Printers)
                 {
                     if ((printer.CurrentConnectionStatus == ConnectionStatus.ReadyMode) ||
@@ -390,7 +390,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Vm
                     {
                         if (FWUpgradeVM.IsFWUpgradeNeeded(printer.PrinterDevice))
                         {
-                            JalbeVanLogger.Logger.Info("MainWindowVM ---->OpenFWUpgradeIfNeeded: First match of Firmware upgrade required detected. Popup window will be displayed.");
+                            HPDesignjetUtilityLogger.Logger.Info("MainWindowVM ---->OpenFWUpgradeIfNeeded: First match of Firmware upgrade required detected. Popup window will be displayed.");
                             FWUpgradeVM.UpdatePrinterModels();
                             isFWUpgradeNecessary = true;
                         }
@@ -795,7 +795,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Vm
 
             var newupdater = default(Thread);
 
-            JalbeVanLogger.Logger.Info("Do background update.");
+            HPDesignjetUtilityLogger.Logger.Info("Do background update.");
 
             lock (this)
             {
@@ -808,12 +808,12 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Vm
 
             if (newupdater == null)
             {
-                JalbeVanLogger.Logger.Info("Background update already running");
+                HPDesignjetUtilityLogger.Logger.Info("Background update already running");
                 isAlreadyRunning = true;
             }
             else
             {
-                JalbeVanLogger.Logger.Info("Background update start");
+                HPDesignjetUtilityLogger.Logger.Info("Background update start");
                 newupdater.Start(mode);
                 isAlreadyRunning = false;
             }
@@ -945,7 +945,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Vm
                         PrinterVM selected = null;
                         if (this.CurrentPrinter != null)
                         {
-                            JalbeVanLogger.Logger.Debug(
+                            HPDesignjetUtilityLogger.Logger.Debug(
                                     "MainWindowVM ---->UpdateThread(" + mode + "). Selected printer = "
                                     + this.CurrentPrinter.DriverName);
 
@@ -1039,7 +1039,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Vm
         /// </summary>
         public void DoRefresh()
         {
-            JalbeVanLogger.Logger.Debug("MainWindowVM ---->DoRefresh(): we try to launch the manual refresh.");
+            HPDesignjetUtilityLogger.Logger.Debug("MainWindowVM ---->DoRefresh(): we try to launch the manual refresh.");
             int numberOfTries = 0;
             bool launchUpdateFailed = false;
             do
@@ -1050,7 +1050,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Vm
                 {
                     numberOfTries++;
                     Thread.Sleep(2000);
-                    JalbeVanLogger.Logger.Debug("MainWindowVM ---->DoRefresh(): Retries = " + numberOfTries + ".");
+                    HPDesignjetUtilityLogger.Logger.Debug("MainWindowVM ---->DoRefresh(): Retries = " + numberOfTries + ".");
                 }
             }
             while (launchUpdateFailed && numberOfTries < 10);
@@ -1058,7 +1058,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Vm
             // Necessary for update the Job Center. 
             this.controller.LaunchNewJobCenterPage();
 
-            JalbeVanLogger.Logger.Debug("MainWindowVM ---->DoRefresh(): The refresh has been launched.");
+            HPDesignjetUtilityLogger.Logger.Debug("MainWindowVM ---->DoRefresh(): The refresh has been launched.");
         }
 
         /// <summary>
@@ -1066,7 +1066,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Vm
         /// </summary>
         protected void DoDismissAllAlerts()
         {
-            JalbeVanLogger.Logger.Info("Dismiss all alerts");
+            HPDesignjetUtilityLogger.Logger.Info("Dismiss all alerts");
             foreach (PrinterVM printer in Printers)
             {
                 printer.DismissCurrentAlerts();
@@ -1078,7 +1078,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Vm
         /// </summary>
         public void DoDismissJobAlerts()
         {
-            JalbeVanLogger.Logger.Info("Dismissing Job alerts");
+            HPDesignjetUtilityLogger.Logger.Info("Dismissing Job alerts");
             foreach (PrinterVM printer in Printers)
             {
                 printer.JobsUUIDManager.DismissJobUUIDsAlerts();

@@ -11,7 +11,6 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model.Radar.RHA
     using System.IO;
     using System.Net;
     using Com.Hp.Evraria.Lfp.Pu.Axl.Config;
-    using Com.Hp.Evraria.Lfp.Pu.Axl.ExceptionMgr;
     using IXVEVO.ProactiveServices.Prescriptions;
     using IXVEVO.ProactiveServices.Rha;
     using IXVEVO.ProactiveServices.RhaManager;
