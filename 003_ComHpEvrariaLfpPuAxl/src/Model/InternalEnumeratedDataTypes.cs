@@ -25,7 +25,9 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         ClassDriver,
         V3,
         V3XPS,
-        V4
+        V4,
+        V4XPS,
+        Windows43
     }
 
     /// <summary>
@@ -39,7 +41,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         Binary = 0,
         Xml,
         EncryptedXml,
-        Json
+        Json,
+        INI
     }
 
     /// <summary>
@@ -53,7 +56,9 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         NotSupported = 0,
         Obsolete = 1,
         Recommended = 2,
-        Ok = 3
+        Ok = 3,
+        None = NotSupported,
+        Off = NotSupported
     }
 
     /// <summary>
@@ -251,7 +256,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         HighCapacityStacker,
         TopStacker,
         RearStacker,
-        GenericAccessory
+        GenericAccessory,
+        InnerBasket
     }
 
     /// <summary>
@@ -267,7 +273,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         HighCapacityStacker,
         TopStacker,
         RearStacker,
-        GenericAccessory
+        GenericAccessory,
+        InnerBasket
     }
 
     /// <summary>
@@ -408,7 +415,17 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         Scanning,
         Upgrading,
         Warning,
-        OpenedDoor
+        OpenedDoor,
+        ActivityFinished,
+        ActivityStarted,
+        ActivityStopped,
+        Busy,
+        DoorOpen,
+        Maintenance,
+        PowerSave,
+        Running,
+        ScannerProcessing,
+        UpgradingFirmware
     }
 
     /// <summary>
@@ -520,7 +537,9 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         /// would need a long base as in InkStatus.
         /// </summary>
         ChromaticBlue = 1 << 21,
-        None = Unknown
+        None = Unknown,
+        Sirius = 1 << 22,
+        SiriusGray = Gray
     }
 
     /// <summary>
@@ -565,6 +584,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         None,
         Info,
         Warning,
-        Error
+        Error,
+        Information = Info,
+        Success = None
     }
 }

@@ -9,7 +9,9 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         /// Update is 0, so a field left at its default means update only, with no discovery pass.
         /// </summary>
         Update,
-        DiscoverAndUpdate
+        DiscoverAndUpdate,
+        DiscoverOnly,
+        UpdateOnly = Update
     }
 }
 

@@ -15,6 +15,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Utils
         /// <summary>
         /// Auto update Type. Nuance is that it does not show an image at the left size of the window.
         /// </summary>
-        AutoUpdate = 1
+        AutoUpdate = 1,
+        MainView = 2
     }
 }

@@ -82,6 +82,9 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Utils
         /// <summary>
         /// Synchronize papers process canceled.
         /// </summary>
-        SynchronizePaperPresetsCanceled
+        SynchronizePaperPresetsCanceled,
+        GlobalView,
+        PaperCalibration,
+        StandAlone
     }
 }

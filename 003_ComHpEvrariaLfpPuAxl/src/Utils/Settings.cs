@@ -55,7 +55,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Utils
         /// <summary>
         /// Close button.
         /// </summary>
-        Close = 4
+        Close = 4,
+        OkCancel = 5
     }
 
     /// <summary>

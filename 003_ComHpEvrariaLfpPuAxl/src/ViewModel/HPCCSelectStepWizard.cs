@@ -44,6 +44,13 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
         ImportIccProfilePropertiesProcessing, 
         ImportIccProfileFinishedSuccessfully, 
         ImportIccProfileFailed, 
-        CommonMessageProcessFailed
+        CommonMessageProcessFailed,
+        CalibratePaper,
+        CalibratePaperNoCheckAlerts,
+        ChangeInstalledPaper,
+        PrintCalibrationPatch,
+        ReadPatch,
+        ReloadCalibratedPaper,
+        SelectCalibrationImage
     }
 }

@@ -28,6 +28,9 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
 
         FirmwareUpgradeAtlasStep1,
         FirmwareUpgradeAtlasCanceled,
-        FirmwareUpgradeAtlasError
+        FirmwareUpgradeAtlasError,
+        DataCollection,
+        DeviceName,
+        Encryption
     }
 }

@@ -123,7 +123,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model.Radar
         /// <summary>
         /// NotImplemented.
         /// </summary>
-        NotImplemented = 6
+        NotImplemented = 6,
+        None = Success
     }
     
     /// <summary>
