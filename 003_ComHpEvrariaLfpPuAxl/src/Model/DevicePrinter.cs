@@ -192,6 +192,16 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         }
 
         /// <summary>
+        /// Gets the id that tells the printer apart for proactive support: its serial number, or
+        /// its identifier when the serial number is not known.
+        /// </summary>
+        /// <returns>The printer's unique id.</returns>
+        public string GetUniqueId()
+        {
+            return string.IsNullOrEmpty(this.SerialNumber) ? this.Identifier : this.SerialNumber;
+        }
+
+        /// <summary>
         /// Sets the status shown for the printer, whatever the last refresh read.
         /// </summary>
         /// <param name="notification">The status.</param>

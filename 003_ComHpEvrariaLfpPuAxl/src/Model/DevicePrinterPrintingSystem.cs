@@ -101,14 +101,14 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
                     Com.Hp.Evraria.Lfp.Pu.Axl.Utils.Severity severity = Com.Hp.Evraria.Lfp.Pu.Axl.Utils.Severity.Warning;
                     switch (prescription.Severity)
                     {
-                        case Model.Radar.BELNERELSeverity.Critical:
+                        case Radar.BELNERELSeverity.Critical:
                             severity = Com.Hp.Evraria.Lfp.Pu.Axl.Utils.Severity.Error;
                             break;
-                        case Model.Radar.BELNERELSeverity.Optimization:
-                        case Model.Radar.BELNERELSeverity.Noncritical:
+                        case Radar.BELNERELSeverity.Optimization:
+                        case Radar.BELNERELSeverity.Noncritical:
                             severity = Com.Hp.Evraria.Lfp.Pu.Axl.Utils.Severity.Warning;
                             break;
-                        case Model.Radar.BELNERELSeverity.Information:
+                        case Radar.BELNERELSeverity.Information:
                             severity = Com.Hp.Evraria.Lfp.Pu.Axl.Utils.Severity.Info;
                             break;
                     }

@@ -654,7 +654,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         {
             ICollection<Printhead> printheadsData = new Collection<Printhead>();
 
-            List<SDK2Printhead> sdk2Printheads = SDK2GetPrintheadsParser.ParseXml(xmlDoc);
+            ICollection<SDK2Printhead> sdk2Printheads = SDK2GetPrintheadsParser.ParseXml(xmlDoc);
 
             foreach (SDK2Printhead sdk2Printhead in sdk2Printheads)
             {
@@ -708,7 +708,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         {
             ICollection<InkSysKit> otherSuppliesData = new Collection<InkSysKit>();
 
-            List<SDK2MaintenanceSupply> sdk2MaintenanceSupplies = SDK2GetPrinterMaintenanceSystemParser.ParseXml(xmlDoc);
+            ICollection<SDK2MaintenanceSupply> sdk2MaintenanceSupplies = SDK2GetPrinterMaintenanceSystemParser.ParseXml(xmlDoc);
 
             foreach (SDK2MaintenanceSupply sdk2MaintenanceSupply in sdk2MaintenanceSupplies)
             {

@@ -467,11 +467,11 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
         ///</summary>
         protected void StartRadarManager()
         {
-            BELNERELResult HpAcceptPrescription = radarManager.AcceptPrescription(this, SolutionId);
+            BELNERELError HpAcceptPrescription = radarManager.AcceptPrescription(this, SolutionId);
 
             // A non-OK result ends the process at once: the window shows the failed completion and
             // no further events are expected.
-            if (HpAcceptPrescription != BELNERELResult.OK)
+            if (HpAcceptPrescription != BELNERELError.Success)
             {
                 IsFailed = true;
                 IsCompleted = true;

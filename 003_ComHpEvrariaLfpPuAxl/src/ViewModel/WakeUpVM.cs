@@ -151,7 +151,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
             if (this.controller.AdviceMessageBox(
                ServiceLocator.GetService<ILiteralStringLocator>().GetStringNames("litAskCancelDownload"),
                ConfigurationManager.ApplicationName,
-               MessageType.Warning,
+               WindowSeverity.Warning,
                ButtonType.YesNo)
                )
             {

@@ -123,9 +123,9 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Vm
         /// <summary>
         /// Gets the alerts that the printer reports.
         /// </summary>
-        public ICollection<AlertNotification> Alerts
+        public ObservableCollection<AlertNotification> Alerts
         {
-            get { return this.device.Alerts; }
+            get { return new ObservableCollection<AlertNotification>(this.device.Alerts ?? new List<AlertNotification>()); }
         }
 
         /// <summary>
