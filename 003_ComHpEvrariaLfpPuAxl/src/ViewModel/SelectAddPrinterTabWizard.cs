@@ -20,6 +20,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
         RemovePrinterStart, 
         RemovePrinterRemoving, 
         RemovePrinterSuccess, 
-        AddNewPrintersByNetEndStep
+        AddNewPrintersByNetEndStep,
+        PrinterList,
+        DeleteSelectedPrinter
     }
 }
