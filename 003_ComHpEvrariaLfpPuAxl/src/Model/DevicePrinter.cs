@@ -192,6 +192,31 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         }
 
         /// <summary>
+        /// Tells whether the object is the same printer: one found again by a later discovery is
+        /// equal to the one kept, whatever its connection details, when it is of the same kind and
+        /// has the same driver (queue) name and identifier.
+        /// </summary>
+        /// <param name="obj">The object compared with.</param>
+        /// <returns>True if it is the same printer.</returns>
+        public override bool Equals(object obj)
+        {
+            DevicePrinter other = obj as DevicePrinter;
+            return other != null
+                && other.GetType() == this.GetType()
+                && other.DriverName == this.DriverName
+                && other.Identifier == this.Identifier;
+        }
+
+        /// <summary>
+        /// Gets the hash code of the printer's driver name and identifier.
+        /// </summary>
+        /// <returns>The hash code.</returns>
+        public override int GetHashCode()
+        {
+            return (this.DriverName ?? string.Empty).GetHashCode() ^ (this.Identifier ?? string.Empty).GetHashCode();
+        }
+
+        /// <summary>
         /// Gets the id that tells the printer apart for proactive support: its serial number, or
         /// its identifier when the serial number is not known.
         /// </summary>
