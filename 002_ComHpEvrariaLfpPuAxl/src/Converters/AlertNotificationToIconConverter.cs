@@ -33,19 +33,19 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Converters
                     throw new ArgumentException("Value of AlertNotificaiton is incorrect.");
                 }
 
-                if (notification.Severity == Severity.FATAL_ERROR)
+                if (notification.Severity == Severity.Error)
                 {
                     alertIconFileName += "error_inlineicon.png";
                 }
-                else if (notification.Severity == Severity.WARNING)
+                else if (notification.Severity == Severity.Warning)
                 {
                     alertIconFileName += "warning_inlineicon.png";
                 }
-                else if (notification.Severity == Severity.INFO)
+                else if (notification.Severity == Severity.Info)
                 {
                     alertIconFileName += "notification_inlineicon.png";
                 }
-                else if (notification.Severity == Severity.GOOD)
+                else if (notification.Severity == Severity.Ok)
                 {
                     alertIconFileName += "ready_inlineicon.png";
                 }

@@ -439,7 +439,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Converters
             {
                 opacity = 1;
             }
-            else if (notification.Severity == Severity.Error || notification.Severity == Severity.Warn)
+            else if (notification.Severity == Severity.Error || notification.Severity == Severity.Warning)
             {
                 opacity = 0.4;
             }
@@ -563,7 +563,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Converters
                 return "#45CF31";
             }
             
-            if (notification.Severity == Severity.Warn)
+            if (notification.Severity == Severity.Warning)
             {
                 return "#FFF600";
             }

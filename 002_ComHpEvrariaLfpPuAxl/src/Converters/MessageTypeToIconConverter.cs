@@ -24,15 +24,15 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Converters
 
                 switch (messageType)
                 {
-                    case MessageType.ERROR:
+                    case MessageType.Error:
                         fileName = "error_inlineicon.png";
                         break;
-                    case MessageType.WARNING:
+                    case MessageType.Warning:
                         fileName = "warning_inlineicon.png";
                         break;
                     // INFO shares its branch with default, so new enum members show the info icon
                     // until they are listed.
-                    case MessageType.INFO:
+                    case MessageType.Info:
                     default:
                         fileName = "notification_inlineicon.png";
                         break;

@@ -25,19 +25,19 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Converters
             }
             else
             {
-                if (notification.Severity == Severity.FATAL_ERROR)
+                if (notification.Severity == Severity.Error)
                 {
                     notificationIconPath += "red_error_status.png";
                 }
-                else if (notification.Severity == Severity.WARNING)
+                else if (notification.Severity == Severity.Warning)
                 {
                     notificationIconPath += "yellow_warning_status.png";
                 }
-                else if (notification.Severity == Severity.INFO)
+                else if (notification.Severity == Severity.Info)
                 {
                     notificationIconPath += "PU_info_ico_small.png";
                 }
-                else if (notification.Severity == Severity.GOOD)
+                else if (notification.Severity == Severity.Ok)
                 {
                     notificationIconPath += "green_ok_status.png";
                 }

@@ -27,15 +27,15 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Converters
             }
             else
             {
-                if (notification.Severity == Severity.FATAL_ERROR)
+                if (notification.Severity == Severity.Error)
                 {
                     notificationIconPath += "red_error_status.png";
                 }
-                else if (notification.Severity == Severity.WARNING)
+                else if (notification.Severity == Severity.Warning)
                 {
                     notificationIconPath += "yellow_warning_status.png";
                 }
-                else if (notification.Severity == Severity.GOOD)
+                else if (notification.Severity == Severity.Ok)
                 {
                     notificationIconPath += "green_ok_status.png";
                 }

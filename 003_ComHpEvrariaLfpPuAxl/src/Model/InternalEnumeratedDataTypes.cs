@@ -56,9 +56,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         NotSupported = 0,
         Obsolete = 1,
         Recommended = 2,
-        Ok = 3,
-        None = NotSupported,
-        Off = NotSupported
+        Ok = 3
     }
 
     /// <summary>
@@ -183,9 +181,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         /// </summary>
         AlmostFull = ((long)1) << 32,
         Full = ((long)1) << 33,
-        EmptyToStartUp = ((long)1) << 34,
-        Missing = NotPresent,
-        OutOfInk = Empty
+        EmptyToStartUp = ((long)1) << 34
     }
 
     /// <summary>
@@ -215,8 +211,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         NonApprovedOem = 4,
         Clone = 5,
         Refill = 6,
-        Unauthorized = 7,
-        HP = Hp
+        Unauthorized = 7
     }
 
     /// <summary>
@@ -537,9 +532,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         /// would need a long base as in InkStatus.
         /// </summary>
         ChromaticBlue = 1 << 21,
-        None = Unknown,
-        Sirius = 1 << 22,
-        SiriusGray = Gray
+        Sirius = 1 << 22
     }
 
     /// <summary>
@@ -584,8 +577,6 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         None,
         Info,
         Warning,
-        Error,
-        Information = Info,
-        Success = None
+        Error
     }
 }

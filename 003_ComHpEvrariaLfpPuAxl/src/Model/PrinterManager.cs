@@ -174,7 +174,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
                     TimeSpan span3 = DateTime.Now - t1;
                     HPDesignjetUtilityLogger.Logger.Info("TIMING for Dicovery and Referesh  -->  TotalSecs[" + span3.TotalSeconds.ToString(CultureInfo.InvariantCulture) + "]  TotalMiliSecs[" + span3.TotalMilliseconds.ToString(CultureInfo.InvariantCulture) + "]");
                     break;
-                case DeviceUpdateMode.UpdateOnly:
+                case DeviceUpdateMode.Update:
                     alertsUpdates += this.UpdateDeviceInformation();
                     break;
                 default:

@@ -12,12 +12,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         Ready = 0,
         SleepMode,
         NotReady,
-        NotInitialized,
-
-        /// <summary>
-        /// Ready, as the main window names it beside SleepMode.
-        /// </summary>
-        ReadyMode = Ready
+        NotInitialized
     }
 
     /// <summary>

@@ -10,8 +10,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         /// </summary>
         Update,
         DiscoverAndUpdate,
-        DiscoverOnly,
-        UpdateOnly = Update
+        DiscoverOnly
     }
 }
 

@@ -873,7 +873,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
 
                     // The Sirius color becomes SiriusGray only when the SKU is a Sirius model.
                     // Otherwise the reported color is kept.
-                    ret.Label = (SuppliesColors)(hostIOInk.Data.Color == SuppliesColors.Sirius && skuIsSirius ? SuppliesColors.SiriusGray : hostIOInk.Data.Color);
+                    ret.Label = (SuppliesColors)(hostIOInk.Data.Color == SuppliesColors.Sirius && skuIsSirius ? SuppliesColors.Gray : hostIOInk.Data.Color);
 
                     ret.Name = hostIOInk.Data.ClassNumber;
 

@@ -16,10 +16,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Utils
     {
         Error,
         Warning,
-        Info,
-        ERROR = Error,
-        WARNING = Warning,
-        INFO = Info
+        Info
     }
    
 }

@@ -23,32 +23,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Utils
         /// <summary>
         /// The Error status.
         /// </summary>
-        Error,
-
-        /// <summary>
-        /// The OK status, as the icon converters name it.
-        /// </summary>
-        GOOD = Ok,
-
-        /// <summary>
-        /// The Information status, as the icon converters name it.
-        /// </summary>
-        INFO = Info,
-
-        /// <summary>
-        /// The Warning status, as the icon converters name it.
-        /// </summary>
-        WARNING = Warning,
-
-        /// <summary>
-        /// The Error status, as the icon converters name it.
-        /// </summary>
-        FATAL_ERROR = Error,
-
-        /// <summary>
-        /// The Warning status, as the converters name it.
-        /// </summary>
-        Warn = Warning
+        Error
     }
 
     /// <summary>

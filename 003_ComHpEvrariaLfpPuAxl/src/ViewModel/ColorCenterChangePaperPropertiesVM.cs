@@ -2221,7 +2221,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
 		   // Profiling is offered only when the printer SKU allows it and the paper calibration is
 		   // not Off. NewPaperInfo always sets Recommended, so a saved paper passes the second
 		   // test.
-		   if (this.mainVM.CurrentPrinter.SKUConf.UIConf.ColorCenterView.ProfilePaper && (this.PaperToSave.CalibrationType != HPCCCalibrationType.Off))
+		   if (this.mainVM.CurrentPrinter.SKUConf.UIConf.ColorCenterView.ProfilePaper && (this.PaperToSave.CalibrationType != HPCCCalibrationType.NotSupported))
 		   {
 			   isProfilingSupported = true;
 		   }

@@ -312,7 +312,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
                 this.isFailed = value;
                 // Severity always follows IsFailed: Error when the update failed, Information
                 // otherwise.
-                this.Severity = value ? WindowSeverity.Error : WindowSeverity.Information;
+                this.Severity = value ? WindowSeverity.Error : WindowSeverity.Info;
                 this.OnPropertyChanged("IsFailed");
             }
         }

@@ -312,7 +312,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
 
                 // Setting this flag also overwrites Severity, so any severity assigned earlier is
                 // replaced by Error or Success.
-                this.Severity = value ? WindowSeverity.Error : WindowSeverity.Success;
+                this.Severity = value ? WindowSeverity.Error : WindowSeverity.None;
 
                 this.OnPropertyChanged("IsFailed");
             }

@@ -935,8 +935,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
               // type and also supports profiling. Other communication modes need just one of the
               // two. In both cases the paper must belong to the current category, compared without
               // regard to case.
-              if (((this.mainVM.CurrentPrinter.SKUConf.PrinterCommunicationMode == CommunicationMode.SDK2 && paper.CalibrationType != HPCCCalibrationType.None && paper.ProfilingSupported) ||
-                (this.mainVM.CurrentPrinter.SKUConf.PrinterCommunicationMode != CommunicationMode.SDK2 && (paper.CalibrationType != HPCCCalibrationType.None || paper.ProfilingSupported))) &&
+              if (((this.mainVM.CurrentPrinter.SKUConf.PrinterCommunicationMode == CommunicationMode.SDK2 && paper.CalibrationType != HPCCCalibrationType.NotSupported && paper.ProfilingSupported) ||
+                (this.mainVM.CurrentPrinter.SKUConf.PrinterCommunicationMode != CommunicationMode.SDK2 && (paper.CalibrationType != HPCCCalibrationType.NotSupported || paper.ProfilingSupported))) &&
                 String.Compare(paper.PaperCategory, paperCategory, StringComparison.OrdinalIgnoreCase) == 0)
               {
                 // The paper loaded in the printer starts out selected. If several papers match the
@@ -956,7 +956,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
               // In the ProfileManagement view, models whose name contains "HP PageWide XL" list
               // every paper. Other models list only papers that have a calibration type or support
               // profiling.
-              if (this.mainVM.CurrentPrinter.SKUConf.ModelName.Contains("HP PageWide XL") || paper.CalibrationType != HPCCCalibrationType.None || paper.ProfilingSupported)
+              if (this.mainVM.CurrentPrinter.SKUConf.ModelName.Contains("HP PageWide XL") || paper.CalibrationType != HPCCCalibrationType.NotSupported || paper.ProfilingSupported)
               {
                 if (String.Compare(paper.PaperCategory, paperCategory, StringComparison.OrdinalIgnoreCase) == 0)
                 {

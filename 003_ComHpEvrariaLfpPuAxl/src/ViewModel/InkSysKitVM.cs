@@ -284,7 +284,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
 
                 switch (inkSysKit.Manufacturer)
                 {
-                    case ManufacturerType.HP:
+                    case ManufacturerType.Hp:
                         Name = "HP";
                         break;
                     default:

@@ -289,10 +289,10 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
                     case InkStatus.InWrongSlot:
                         result = new Notification(locator.GetStringNames("litStatusSuppliesWrongSlot"), Severity.Error);
                         break;
-                    case InkStatus.Missing:
+                    case InkStatus.NotPresent:
                         result = new Notification(locator.GetStringNames("litStatusSuppliesMissing"), Severity.Error);
                         break;
-                    case InkStatus.OutOfInk:
+                    case InkStatus.Empty:
                         result = new Notification(locator.GetStringNames("litStatusSuppliesOutOfInk"), Severity.Error);
                         break;
                     case InkStatus.NonHP:

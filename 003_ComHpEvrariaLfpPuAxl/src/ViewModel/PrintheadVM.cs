@@ -162,91 +162,91 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
 			// The order of these checks fixes the order of letters in combined labels; for
 			// example, Cyan | LightCyan gives "CLC". Blue, B1 and B2 all add "B". No matching flag
 			// gives an empty string, not "-".
-			if ((color & SuppliesColors.DarkGray) != SuppliesColors.None)
+			if ((color & SuppliesColors.DarkGray) != SuppliesColors.Unknown)
 			{
 				lbl += "DG";
 			}
-			if ((color & SuppliesColors.Gray) != SuppliesColors.None)
+			if ((color & SuppliesColors.Gray) != SuppliesColors.Unknown)
 			{
 				lbl += "G";
 			}
-			if ((color & SuppliesColors.LightMagenta) != SuppliesColors.None)
+			if ((color & SuppliesColors.LightMagenta) != SuppliesColors.Unknown)
 			{
 				lbl += "LM";
 			}
-			if ((color & SuppliesColors.PhotoBlack) != SuppliesColors.None)
+			if ((color & SuppliesColors.PhotoBlack) != SuppliesColors.Unknown)
 			{
 				lbl += "PK";
 			}
-			if ((color & SuppliesColors.LightGray) != SuppliesColors.None)
+			if ((color & SuppliesColors.LightGray) != SuppliesColors.Unknown)
 			{
 				lbl += "LG";
 			}
-			if ((color & SuppliesColors.Cyan) != SuppliesColors.None)
+			if ((color & SuppliesColors.Cyan) != SuppliesColors.Unknown)
 			{
 				lbl += "C";
 			}
-			if ((color & SuppliesColors.Magenta) != SuppliesColors.None)
+			if ((color & SuppliesColors.Magenta) != SuppliesColors.Unknown)
 			{
 				lbl += "M";
 			}
-			if ((color & SuppliesColors.MatteBlack) != SuppliesColors.None)
+			if ((color & SuppliesColors.MatteBlack) != SuppliesColors.Unknown)
 			{
 				lbl += "MK";
 			}
-			if ((color & SuppliesColors.Yellow) != SuppliesColors.None)
+			if ((color & SuppliesColors.Yellow) != SuppliesColors.Unknown)
 			{
 				lbl += "Y";
 			}
-			if ((color & SuppliesColors.Red) != SuppliesColors.None)
+			if ((color & SuppliesColors.Red) != SuppliesColors.Unknown)
 			{
 				lbl += "R";
 			}
-			if ((color & SuppliesColors.Green) != SuppliesColors.None)
+			if ((color & SuppliesColors.Green) != SuppliesColors.Unknown)
 			{
 				lbl += "GN";
 			}
-			if ((color & SuppliesColors.Blue) != SuppliesColors.None)
+			if ((color & SuppliesColors.Blue) != SuppliesColors.Unknown)
 			{
 				lbl += "B";
 			}
-			if ((color & SuppliesColors.LightCyan) != SuppliesColors.None)
+			if ((color & SuppliesColors.LightCyan) != SuppliesColors.Unknown)
 			{
 				lbl += "LC";
 			}
-			if ((color & SuppliesColors.Orange) != SuppliesColors.None)
+			if ((color & SuppliesColors.Orange) != SuppliesColors.Unknown)
 			{
 				lbl += "O";
 			}
-			if ((color & SuppliesColors.GlossEnhancer) != SuppliesColors.None)
+			if ((color & SuppliesColors.GlossEnhancer) != SuppliesColors.Unknown)
 			{
 				lbl += "E";
 			}
-			if ((color & SuppliesColors.Violet) != SuppliesColors.None)
+			if ((color & SuppliesColors.Violet) != SuppliesColors.Unknown)
 			{
 				lbl += "V";
 			}
-			if ((color & SuppliesColors.B1) != SuppliesColors.None)
+			if ((color & SuppliesColors.B1) != SuppliesColors.Unknown)
 			{
 				lbl += "B";
 			}
-			if ((color & SuppliesColors.B2) != SuppliesColors.None)
+			if ((color & SuppliesColors.B2) != SuppliesColors.Unknown)
 			{
 				lbl += "B";
 			}
-			if ((color & SuppliesColors.Black) != SuppliesColors.None)
+			if ((color & SuppliesColors.Black) != SuppliesColors.Unknown)
 			{
 				lbl += "K";
 			}
-			if ((color & SuppliesColors.ChromaticRed) != SuppliesColors.None)
+			if ((color & SuppliesColors.ChromaticRed) != SuppliesColors.Unknown)
 			{
 				lbl += "CR";
 			}
-			if ((color & SuppliesColors.ChromaticBlue) != SuppliesColors.None)
+			if ((color & SuppliesColors.ChromaticBlue) != SuppliesColors.Unknown)
 			{
 				lbl += "CB";
 			}
-			if ((color & SuppliesColors.ChromaticGreen) != SuppliesColors.None)
+			if ((color & SuppliesColors.ChromaticGreen) != SuppliesColors.Unknown)
 			{
 				lbl += "CG";
 			}

@@ -512,7 +512,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
 
             // NotIdle is not None, so the busy case also ends up here and is shown as failed and
             // finished, even while the worker goes on retrying in the background.
-            if (result != BELNERELError.None)
+            if (result != BELNERELError.Success)
             {
                 this.Failed = true;
                 this.IsFinished = true;

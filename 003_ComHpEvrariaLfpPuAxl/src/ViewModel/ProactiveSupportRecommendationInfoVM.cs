@@ -323,7 +323,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
                     BELNERELError result = this.radarManager.EnablePrescription(
                                                          this.solutionId,
                                                           false);
-                    if (result != BELNERELError.None)
+                    if (result != BELNERELError.Success)
                     {
                         HPDesignjetUtilityLogger.Logger.Error("Radar manager can not decline the recommendation.");
                     }

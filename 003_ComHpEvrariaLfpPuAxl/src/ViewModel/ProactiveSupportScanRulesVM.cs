@@ -328,7 +328,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
 
             // Any result other than None, including NotIdle, marks every row as completed and the
             // scan as failed, even while the retry may go on to start a new check.
-            if (result != BELNERELError.None)
+            if (result != BELNERELError.Success)
             {
                 this.FinalizeWithError();
             }

@@ -385,7 +385,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Vm
                 HPDesignjetUtilityLogger.Logger.Debug("MainWindowVM ---->OpenFWUpgradeIfNeeded: Checking printer data...");
                 foreach (PrinterVM printer in this.Printers)
                 {
-                    if ((printer.CurrentConnectionStatus == ConnectionStatus.ReadyMode) ||
+                    if ((printer.CurrentConnectionStatus == ConnectionStatus.Ready) ||
                         (printer.CurrentConnectionStatus == ConnectionStatus.SleepMode))
                     {
                         if (FWUpgradeVM.IsFWUpgradeNeeded(printer.PrinterDevice))
@@ -568,7 +568,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Vm
                         return;
                     }
                 }
-                else if (this.CurrentPrinter.CurrentConnectionStatus == ConnectionStatus.ReadyMode)
+                else if (this.CurrentPrinter.CurrentConnectionStatus == ConnectionStatus.Ready)
                 {
                     this.controller.ShowPaperProperties(confWindow);
                 } 
@@ -585,7 +585,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Vm
                     this.controller.ShowWakeupProcess(NextWakeupWindow.Synchronize);
                     return;
                 }
-                else if (this.CurrentPrinter.CurrentConnectionStatus == ConnectionStatus.ReadyMode)
+                else if (this.CurrentPrinter.CurrentConnectionStatus == ConnectionStatus.Ready)
                 {
                     this.controller.ShowSynchronizePapersProcess();
                 }
@@ -603,7 +603,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Vm
                     this.controller.ShowWakeupProcess(NextWakeupWindow.PaperCalibration);
                     return;
                 }
-                else if (this.CurrentPrinter.CurrentConnectionStatus == ConnectionStatus.ReadyMode)
+                else if (this.CurrentPrinter.CurrentConnectionStatus == ConnectionStatus.Ready)
                 {
                     this.controller.ShowPaperCalibration();
                 }
@@ -628,7 +628,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Vm
                         return;
                     }
                 }
-                else if (this.CurrentPrinter.CurrentConnectionStatus == ConnectionStatus.ReadyMode)
+                else if (this.CurrentPrinter.CurrentConnectionStatus == ConnectionStatus.Ready)
                 {
                     this.controller.ShowProfileManagement(confWindow);
                 }

@@ -123,8 +123,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model.Radar
         /// <summary>
         /// NotImplemented.
         /// </summary>
-        NotImplemented = 6,
-        None = Success
+        NotImplemented = 6
     }
     
     /// <summary>
