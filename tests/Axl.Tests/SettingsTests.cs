@@ -15,8 +15,10 @@ namespace Axl.Tests
             public Manager(string path)
             {
                 this.ConfigFilePath = path;
+                this.PapersConfigFilePath = Path.Combine(Path.GetDirectoryName(path), ConfigurationManager.PapersConfigFileName);
                 GC.SuppressFinalize(this);
                 this.LoadFromDisk(FormatFile.Binary);
+                this.LoadFromDisk(FormatFile.EncryptedXml);
             }
         }
 
@@ -47,6 +49,21 @@ namespace Axl.Tests
             Assert.False(read.IsJobsAlertsNotificationActive);
             Assert.Equal(remindAt, second.ConfigurationSettings.AutoUpdateConfig.AutoUpdateLaunchTime);
             Assert.False(second.ConfigurationSettings.ProactiveSupportConfig.IsPSFirstStart);
+        }
+
+        [Fact]
+        public void PapersListIsWrittenEncryptedAndReadBack()
+        {
+            string path = NewSettingsPath();
+            var first = new Manager(path);
+            first.ConfigurationPapersToWriteSettings.PaperList.Version = "3";
+            first.ConfigurationPapersToWriteSettings.Papers.Add(new HPCCRegistryPaper { Id = "2035", Name = "Plain Paper" });
+            first.SaveToDisk(FormatFile.EncryptedXml);
+
+            Assert.DoesNotContain("Plain Paper", File.ReadAllText(first.PapersConfigFilePath));
+            var second = new Manager(path);
+            Assert.Equal("3", second.ConfigurationPapersToWriteSettings.PaperList.Version);
+            Assert.Equal("Plain Paper", Assert.Single(second.ConfigurationPapersToWriteSettings.Papers).Name);
         }
 
         [Fact]
