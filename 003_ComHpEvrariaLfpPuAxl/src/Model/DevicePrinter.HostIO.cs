@@ -1,6 +1,7 @@
 namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
 {
     using System.Collections.Generic;
+    using System.Xml.Serialization;
     using Com.Hp.Evraria.Lfp.HostIO;
 
     /// <summary>
@@ -28,17 +29,20 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         /// <summary>
         /// Gets the states that the printer reported at its last refresh.
         /// </summary>
+        [XmlIgnore]
         public ICollection<PrinterStatus> PrinterStatusList
         {
             get { return this.printerStatusList; }
         }
 
+        [XmlIgnore]
         public ICollection<PrinterMedia> Medias
         {
             get { return this.medias; }
             set { this.medias = value; }
         }
 
+        [XmlIgnore]
         public ICollection<PrinterOutputBinStatus> OutputBins
         {
             get { return this.outputBins; }

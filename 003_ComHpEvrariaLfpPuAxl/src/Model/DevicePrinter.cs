@@ -2,6 +2,9 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
 {
     using System;
     using System.Collections.Generic;
+    using System.Linq;
+    using System.Xml.Serialization;
+    using Com.Hp.Evraria.Lfp.Pu.Axl.Config;
     using Com.Hp.Evraria.Lfp.Pu.Axl.Utils;
     using Com.Hp.Evraria.Lfp.Pu.Nfib.Interfaces;
 
@@ -35,7 +38,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         /// Initializes a new instance of the DevicePrinter class with no SKU configuration.
         /// </summary>
         protected DevicePrinter()
-            : this(null, null)
+            : this(new PrinterSKUConf(string.Empty, string.Empty, string.Empty, CommunicationMode.Unknown, null, false, false, false, false, false, false, false, string.Empty, DriverType.Unknown), null)
         {
         }
 
@@ -86,12 +89,35 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
 
         public bool IsDriverlessPrinter { get; set; }
 
+        [XmlIgnore]
         public PrinterSKUConf PrinterConfiguration
         {
             get { return this.printerConfiguration; }
             set { this.printerConfiguration = value; }
         }
 
+        /// <summary>
+        /// Gets or sets the SKU printer name of the printer's configuration: the saved printers
+        /// list keeps it, and setting it takes the configuration of that name among the models supported.
+        /// </summary>
+        public string SKUPrinterName
+        {
+            get
+            {
+                return this.printerConfiguration != null ? this.printerConfiguration.SKUPrinterName : string.Empty;
+            }
+
+            set
+            {
+                PrinterSKUConf configuration = FuturamaConfiguration.ModelsSupported.FirstOrDefault(model => model.SKUPrinterName == value);
+                if (configuration != null)
+                {
+                    this.printerConfiguration = configuration;
+                }
+            }
+        }
+
+        [XmlIgnore]
         public INorsaVelManager ColorCenterManager
         {
             get { return this.colorCenterManager; }
@@ -103,12 +129,14 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
             get { return this.alertManagerInfo; }
         }
 
+        [XmlIgnore]
         public Notification Status
         {
             get { return this.status; }
             set { this.status = value; }
         }
 
+        [XmlIgnore]
         public ICollection<AlertNotification> Alerts
         {
             get
@@ -123,18 +151,21 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
             }
         }
 
+        [XmlIgnore]
         public ICollection<Ink> Inks
         {
             get { return this.inks; }
             set { this.inks = value; }
         }
 
+        [XmlIgnore]
         public ICollection<Printhead> Printheads
         {
             get { return this.printheads; }
             set { this.printheads = value; }
         }
 
+        [XmlIgnore]
         public ICollection<InkSysKit> InkSysKits
         {
             get { return this.inkSysKits; }
