@@ -23,8 +23,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
             // The alert settings come from the default lookup (empty identifier), and both alert
             // levels are then forced to ShowAlways.
             AlertManagerInfo.Settings = ConfigurationManager.Instance.ConfigurationSettings.AlertSettingsConfig.GetDeviceAlertSetting(string.Empty, null);
-            AlertManagerInfo.Settings.CriticalAlertsStatus = Utils.AlertStatus.ShowAlways;
-            AlertManagerInfo.Settings.UncriticalAlertsStatus = Utils.AlertStatus.ShowAlways;
+            AlertManagerInfo.Settings.CriticalAlertsStatus = AlertStatus.ShowAlways;
+            AlertManagerInfo.Settings.UncriticalAlertsStatus = AlertStatus.ShowAlways;
         }
 
         #endregion Contructors
@@ -101,14 +101,14 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
                     Com.Hp.Evraria.Lfp.Pu.Axl.Utils.Severity severity = Com.Hp.Evraria.Lfp.Pu.Axl.Utils.Severity.Warning;
                     switch (prescription.Severity)
                     {
-                        case Model.Radar.BELNERELSeverity.Critical:
+                        case Radar.BELNERELSeverity.Critical:
                             severity = Com.Hp.Evraria.Lfp.Pu.Axl.Utils.Severity.Error;
                             break;
-                        case Model.Radar.BELNERELSeverity.Optimization:
-                        case Model.Radar.BELNERELSeverity.Noncritical:
+                        case Radar.BELNERELSeverity.Optimization:
+                        case Radar.BELNERELSeverity.Noncritical:
                             severity = Com.Hp.Evraria.Lfp.Pu.Axl.Utils.Severity.Warning;
                             break;
-                        case Model.Radar.BELNERELSeverity.Information:
+                        case Radar.BELNERELSeverity.Information:
                             severity = Com.Hp.Evraria.Lfp.Pu.Axl.Utils.Severity.Info;
                             break;
                     }

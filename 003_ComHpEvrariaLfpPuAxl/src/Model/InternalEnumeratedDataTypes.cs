@@ -25,7 +25,9 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         ClassDriver,
         V3,
         V3XPS,
-        V4
+        V4,
+        V4XPS,
+        Windows43
     }
 
     /// <summary>
@@ -39,7 +41,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         Binary = 0,
         Xml,
         EncryptedXml,
-        Json
+        Json,
+        INI
     }
 
     /// <summary>
@@ -177,7 +180,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         /// as Working.
         /// </summary>
         AlmostFull = ((long)1) << 32,
-        Full = ((long)1) << 33
+        Full = ((long)1) << 33,
+        EmptyToStartUp = ((long)1) << 34
     }
 
     /// <summary>
@@ -247,7 +251,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         HighCapacityStacker,
         TopStacker,
         RearStacker,
-        GenericAccessory
+        GenericAccessory,
+        InnerBasket
     }
 
     /// <summary>
@@ -263,7 +268,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         HighCapacityStacker,
         TopStacker,
         RearStacker,
-        GenericAccessory
+        GenericAccessory,
+        InnerBasket
     }
 
     /// <summary>
@@ -404,7 +410,17 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         Scanning,
         Upgrading,
         Warning,
-        OpenedDoor
+        OpenedDoor,
+        ActivityFinished,
+        ActivityStarted,
+        ActivityStopped,
+        Busy,
+        DoorOpen,
+        Maintenance,
+        PowerSave,
+        Running,
+        ScannerProcessing,
+        UpgradingFirmware
     }
 
     /// <summary>
@@ -515,7 +531,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         /// Bit 21 is the highest in use. This enum is int-based, so bit 31 is the sign bit and
         /// would need a long base as in InkStatus.
         /// </summary>
-        ChromaticBlue = 1 << 21
+        ChromaticBlue = 1 << 21,
+        Sirius = 1 << 22
     }
 
     /// <summary>

@@ -7,13 +7,11 @@ using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Com.Hp.Evraria.Lfp.HostIO;
-using Com.Hp.Evraria.Lfp.PrintPath.PathConfiguration;
 using Com.Hp.Evraria.Lfp.Pu.Axl.Config;
 using Com.Hp.Evraria.Lfp.Pu.Axl.Model.Radar;
 using Com.Hp.Evraria.Lfp.Pu.Axl.Utils;
 using Com.Hp.Evraria.Lfp.Pu.Nfib;
 using Com.Hp.Evraria.Lfp.Pu.Nfib.Interfaces;
-using Com.Hp.Evraria.Lfp.Axl.StorageSubSystem;
 
 namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
 {
@@ -176,7 +174,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
                     TimeSpan span3 = DateTime.Now - t1;
                     HPDesignjetUtilityLogger.Logger.Info("TIMING for Dicovery and Referesh  -->  TotalSecs[" + span3.TotalSeconds.ToString(CultureInfo.InvariantCulture) + "]  TotalMiliSecs[" + span3.TotalMilliseconds.ToString(CultureInfo.InvariantCulture) + "]");
                     break;
-                case DeviceUpdateMode.UpdateOnly:
+                case DeviceUpdateMode.Update:
                     alertsUpdates += this.UpdateDeviceInformation();
                     break;
                 default:

@@ -654,7 +654,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         {
             ICollection<Printhead> printheadsData = new Collection<Printhead>();
 
-            List<SDK2Printhead> sdk2Printheads = SDK2GetPrintheadsParser.ParseXml(xmlDoc);
+            ICollection<SDK2Printhead> sdk2Printheads = SDK2GetPrintheadsParser.ParseXml(xmlDoc);
 
             foreach (SDK2Printhead sdk2Printhead in sdk2Printheads)
             {
@@ -708,7 +708,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         {
             ICollection<InkSysKit> otherSuppliesData = new Collection<InkSysKit>();
 
-            List<SDK2MaintenanceSupply> sdk2MaintenanceSupplies = SDK2GetPrinterMaintenanceSystemParser.ParseXml(xmlDoc);
+            ICollection<SDK2MaintenanceSupply> sdk2MaintenanceSupplies = SDK2GetPrinterMaintenanceSystemParser.ParseXml(xmlDoc);
 
             foreach (SDK2MaintenanceSupply sdk2MaintenanceSupply in sdk2MaintenanceSupplies)
             {
@@ -873,7 +873,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
 
                     // The Sirius color becomes SiriusGray only when the SKU is a Sirius model.
                     // Otherwise the reported color is kept.
-                    ret.Label = (SuppliesColors)(hostIOInk.Data.Color == SuppliesColors.Sirius && skuIsSirius ? SuppliesColors.SiriusGray : hostIOInk.Data.Color);
+                    ret.Label = (SuppliesColors)(hostIOInk.Data.Color == SuppliesColors.Sirius && skuIsSirius ? SuppliesColors.Gray : hostIOInk.Data.Color);
 
                     ret.Name = hostIOInk.Data.ClassNumber;
 
@@ -889,7 +889,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
 
                     ret.IsRefilled = hostIOInk.isRefilled;
 
-                    ret.Brand = (Utils.ManufacturerType)hostIOInk.Brand;
+                    ret.Brand = (ManufacturerType)hostIOInk.Brand;
                 }
             }
 
@@ -1001,7 +1001,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
                         ret.MaxCapacity = hostIOInkSysKit.Capacity / 1000;
                     }
 
-                    ret.Manufacturer = (Utils.ManufacturerType)hostIOInkSysKit.Data.Manufacturer;
+                    ret.Manufacturer = (ManufacturerType)hostIOInkSysKit.Data.Manufacturer;
 
                     ret.ProductNumber = hostIOInkSysKit.Data.PartNumber;
 

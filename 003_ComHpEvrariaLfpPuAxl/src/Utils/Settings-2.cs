@@ -17,7 +17,11 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Utils
         /// </summary>
         Weekly,
         TwiceMonthly,
-        Monthly
+        Monthly,
+        /// <summary>
+        /// No period chosen.
+        /// </summary>
+        NotRestricted
     }
 
     /// <summary>
@@ -78,6 +82,9 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Utils
         /// <summary>
         /// Synchronize papers process canceled.
         /// </summary>
-        SynchronizePaperPresetsCanceled
+        SynchronizePaperPresetsCanceled,
+        GlobalView,
+        PaperCalibration,
+        StandAlone
     }
 }
