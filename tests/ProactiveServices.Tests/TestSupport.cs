@@ -94,7 +94,7 @@ namespace ProactiveServices.Tests
             CacheCall("Set", "Windows 7", "en", "NONE", application, id, "C-" + id, Sign(solutionXml, Key));
         }
 
-        private static void CacheCall(string method, params object[] arguments)
+        internal static void CacheCall(string method, params object[] arguments)
         {
             Type cache = typeof(SolutionsManager).Assembly.GetType("IXVEVO.ProactiveServices.Solutions.Cache.SolutionsCache");
             cache.GetMethod(method, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).Invoke(null, arguments);

@@ -12,7 +12,8 @@ namespace IXVEVO.ProactiveServices.Ccl
     {
         /// <summary>
         /// The name of the running Windows version, as solutions name it in their OperatingSystems
-        /// metadata (for example "Windows 7").
+        /// metadata (for example "Windows 7"); on another platform, the name the runtime gives it
+        /// (for example "Unix 6.1.0.0").
         /// </summary>
         /// <exception cref="NotSupportedException">The operating system is not a known Windows version.</exception>
         public static string GetOSVersion()
@@ -37,6 +38,10 @@ namespace IXVEVO.ProactiveServices.Ccl
                     case 10:
                         return "Windows 10";
                 }
+            }
+            else if (os.Platform == PlatformID.Unix || os.Platform == PlatformID.MacOSX)
+            {
+                return os.VersionString;
             }
             throw new NotSupportedException(os.VersionString);
         }
