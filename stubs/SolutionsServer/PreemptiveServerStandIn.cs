@@ -7,6 +7,7 @@ namespace SolutionsServer
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.IO;
     using System.Linq;
     using System.Net;
@@ -30,10 +31,14 @@ namespace SolutionsServer
         private const string SolutionNotFoundCode = "8";
         private const string BadRequestCode = "1";
 
+        /// <summary>The FromDate the server gives: its time to the tick, so stamps compare as text.</summary>
+        private const string StampFormat = "yyyyMMddHHmmssfffffff";
+
         private readonly string folder;
         private readonly Dictionary<string, Entry> entries = new Dictionary<string, Entry>();
         private HttpListener listener;
-        private string lastStamp = string.Empty;
+        private DateTime lastTime;
+        private string lastStamp;
 
         /// <param name="folder">Folder of the signed solution files and publicKey.xml.</param>
         public PreemptiveServerStandIn(string folder)
@@ -209,8 +214,9 @@ namespace SolutionsServer
         /// </summary>
         private string Scan(bool first)
         {
-            string now = DateTime.UtcNow.ToString("yyyyMMddHHmmssfffffff");
-            this.lastStamp = string.CompareOrdinal(now, this.lastStamp) > 0 ? now : (long.Parse(this.lastStamp) + 1).ToString();
+            DateTime now = DateTime.UtcNow;
+            this.lastTime = now > this.lastTime ? now : this.lastTime.AddTicks(1);
+            this.lastStamp = this.lastTime.ToString(StampFormat, CultureInfo.InvariantCulture);
             HashSet<string> present = new HashSet<string>();
             foreach (string file in Directory.GetFiles(this.folder, "*.xml"))
             {
@@ -221,7 +227,7 @@ namespace SolutionsServer
                 }
 
                 present.Add(read.Id);
-                string stamp = first ? read.WriteTime.ToString("yyyyMMddHHmmssfffffff") : this.lastStamp;
+                string stamp = first ? read.WriteTime.ToString(StampFormat, CultureInfo.InvariantCulture) : this.lastStamp;
                 Entry known;
                 if (!this.entries.TryGetValue(read.Id, out known) || known.Obsoleted != null)
                 {
@@ -299,7 +305,7 @@ namespace SolutionsServer
                 w.WriteStartElement("MessageHeader");
                 w.WriteElementString("MessageType", messageType);
                 w.WriteElementString("MessageId", "1");
-                w.WriteElementString("TimeStamp", DateTime.UtcNow.ToString("yyyyMMddHHmmss") + "+0000");
+                w.WriteElementString("TimeStamp", DateTime.UtcNow.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture) + "+0000");
                 w.WriteStartElement("ServiceDescriptor");
                 w.WriteElementString("ServiceId", "PES");
                 w.WriteElementString("MajorVersion", "B");
