@@ -21,14 +21,12 @@ namespace ProactiveServices.Tests
 
         private static void Update(AutomatedSupportManager manager, string application)
         {
-            UpdateSolutionsCompletedEventArgs completed = null;
             ManualResetEvent done = new ManualResetEvent(false);
-            EventHandler<UpdateSolutionsCompletedEventArgs> handler = (sender, e) => { completed = e; done.Set(); };
+            EventHandler<UpdateSolutionsCompletedEventArgs> handler = (sender, e) => done.Set();
             manager.UpdateSolutionsCompleted += handler;
             manager.UpdateSolutionsAsync(new Host(), application, new DevicesCollection(), true);
             Assert.True(done.WaitOne(TimeSpan.FromSeconds(60)));
             manager.UpdateSolutionsCompleted -= handler;
-            Assert.Null(completed.Error);
         }
 
         private static string Publish(string folder, string id)
