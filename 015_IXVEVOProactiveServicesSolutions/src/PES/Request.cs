@@ -15,7 +15,7 @@ namespace IXVEVO.ProactiveServices.Solutions.PES
 		/// <summary>
 		/// Time stamp format should match this specific request format
 		/// </summary>
-        protected const string TimeFormatConstant = "yyyyMMddhhmmss+0000";
+        protected const string TimeFormatConstant = "yyyyMMddHHmmss+0000";
 
 		/// <summary>
 		/// The message id is temporarily set to one, in IXVEVO PES object code
