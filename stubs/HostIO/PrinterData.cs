@@ -30,12 +30,14 @@ namespace Com.Hp.Evraria.Lfp.HostIO
         Upgrading,
         Warning,
         OpenedDoor,
-        Busy,
-        Running,
-        Maintenance,
-        ActivityStarted,
-        ActivityStopped,
-        ActivityFinished,
+
+        // The utility turns a state into its own by number: these keep the numbers of its names.
+        ActivityFinished = 22,
+        ActivityStarted = 23,
+        ActivityStopped = 24,
+        Busy = 25,
+        Maintenance = 27,
+        Running = 29,
 
         // A printer in power save is what the utility shows as sleep mode (State == Idle).
         PowerSave = Idle,

@@ -11,8 +11,6 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
     using System.Xml;
     using System.Xml.Serialization;
     using Com.Hp.Evraria.Lfp.HostIO;
-    using Com.Hp.Evraria.Lfp.Pu.Axl.Services.AlertsMonitor;
-    using Com.Hp.Evraria.Lfp.Pu.Axl.Services.ColorCenter;
     using Com.Hp.Evraria.Lfp.Pu.Axl.Utils;
     using Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel;
     using Com.Hp.Evraria.Lfp.Pu.Nfib.Helper;
@@ -791,7 +789,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
                     this.PrinterStatusList.Add(PrinterStatus.FromHostIOPrinterStatus(printerstatus));
                     // A single Idle entry is enough to switch to SleepMode, and only when the SKU
                     // supports sleep. Later Ready entries do not switch it back.
-                    if (printerstatus.State == PrinterStatusState.Idle && this.PrinterConfiguration.SleepModeAvailable)
+                    if (printerstatus.State == HostIO.PrinterStatusState.Idle && this.PrinterConfiguration.SleepModeAvailable)
                     {
                         currentConnectionStatus = ConnectionStatus.SleepMode;
                     }
@@ -922,7 +920,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
                 {
                     this.Printheads.Clear();
 
-                    foreach (Printhead printheadItem in inkData.Printheads)
+                    foreach (HostIO.Printhead printheadItem in inkData.Printheads)
                     {
                         this.Printheads.Add(SuppliesManager.FromHostIOPrinthead(printheadItem, this.PrinterConfiguration.PrinterCommunicationMode));
                     }
@@ -938,7 +936,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
                 {
                     this.InkSysKits.Clear();
 
-                    foreach (InkSysKit inkSysKit in inkData.InkSysKits)
+                    foreach (HostIO.InkSysKit inkSysKit in inkData.InkSysKits)
                     {
                         this.InkSysKits.Add(SuppliesManager.FromHostIOinkSysKit(inkSysKit));
                     }

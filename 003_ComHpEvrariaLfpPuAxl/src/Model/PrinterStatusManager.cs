@@ -19,71 +19,71 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
     public class PrinterStatusManager
     {
         /// <summary>Gets Printer Status state mapping</summary>
-        public static Dictionary<string, PrinterStatusState> PrinterStateMapping
+        public static Dictionary<string, HostIO.PrinterStatusState> PrinterStateMapping
         {
             get
             {
-                return new Dictionary<string, PrinterStatusState>()
+                return new Dictionary<string, HostIO.PrinterStatusState>()
                 {
-                    { "calibrating", PrinterStatusState.Calibrating },
-                    { "cartridgeVeryLow", PrinterStatusState.Error },
-                    { "closeDoorOrCover", PrinterStatusState.DoorOpen },
-                    { "cutterNearEndOfLife", PrinterStatusState.Error },
-                    { "failedPrintHead", PrinterStatusState.Busy },
-                    { "inPowerSave", PrinterStatusState.PowerSave },
-                    { "incompatiblePrintHead", PrinterStatusState.Busy },
-                    { "incorrectCartridge", PrinterStatusState.Busy },
-                    { "incorrectPrintHead", PrinterStatusState.Busy },
-                    { "initializing", PrinterStatusState.Processing },
-                    { "inkSystemFailed", PrinterStatusState.Busy },
-                    { "calibrationInterrupted", PrinterStatusState.Busy },
-                    { "insufficientMemory", PrinterStatusState.Busy },
-                    { "jamInPrinter", PrinterStatusState.Busy },
-                    { "jobFinished", PrinterStatusState.ActivityFinished },
-                    { "jobOnHold", PrinterStatusState.Busy },
-                    { "maintenanceInProgress", PrinterStatusState.Maintenance },
-                    { "mediaDryTimeWait", PrinterStatusState.ActivityStarted },
-                    { "mediaTooShortToPrint", PrinterStatusState.Busy },
-                    { "missingPrintHead", PrinterStatusState.Busy },
-                    { "outputBinFull", PrinterStatusState.Error },
-                    { "outputBinOpened", PrinterStatusState.Error },
-                    { "calibrationRequired", PrinterStatusState.Error },
-                    { "paused", PrinterStatusState.ActivityStopped },
-                    { "personalityJobError", PrinterStatusState.Busy },
-                    { "printFailure", PrinterStatusState.Busy },
-                    { "printerError", PrinterStatusState.Busy },
-                    { "processing", PrinterStatusState.Running },
-                    { "ready", PrinterStatusState.Ready },
-                    { "removeMedia", PrinterStatusState.Busy },
-                    { "replaceCartridgeOut", PrinterStatusState.Busy },
-                    { "scannerAdfDoorOpen", PrinterStatusState.DoorOpen },
-                    { "scannerAdfJam", PrinterStatusState.Busy },
-                    { "cancelJob", PrinterStatusState.Canceling },
-                    { "trayEmpty", PrinterStatusState.Busy },
-                    { "upgradeFailed", PrinterStatusState.Error },
-                    { "upgrading", PrinterStatusState.UpgradingFirmware },
-                    { "wasteMarkerCollectorFull", PrinterStatusState.Busy },
-                    { "carriageSubsystemNearEndOfLife", PrinterStatusState.Error },
-                    { "cartridgeAltered", PrinterStatusState.Error },
-                    { "cartridgeExpired", PrinterStatusState.Error },
-                    { "cartridgeFailure", PrinterStatusState.Busy },
-                    { "cartridgeLow", PrinterStatusState.Error },
-                    { "cartridgeMissing", PrinterStatusState.Busy },
-                    { "scanProcessing", PrinterStatusState.ScannerProcessing },
-                    { "inSafeStopMode", PrinterStatusState.Error }
+                    { "calibrating", HostIO.PrinterStatusState.Calibrating },
+                    { "cartridgeVeryLow", HostIO.PrinterStatusState.Error },
+                    { "closeDoorOrCover", HostIO.PrinterStatusState.DoorOpen },
+                    { "cutterNearEndOfLife", HostIO.PrinterStatusState.Error },
+                    { "failedPrintHead", HostIO.PrinterStatusState.Busy },
+                    { "inPowerSave", HostIO.PrinterStatusState.PowerSave },
+                    { "incompatiblePrintHead", HostIO.PrinterStatusState.Busy },
+                    { "incorrectCartridge", HostIO.PrinterStatusState.Busy },
+                    { "incorrectPrintHead", HostIO.PrinterStatusState.Busy },
+                    { "initializing", HostIO.PrinterStatusState.Processing },
+                    { "inkSystemFailed", HostIO.PrinterStatusState.Busy },
+                    { "calibrationInterrupted", HostIO.PrinterStatusState.Busy },
+                    { "insufficientMemory", HostIO.PrinterStatusState.Busy },
+                    { "jamInPrinter", HostIO.PrinterStatusState.Busy },
+                    { "jobFinished", HostIO.PrinterStatusState.ActivityFinished },
+                    { "jobOnHold", HostIO.PrinterStatusState.Busy },
+                    { "maintenanceInProgress", HostIO.PrinterStatusState.Maintenance },
+                    { "mediaDryTimeWait", HostIO.PrinterStatusState.ActivityStarted },
+                    { "mediaTooShortToPrint", HostIO.PrinterStatusState.Busy },
+                    { "missingPrintHead", HostIO.PrinterStatusState.Busy },
+                    { "outputBinFull", HostIO.PrinterStatusState.Error },
+                    { "outputBinOpened", HostIO.PrinterStatusState.Error },
+                    { "calibrationRequired", HostIO.PrinterStatusState.Error },
+                    { "paused", HostIO.PrinterStatusState.ActivityStopped },
+                    { "personalityJobError", HostIO.PrinterStatusState.Busy },
+                    { "printFailure", HostIO.PrinterStatusState.Busy },
+                    { "printerError", HostIO.PrinterStatusState.Busy },
+                    { "processing", HostIO.PrinterStatusState.Running },
+                    { "ready", HostIO.PrinterStatusState.Ready },
+                    { "removeMedia", HostIO.PrinterStatusState.Busy },
+                    { "replaceCartridgeOut", HostIO.PrinterStatusState.Busy },
+                    { "scannerAdfDoorOpen", HostIO.PrinterStatusState.DoorOpen },
+                    { "scannerAdfJam", HostIO.PrinterStatusState.Busy },
+                    { "cancelJob", HostIO.PrinterStatusState.Canceling },
+                    { "trayEmpty", HostIO.PrinterStatusState.Busy },
+                    { "upgradeFailed", HostIO.PrinterStatusState.Error },
+                    { "upgrading", HostIO.PrinterStatusState.UpgradingFirmware },
+                    { "wasteMarkerCollectorFull", HostIO.PrinterStatusState.Busy },
+                    { "carriageSubsystemNearEndOfLife", HostIO.PrinterStatusState.Error },
+                    { "cartridgeAltered", HostIO.PrinterStatusState.Error },
+                    { "cartridgeExpired", HostIO.PrinterStatusState.Error },
+                    { "cartridgeFailure", HostIO.PrinterStatusState.Busy },
+                    { "cartridgeLow", HostIO.PrinterStatusState.Error },
+                    { "cartridgeMissing", HostIO.PrinterStatusState.Busy },
+                    { "scanProcessing", HostIO.PrinterStatusState.ScannerProcessing },
+                    { "inSafeStopMode", HostIO.PrinterStatusState.Error }
                 };
             }
         }
 
         /// <summary>Printer status list</summary>
-        private ICollection<PrinterStatus> printerStatusList;
+        private ICollection<HostIO.PrinterStatus> printerStatusList;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="PrinterStatusManager" /> class
         /// </summary>        
         public PrinterStatusManager()
         {
-            this.printerStatusList = new Collection<PrinterStatus>();
+            this.printerStatusList = new Collection<HostIO.PrinterStatus>();
         }
         
         /// <summary>
@@ -91,7 +91,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         /// </summary>
         /// <param name="address">Address</param>
         /// <returns>printer status list</returns>
-        public ICollection<PrinterStatus> GetPrinterStatusFromXml(string address)
+        public ICollection<HostIO.PrinterStatus> GetPrinterStatusFromXml(string address)
         {
             string response = string.Empty;
 
@@ -153,7 +153,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         /// </summary>
         /// <param name="xmlFile">Xml file</param>
         /// <returns>printer status list</returns>
-        public ICollection<PrinterStatus> LoadXmlFile(string xmlFile)
+        public ICollection<HostIO.PrinterStatus> LoadXmlFile(string xmlFile)
         {
             FileStream fs = null;
             StreamReader reader = null;
@@ -191,7 +191,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         /// </summary>
         /// <param name="xmlBuffer">XML Buffer</param>
         /// <returns>printer status list</returns>
-        private ICollection<PrinterStatus> ParsePrinterStatus(string xmlBuffer)
+        private ICollection<HostIO.PrinterStatus> ParsePrinterStatus(string xmlBuffer)
         {           
             XNamespace psCat = "http://www.hp.com/schemas/imaging/con/ledm/productstatuscategories/2007/10/31";
             XNamespace psDyn = "http://www.hp.com/schemas/imaging/con/ledm/productstatusdyn/2007/10/31";
@@ -203,12 +203,12 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
                     var statusItems = xdoc.Descendants(psDyn + "ProductStatusDyn").First().Elements(psDyn + "Status");
                     foreach (var statusItem in statusItems)
                     {
-                        var printerStatus = new PrinterStatus();
+                        var printerStatus = new HostIO.PrinterStatus();
                         if (statusItem.Descendants(psCat + "StatusCategory").Any())
                         {
                             printerStatus.Category = statusItem.Descendants(psCat + "StatusCategory").First().Value;
                             printerStatus.State = GetStateFromStatusCategory(printerStatus.Category);
-                            if (printerStatus.State != PrinterStatusState.Unknown)
+                            if (printerStatus.State != HostIO.PrinterStatusState.Unknown)
                             {
                                 this.printerStatusList.Add(printerStatus);
                             }
@@ -242,13 +242,13 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         /// </summary>
         /// <param name="statusCategory">Status Category</param>
         /// <returns>Printer Status State</returns>
-        private static PrinterStatusState GetStateFromStatusCategory(string statusCategory)
+        private static HostIO.PrinterStatusState GetStateFromStatusCategory(string statusCategory)
         {
-            PrinterStatusState newStatus;
+            HostIO.PrinterStatusState newStatus;
             if (!PrinterStateMapping.TryGetValue(statusCategory, out newStatus))
             {
                 HPDesignjetUtilityLogger.Logger.Error("ParsePrinterStatus: StatusCategory[" + statusCategory + "] is not included in the dictionary.");                
-                newStatus = PrinterStatusState.Unknown;
+                newStatus = HostIO.PrinterStatusState.Unknown;
             }
 
             return newStatus;

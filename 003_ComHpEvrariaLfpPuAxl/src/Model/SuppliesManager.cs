@@ -868,12 +868,12 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
 
                         ret.ProductNumber = hostIOInk.Data.PartNumber;
 
-                        ret.WarrantyStatus = hostIOInk.Data.WarrantyStatus;
+                        ret.WarrantyStatus = (WarrantyStatus)hostIOInk.Data.WarrantyStatus;
                     }
 
                     // The Sirius color becomes SiriusGray only when the SKU is a Sirius model.
                     // Otherwise the reported color is kept.
-                    ret.Label = (SuppliesColors)(hostIOInk.Data.Color == SuppliesColors.Sirius && skuIsSirius ? SuppliesColors.Gray : hostIOInk.Data.Color);
+                    ret.Label = (SuppliesColors)hostIOInk.Data.Color == SuppliesColors.Sirius && skuIsSirius ? SuppliesColors.Gray : (SuppliesColors)hostIOInk.Data.Color;
 
                     ret.Name = hostIOInk.Data.ClassNumber;
 
@@ -913,7 +913,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
 
                 if (ret != null)
                 {
-                    ret.Label = hostIOPrinthead.Data.Color;
+                    ret.Label = (SuppliesColors)hostIOPrinthead.Data.Color;
 
                     DateTime newDate;
                     if (DateTime.TryParse(hostIOPrinthead.Data.EndWarrantyDate, out newDate))
@@ -931,7 +931,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
 
                     ret.Status = (PrintHeadStatus)hostIOPrinthead.Status;
 
-                    ret.WarrantyStatus = hostIOPrinthead.Data.WarrantyStatus;
+                    ret.WarrantyStatus = (WarrantyStatus)hostIOPrinthead.Data.WarrantyStatus;
 
                     ret.FamilyName = hostIOPrinthead.Data.FamilyName;
 
@@ -1011,7 +1011,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
 
                     ret.UnitCapacity = "milliliters";
 
-                    ret.WarrantyStatus = hostIOInkSysKit.Data.WarrantyStatus;
+                    ret.WarrantyStatus = (WarrantyStatus)hostIOInkSysKit.Data.WarrantyStatus;
 
                     ret.Station = hostIOInkSysKit.Data.Station;
 
