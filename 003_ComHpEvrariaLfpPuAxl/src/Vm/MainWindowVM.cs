@@ -460,10 +460,10 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Vm
                 // For each printer listed...
                 foreach (PrinterVM printer in this.printers)
                 {
-                    printer.AccessoryListUpdater.Update(printer.Device.Accessories);
-                    printer.MonoSuppliesListUpdater.Update(printer.Device.MonoSupplies);
-                    printer.AxlSuppliesListUpdater.Update(printer.Device.AxlSupplies);
-                    printer.AlertsListUpdater.Update(printer.Device.AlertsInDevice);
+                    printer.AccessoryListUpdater.Update(printer.Device.OutputBins);
+                    printer.MonoSuppliesListUpdater.Update(printer.Device.Inks);
+                    printer.AxlSuppliesListUpdater.Update(printer.Device.Printheads);
+                    printer.AlertsListUpdater.Update(printer.Device.Alerts);
 
                     if (!string.IsNullOrEmpty(printer.Model) && printer.CurrentConnectionStatus != ConnectionStatus.NotReady)
                     {
@@ -480,8 +480,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Vm
                             printer.DriverVersion,
                             printer.AlertSettingsInfo.IsAlertsNotificationActive,
                             printer.AlertSettingsInfo.IsJobsAlertsNotificationActive,
-                            printer.AlertSettingsInfo.CriticalAlertsStatus,
-                            printer.AlertSettingsInfo.UncriticalAlertsStatus);
+                            (PrivoNia.MetricDatum.AlertStat)printer.AlertSettingsInfo.CriticalAlertsStatus,
+                            (PrivoNia.MetricDatum.AlertStat)printer.AlertSettingsInfo.UncriticalAlertsStatus);
                     }
                 }
 
