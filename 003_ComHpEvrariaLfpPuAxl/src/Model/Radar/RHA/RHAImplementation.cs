@@ -13,7 +13,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model.Radar.RHA
     using Com.Hp.Evraria.Lfp.Pu.Axl.Config;
     using IXVEVO.ProactiveServices.Prescriptions;
     using IXVEVO.ProactiveServices.Rha;
-    using IXVEVO.ProactiveServices.RhaManager;
+    using ApplicationNotRegisteredException = IXVEVO.ProactiveServices.Session.ApplicationNotRegisteredException;
     using IXVEVO.ProactiveServices.Session;
     using IXVEVO.ProactiveServices.Solutions.SolutionObjectModel;
 
@@ -358,8 +358,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model.Radar.RHA
         /// <returns>An internal severity</returns>
         private static BELNERELSeverity TranslateSeverity(Severity severity)
         {
-            // Any value not listed maps to None. Informational and NonCritical become Information
-            // and Noncritical.
+            // Any value not listed maps to None. NonCritical becomes Noncritical; the others keep
+            // their names.
             BELNERELSeverity ret = BELNERELSeverity.None;
 
             switch (severity)
@@ -370,7 +370,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model.Radar.RHA
                 case Severity.Optimization:
                     ret = BELNERELSeverity.Optimization;
                     break;
-                case Severity.Informational:
+                case Severity.Information:
                     ret = BELNERELSeverity.Information;
                     break;
                 case Severity.NonCritical:
