@@ -173,6 +173,10 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
             proactiveSupportConfig.Deserialize();
             proactiveSupportConfig.Enabled = ProactiveSupportActive;
             proactiveSupportConfig.Serialize();
+            if (proactiveSupportConfig.Enabled)
+            {
+                BELNERELManager.RegisterApplication();
+            }
         }
     }
 }

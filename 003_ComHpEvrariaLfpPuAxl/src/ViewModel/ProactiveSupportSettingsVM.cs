@@ -320,6 +320,10 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
                 ConverterTimeSpanToTimeSpanType(proactiveSupportConfig.UpdateSpan).ToString());
 
             proactiveSupportConfig.Serialize();
+            if (proactiveSupportConfig.Enabled)
+            {
+                BELNERELManager.RegisterApplication();
+            }
         }
 
         private static string GetLocalizationLastUpdate(DateTime timeLastUpdate, ILiteralStringLocator locator)
