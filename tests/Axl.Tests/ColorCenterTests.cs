@@ -1,0 +1,215 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Com.Hp.Evraria.Lfp.Pu.Axl.Model;
+using Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Model;
+using Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services;
+using PrinterWebServices;
+using Xunit;
+
+namespace Axl.Tests
+{
+    /// <summary>
+    /// Color Center through the utility's manager, against the printer web services stand-in.
+    /// </summary>
+    public class ColorCenterTests
+    {
+        /// <summary>
+        /// A copy of the stand-in's papers on a free port of 127.0.0.1, a Color Center manager set up
+        /// with its services, and the papers list of the drivers (medialist.xml) in the same folder.
+        /// </summary>
+        private sealed class Printer : IDisposable
+        {
+            private readonly PrinterWebServicesHost host;
+
+            public Printer()
+            {
+                this.Folder = Path.Combine(Path.GetTempPath(), "axl-cc-" + Guid.NewGuid().ToString("N"));
+                string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
+                Directory.CreateDirectory(Path.Combine(this.Folder, "profiles"));
+                File.Copy(Path.Combine(source, "media.xml"), Path.Combine(this.Folder, "media.xml"));
+                foreach (string profile in Directory.GetFiles(Path.Combine(source, "profiles")))
+                {
+                    File.Copy(profile, Path.Combine(this.Folder, "profiles", Path.GetFileName(profile)));
+                }
+
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                this.host = new PrinterWebServicesHost(this.Folder, port);
+                this.host.Start();
+
+                ConfigurationManager.Instance.PapersConfigFilePath = Path.Combine(this.Folder, "medialist.xml");
+                this.Manager = new NorsaVelManager();
+                this.Manager.SetupColorCenter(
+                    null,
+                    new PaperManagementVersion47Service(this.host.BaseAddress + "PaperManagementService47", new CultureInfo("en-US")),
+                    new RemoteManagementService(this.host.BaseAddress + "CalibrationsService"),
+                    false);
+            }
+
+            public string Folder { get; private set; }
+
+            public NorsaVelManager Manager { get; private set; }
+
+            public HPCCError Run(HPCCPaperServiceType service, string paperId = null, bool glossEnhancer = false)
+            {
+                return this.Manager.StartColorCenterService(service, paperId == null ? null : this.Manager.GetPaperById(paperId), glossEnhancer);
+            }
+
+            public void Dispose()
+            {
+                this.Manager.StopUpdateColorCenterStatusTimer();
+                this.host.Dispose();
+                Directory.Delete(this.Folder, true);
+            }
+        }
+
+        [Fact]
+        public void PaperListIsReadFromThePrinter()
+        {
+            using (var printer = new Printer())
+            {
+                Assert.Equal(HPCCError.Success, printer.Run(HPCCPaperServiceType.UpdatePapersList));
+
+                Assert.Equal(new[] { "PLAIN-PAPER", "HW-COATED", "CLEAR-FILM" }, printer.Manager.Papers.Select(p => p.PaperId));
+                HPCCPaper coated = printer.Manager.GetPaperById("HW-COATED");
+                Assert.Equal("Heavyweight Coated Paper", coated.PaperType);
+                Assert.Equal(HPCCCalibrationType.Recommended, coated.CalibrationType);
+                Assert.Equal("Heavyweight Coated.icc", coated.Profile.Single().IccName);
+                Assert.Contains(coated.PaperCategory, printer.Manager.PaperCategories);
+            }
+        }
+
+        [Fact]
+        public void ChangedPaperPropertyIsReadBack()
+        {
+            using (var printer = new Printer())
+            {
+                printer.Run(HPCCPaperServiceType.UpdatePapersList);
+                printer.Manager.GetPaperById("PLAIN-PAPER").GlobalInkLimit = 85;
+
+                Assert.Equal(HPCCError.Success, printer.Run(HPCCPaperServiceType.SaveInfoPaperProperties, "PLAIN-PAPER"));
+
+                printer.Run(HPCCPaperServiceType.UpdatePapersList);
+                Assert.Equal(85, printer.Manager.GetPaperById("PLAIN-PAPER").GlobalInkLimit);
+            }
+        }
+
+        [Fact]
+        public void CustomPaperIsCreatedAndDeleted()
+        {
+            using (var printer = new Printer())
+            {
+                printer.Run(HPCCPaperServiceType.UpdatePapersList);
+                printer.Manager.NewPaperName = "My Coated";
+
+                Assert.Equal(HPCCError.Success, printer.Run(HPCCPaperServiceType.CreateNewPaperPreset, "HW-COATED"));
+                printer.Run(HPCCPaperServiceType.UpdatePapersList);
+                HPCCPaper created = printer.Manager.GetPaperById(printer.Manager.NewMediaId);
+                Assert.Equal("My Coated", created.PaperType);
+                Assert.Equal("HW-COATED", created.OriginalPaperId);
+
+                Assert.Equal(HPCCError.Success, printer.Run(HPCCPaperServiceType.RemoveSelectedPaper, created.PaperId));
+                Assert.Null(printer.Manager.GetPaperById(created.PaperId));
+                printer.Run(HPCCPaperServiceType.UpdatePapersList);
+                Assert.Null(printer.Manager.GetPaperById(created.PaperId));
+            }
+        }
+
+        [Fact]
+        public void ProfileIsExportedToAFileAndRestored()
+        {
+            using (var printer = new Printer())
+            {
+                printer.Run(HPCCPaperServiceType.UpdatePapersList);
+                string exported = Path.Combine(printer.Folder, "exported.icc");
+                printer.Manager.CompletePathIccProfile = exported;
+
+                Assert.Equal(HPCCError.Success, printer.Run(HPCCPaperServiceType.ExportIccProfileProperties, "HW-COATED"));
+                Assert.Equal(File.ReadAllBytes(Path.Combine(printer.Folder, "profiles", "HW-COATED.OFF.icc")), File.ReadAllBytes(exported));
+
+                Assert.Equal(HPCCError.Success, printer.Run(HPCCPaperServiceType.RestoreGlossEnhancerOffProfileProperties, "HW-COATED"));
+                Assert.False(File.Exists(Path.Combine(printer.Folder, "profiles", "HW-COATED.OFF.icc")));
+
+                printer.Manager.ProfileName = "Heavyweight Coated.icc";
+                Assert.Equal(HPCCError.Success, printer.Run(HPCCPaperServiceType.ImportIccProfileProperties, "HW-COATED"));
+                Assert.Equal(File.ReadAllBytes(exported), File.ReadAllBytes(Path.Combine(printer.Folder, "profiles", "HW-COATED.OFF.icc")));
+            }
+        }
+
+        [Fact]
+        public void PapersAreSynchronizedToTheEncryptedPapersListOnce()
+        {
+            using (var printer = new Printer())
+            {
+                int notified = 0;
+                printer.Manager.SynchronizePaperProcess += (sender, e) => notified++;
+
+                Assert.Equal(HPCCError.Success, printer.Run(HPCCPaperServiceType.SynchronizePaperPresets));
+
+                Assert.Equal(3, printer.Manager.NumberOfPapers);
+                Assert.Equal(3, notified);
+                Assert.DoesNotContain("Plain Paper", File.ReadAllText(ConfigurationManager.Instance.PapersConfigFilePath));
+                ConfigurationManager.Instance.LoadFromDisk(FormatFile.EncryptedXml);
+                ConfigurationPaperInfo written = ConfigurationManager.Instance.ConfigurationPapersToWriteSettings;
+                Assert.Equal(new[] { "PLAIN-PAPER", "HW-COATED", "CLEAR-FILM" }, written.Papers.Select(p => p.Id));
+                Assert.Equal("Heavyweight Coated.icc", written.Papers[1].DefaultProfileName);
+
+                Assert.Equal(HPCCError.NoNeedToSynchronize, printer.Run(HPCCPaperServiceType.SynchronizePaperPresets));
+            }
+        }
+
+        [Fact]
+        public void CalibrationIsFollowedStepByStepToItsEnd()
+        {
+            using (var printer = new Printer())
+            {
+                printer.Run(HPCCPaperServiceType.UpdatePapersList);
+                var statuses = new List<HPCCProcessStatus>();
+                var finished = new ManualResetEventSlim();
+                printer.Manager.UpdateColorCenterStatusTimer.AutoReset = false;
+                printer.Manager.UpdateColorCenterStatusTimer.Interval = 20;
+                printer.Manager.ColorCenterProcessStatusChanged += (sender, e) =>
+                {
+                    statuses.Add(printer.Manager.ProcessStatus);
+                    if (printer.Manager.ProcessStatus == HPCCProcessStatus.Finished)
+                    {
+                        finished.Set();
+                    }
+                    else
+                    {
+                        printer.Manager.UpdateColorCenterStatusTimer.Start();
+                    }
+                };
+
+                Assert.Equal(HPCCError.Success, printer.Run(HPCCPaperServiceType.LaunchCalibratePaper, "PLAIN-PAPER"));
+
+                Assert.True(finished.Wait(TimeSpan.FromSeconds(10)));
+                Assert.Equal(
+                    new[] { HPCCProcessStatus.Starting, HPCCProcessStatus.Printing, HPCCProcessStatus.Drying, HPCCProcessStatus.Scanning, HPCCProcessStatus.Calculating, HPCCProcessStatus.Finished },
+                    statuses.ToArray());
+                Assert.Equal(100, printer.Manager.ProgressPercentage);
+            }
+        }
+
+        [Fact]
+        public void PaperNameAlreadyOnThePrinterIsReportedAsExisting()
+        {
+            using (var printer = new Printer())
+            {
+                printer.Run(HPCCPaperServiceType.UpdatePapersList);
+                printer.Manager.NewPaperName = "Plain Paper";
+
+                Assert.Equal(HPCCError.MediumAlreadyExist, printer.Run(HPCCPaperServiceType.CreateNewPaperPreset, "HW-COATED"));
+                Assert.Equal(3, printer.Manager.Papers.Count);
+            }
+        }
+    }
+}
