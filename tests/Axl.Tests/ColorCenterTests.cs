@@ -6,7 +6,11 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using Com.Hp.Evraria.Lfp.Pu.Axl.Config;
 using Com.Hp.Evraria.Lfp.Pu.Axl.Model;
+using Com.Hp.Evraria.Lfp.Pu.Axl.Utils;
+using Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel;
+using Com.Hp.Evraria.Lfp.Pu.Axl.Vm;
 using Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Model;
 using Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services;
 using PrinterWebServices;
@@ -19,6 +23,29 @@ namespace Axl.Tests
     /// </summary>
     public class ColorCenterTests
     {
+        /// <summary>
+        /// A printer with a Color Center manager, as the discovery makes it.
+        /// </summary>
+        private sealed class ColorCenterPrinter : DevicePrinter
+        {
+            public ColorCenterPrinter(PrinterSKUConf model, INorsaVelManager colorCenterManager)
+                : base(model, colorCenterManager)
+            {
+            }
+
+            public override string Identifier => this.SerialNumber;
+
+            public override string Content { get; set; }
+
+            public override bool HideConfidentialInformation { get; set; }
+
+            public override bool Refresh(RefreshMode mode) => true;
+
+            public override void UpdateConnectionInfo(DevicePrinter source)
+            {
+            }
+        }
+
         /// <summary>
         /// A copy of the stand-in's papers on a free port of 127.0.0.1, a Color Center manager set up
         /// with its services, and the papers list of the drivers (medialist.xml) in the same folder.
@@ -47,8 +74,10 @@ namespace Axl.Tests
 
                 ConfigurationManager.Instance.PapersConfigFilePath = Path.Combine(this.Folder, "medialist.xml");
                 this.Manager = new NorsaVelManager();
+                PrinterSKUConf model = FuturamaConfiguration.ModelsSupported.First(m => m.SKUWithColorCenter);
+                this.Device = new ColorCenterPrinter(model, this.Manager) { Model = model.SKUPrinterName, NetworkConnection = "127.0.0.1" };
                 this.Manager.SetupColorCenter(
-                    null,
+                    this.Device,
                     new PaperManagementVersion47Service(this.host.BaseAddress + "PaperManagementService47", new CultureInfo("en-US")),
                     new RemoteManagementService(this.host.BaseAddress + "CalibrationsService"),
                     false);
@@ -57,6 +86,8 @@ namespace Axl.Tests
             public string Folder { get; private set; }
 
             public NorsaVelManager Manager { get; private set; }
+
+            public DevicePrinter Device { get; private set; }
 
             public HPCCError Run(HPCCPaperServiceType service, string paperId = null, bool glossEnhancer = false)
             {
@@ -200,15 +231,30 @@ namespace Axl.Tests
         }
 
         [Fact]
-        public void PaperNameAlreadyOnThePrinterIsReportedAsExisting()
+        public void ExportOfAMissingProfileIsReportedToTheWizard()
         {
             using (var printer = new Printer())
+            using (var wizard = new ColorCenterWizardVM(new PrinterVM(printer.Device)))
             {
                 printer.Run(HPCCPaperServiceType.UpdatePapersList);
-                printer.Manager.NewPaperName = "Plain Paper";
+                var ended = new ManualResetEventSlim();
+                wizard.PropertyChanged += (sender, e) =>
+                {
+                    if (wizard.SelectStepWizard == HPCCSelectStepWizard.ExportIccProfileFailed || wizard.SelectStepWizard == HPCCSelectStepWizard.ExportIccProfileFinishedSuccessfully)
+                    {
+                        ended.Set();
+                    }
+                };
+                wizard.InitializeObject(null, HPCCSelectStepWizard.ExportIccProfilePropertiesSelectGlossEnhancer, "PLAIN-PAPER", printer.Device.Model);
+                Assert.Equal(HPCCSelectStepWizard.ExportIccProfilePropertiesChoosePath, wizard.SelectStepWizard);
+                wizard.IccProfilePath = Path.Combine(printer.Folder, "plain.icc");
 
-                Assert.Equal(HPCCError.MediumAlreadyExist, printer.Run(HPCCPaperServiceType.CreateNewPaperPreset, "HW-COATED"));
-                Assert.Equal(3, printer.Manager.Papers.Count);
+                wizard.NextCommand.Execute(null);
+
+                Assert.True(ended.Wait(TimeSpan.FromSeconds(10)));
+                Assert.Equal(HPCCSelectStepWizard.ExportIccProfileFailed, wizard.SelectStepWizard);
+                Assert.Equal(HPCCError.ProfileDoesNotExist, wizard.LastError);
+                Assert.False(File.Exists(wizard.IccProfilePath));
             }
         }
     }
