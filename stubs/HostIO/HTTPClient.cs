@@ -49,7 +49,7 @@ namespace Com.Hp.Evraria.Lfp.HostIO
         /// <summary>
         /// Sends a command with a body. WRITE sends the bytes as they are on a TCP connection to
         /// the port (a print or firmware job) and returns an empty answer; any other method is an
-        /// HTTP request. The target is a host or IP address, optionally followed by ":port", which
+        /// HTTP request, whose answer is the body (for POST, preceded by the status line and headers). The target is a host or IP address, optionally followed by ":port", which
         /// then replaces the client's port.
         /// </summary>
         public string SendCommandEx(string method, string target, string path, byte[] data, string contentType)
@@ -101,6 +101,12 @@ namespace Com.Hp.Evraria.Lfp.HostIO
                 {
                     string answer = reader.ReadToEnd();
                     Log.Write(LogLevel.Normal, method + " " + request.RequestUri + " -> " + (int)response.StatusCode);
+                    if (string.Equals(method, "POST", StringComparison.OrdinalIgnoreCase))
+                    {
+                        // The answer to a POST (a job sent) starts with its status line and headers.
+                        return "HTTP/" + response.ProtocolVersion + " " + (int)response.StatusCode + " " + response.StatusDescription + "\r\n" + response.Headers + answer;
+                    }
+
                     return answer;
                 }
             }

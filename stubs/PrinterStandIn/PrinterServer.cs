@@ -1,7 +1,10 @@
 // Stand-in for a printer (a device, not a rebuilt printer): it serves, on 127.0.0.1, the printer's
 // documents from a folder of files (over HTTP, and over HTTPS when given a certificate) and saves
 // what a firmware upload sends, over HTTP
-// (POST /LFPWebServices/PI/PM/Upload.xml) or as raw bytes on a TCP port (9100 on a printer).
+// (POST /LFPWebServices/PI/PM/Upload.xml) or as raw bytes on a TCP port (9100 on a printer). It
+// takes maintenance jobs (POST /Jobs/JobList, answered with the job's Location; the job's state is
+// the document Jobs/Job.xml of the folder) and wakes up (POST /DevMgmt/WakeUp): from then on a
+// status category inPowerSave is reported as ready.
 namespace PrinterStandIn
 {
     using System;
@@ -20,13 +23,20 @@ namespace PrinterStandIn
     {
         public const string UploadPath = "/LFPWebServices/PI/PM/Upload.xml";
 
+        public const string JobListPath = "/Jobs/JobList";
+
+        public const string WakeUpPath = "/DevMgmt/WakeUp";
+
         private readonly string documentsFolder;
         private readonly string uploadFolder;
         private readonly List<HttpListener> listeners = new List<HttpListener>();
         private readonly List<string> uploads = new List<string>();
+        private readonly List<string> jobs = new List<string>();
         private TcpListener rawListener;
         private TcpListener httpsListener;
         private int count;
+        private int jobCount;
+        private volatile bool awake;
 
         /// <param name="documentsFolder">Folder whose files are served: the URL path /DevMgmt/ProductStatusDyn.xml is the file DevMgmt/ProductStatusDyn.xml in it.</param>
         /// <param name="uploadFolder">Folder where the uploads are saved.</param>
@@ -48,6 +58,18 @@ namespace PrinterStandIn
                 lock (this.uploads)
                 {
                     return this.uploads.ToArray();
+                }
+            }
+        }
+
+        /// <summary>Gets the tickets of the maintenance jobs received so far.</summary>
+        public IList<string> Jobs
+        {
+            get
+            {
+                lock (this.jobs)
+                {
+                    return this.jobs.ToArray();
                 }
             }
         }
@@ -159,7 +181,29 @@ namespace PrinterStandIn
                 return;
             }
 
-            string file = this.FindDocument(path);
+            if (request.HttpMethod == "POST" && path == JobListPath)
+            {
+                using (StreamReader ticket = new StreamReader(request.InputStream, Encoding.UTF8))
+                {
+                    lock (this.jobs)
+                    {
+                        this.jobs.Add(ticket.ReadToEnd());
+                    }
+                }
+
+                context.Response.AddHeader("Location", "http://" + request.Url.Authority + JobListPath + "/" + Interlocked.Increment(ref this.jobCount));
+                Reply(context.Response, 201, "text/plain", string.Empty);
+                return;
+            }
+
+            if (request.HttpMethod == "POST" && path == WakeUpPath)
+            {
+                this.awake = true;
+                Reply(context.Response, 200, "text/plain", "OK");
+                return;
+            }
+
+            string file = this.FindDocument(path.StartsWith(JobListPath + "/", StringComparison.Ordinal) ? "/Jobs/Job.xml" : path);
             if (request.HttpMethod != "GET")
             {
                 Reply(context.Response, 405, "text/plain", "Method not allowed");
@@ -170,7 +214,8 @@ namespace PrinterStandIn
             }
             else
             {
-                Reply(context.Response, 200, ContentType(file), File.ReadAllText(file));
+                string text = File.ReadAllText(file);
+                Reply(context.Response, 200, ContentType(file), this.awake ? text.Replace(">inPowerSave<", ">ready<") : text);
             }
         }
 
