@@ -221,6 +221,10 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
                     {
                         this.ShowProfileManagement(HPCCViewType.ProfilePaper);
                     }
+                    else if (this.openNextWindow == NextWakeupWindow.Synchronize)
+                    {
+                        this.ShowSynchronizePapersProcess();
+                    }
                     else
                     {
                         ShowPaperCalibration();
@@ -259,6 +263,17 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
             if (this.controller != null)
             {
                 this.controller.ShowPaperCalibration();
+            }
+        }
+
+        /// <summary>
+        /// Opens the papers synchronization process.
+        /// </summary>
+        public void ShowSynchronizePapersProcess()
+        {
+            if (this.controller != null)
+            {
+                this.controller.ShowSynchronizePapersProcess();
             }
         }
 
@@ -313,6 +328,10 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
                 else if (this.openNextWindow == NextWakeupWindow.ProfilePaper)
                 {
                     this.ShowProfileManagement(HPCCViewType.ProfilePaper);
+                }
+                else if (this.openNextWindow == NextWakeupWindow.Synchronize)
+                {
+                    this.ShowSynchronizePapersProcess();
                 }
                 else
                 {
