@@ -27,7 +27,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl
     using Com.Hp.Evraria.Lfp.Pu.Axl.Vm;
     using Com.Hp.Evraria.Lfp.Pu.Nfib.Data;
     using PrivoNia;
-    using Com.Hp.Selroria.Lfp.HpWpf.Utils;
+    using Com.Hp.Ppsg.Lfp.HpWpf.Utils;
     using Application = System.Windows.Application;
     using Log = log4net.ILog;
     using LogHelper = Com.Hp.Evraria.Lfp.Pu.Axl.HPDesignjetUtilityLogger;

@@ -6,7 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel;
-using Com.Hp.Selroria.Lfp.HpWpf.Controls;
+using Com.Hp.Ppsg.Lfp.HpWpf.Controls;
 
 namespace Com.Hp.Evraria.Lfp.Pu.Axl.View
 {       

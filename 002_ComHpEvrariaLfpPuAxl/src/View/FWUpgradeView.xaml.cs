@@ -1,7 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel;
 using System.Windows.Controls;
-using Com.Hp.Selroria.Lfp.HpWpf.Controls;
+using Com.Hp.Ppsg.Lfp.HpWpf.Controls;
 
 namespace Com.Hp.Evraria.Lfp.Pu.Axl.View
 {
