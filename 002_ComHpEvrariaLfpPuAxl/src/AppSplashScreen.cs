@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Threading;
 using Com.Hp.Evraria.Lfp.Pu.Axl.View;
 using Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel;
-using HPDesignJetUtilityLogger;
 
 namespace Com.Hp.Evraria.Lfp.Pu.Axl
 {

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using Com.Hp.Evraria.Lfp.Pu.Axl.Utils;
 using Microsoft.VisualBasic.ApplicationServices;
-using HPDesignJetUtilityLogger;
 
 namespace Com.Hp.Evraria.Lfp.Pu.Axl
 {
