@@ -28,13 +28,13 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.View
             {
                 DataContext = dataContext;
 
-                JalbeVanLogger.Logger.Debug("Event Subscription - AlertsView.Closing");
+                HPDesignjetUtilityLogger.Logger.Debug("Event Subscription - AlertsView.Closing");
                 Closing += new CancelEventHandler(AlertsView_Closing);
 
                 MainWindowVM mainWindowVM = dataContext as MainWindowVM;
                 if (mainWindowVM != null)
                 {
-                    JalbeVanLogger.Logger.Debug("Event Subscription - MainWindowVM.CloseAlertsFromEvent");
+                    HPDesignjetUtilityLogger.Logger.Debug("Event Subscription - MainWindowVM.CloseAlertsFromEvent");
                     _closeAlertsFormHandler = (s, e) =>
                     {
                         CloseForm();
@@ -54,7 +54,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.View
         /// </summary>
         private void CloseForm()
         {
-            JalbeVanLogger.Logger.Debug("Event Call - MainWindowVM.CloseAlertsFromEvent");
+            HPDesignjetUtilityLogger.Logger.Debug("Event Call - MainWindowVM.CloseAlertsFromEvent");
             if (Dispatcher.CheckAccess())
             {
                 Close();

@@ -24,10 +24,10 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.View
             {
                 InitializeComponent();
 
-                JalbeVanLogger.Logger.Debug("Event Subscription - AutoUpdateView.Closing");
+                HPDesignjetUtilityLogger.Logger.Debug("Event Subscription - AutoUpdateView.Closing");
                 Closing += new CancelEventHandler(AutoUpdateView_Closing);
 
-                JalbeVanLogger.Logger.Debug("Event Subscription - AutoUpdateVM.CloseAutoUpdateForm");
+                HPDesignjetUtilityLogger.Logger.Debug("Event Subscription - AutoUpdateVM.CloseAutoUpdateForm");
                 autoUpdateVM.CloseAutoUpdateForm += (s, e) =>
                 {
                     CloseForm();

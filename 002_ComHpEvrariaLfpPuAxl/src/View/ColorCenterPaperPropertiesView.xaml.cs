@@ -20,13 +20,13 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.View
         {
             InitializeComponent();
 
-            JalbeVanLogger.Logger.Debug("Event Subscription - ColorCenterPaperPropertiesView.Closing");
+            HPDesignjetUtilityLogger.Logger.Debug("Event Subscription - ColorCenterPaperPropertiesView.Closing");
             Closing += new CancelEventHandler(ColorCenterPaperPropertiesView_Closing);
 
             if (paperViewModel != null)
             {
                 DataContext = paperViewModel;
-                JalbeVanLogger.Logger.Debug("Event Subscription - ColorCenterPaperPropertiesVM.ClosePaperPropertiesForm");
+                HPDesignjetUtilityLogger.Logger.Debug("Event Subscription - ColorCenterPaperPropertiesVM.ClosePaperPropertiesForm");
                 paperViewModel.ClosePaperPropertiesForm += (s, e) =>
                 {
                     CloseForm();

@@ -24,7 +24,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.View
         {
             InitializeComponent();
 
-            JalbeVanLogger.Logger.Debug("Event Subscription - ColorCenterProfileManagementView.Closing");
+            HPDesignjetUtilityLogger.Logger.Debug("Event Subscription - ColorCenterProfileManagementView.Closing");
             // Subscribed even when a view model is missing, so every close path, including
             // OnClickClose and CloseForm, passes through the processing check.
             this.Closing += ColorCenterProfilePropertiesView_Closing;
@@ -33,9 +33,9 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.View
             // DataContext is set, so the Closing check finds no view model and never cancels.
             if (profileViewModel != null && colorCenterWizardVM != null)
             {
-                JalbeVanLogger.Logger.Debug("Event Subscription - ColorCenterProfileManagementVM.CloseProfileManagementForm");
+                HPDesignjetUtilityLogger.Logger.Debug("Event Subscription - ColorCenterProfileManagementVM.CloseProfileManagementForm");
                 profileViewModel.CloseProfileManagementForm += UnsubscribeAndClose;
-                JalbeVanLogger.Logger.Debug("Event Subscription - ColorCenterWizardVM.ClosePaperListProfilingFromChild");
+                HPDesignjetUtilityLogger.Logger.Debug("Event Subscription - ColorCenterWizardVM.ClosePaperListProfilingFromChild");
                 colorCenterWizardVM.ClosePaperListProfilingFromChild += UnsubscribeAndClose;
                                               
                 // Set View Model

@@ -23,7 +23,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.View
 
             if (synchronizePapersViewModel != null)
             {
-                JalbeVanLogger.Logger.Debug("Event Subscription - ColorCenterSynchronizePapersVM.ClosePaperPropertiesForm");
+                HPDesignjetUtilityLogger.Logger.Debug("Event Subscription - ColorCenterSynchronizePapersVM.ClosePaperPropertiesForm");
                 // The handler is a lambda, so it cannot be detached later with -=. It stays
                 // attached for as long as the view model lives.
                 synchronizePapersViewModel.ClosePaperPropertiesForm += (s, e) => { this.CloseForm(); };

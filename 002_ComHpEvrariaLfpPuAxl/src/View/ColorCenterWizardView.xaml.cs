@@ -26,7 +26,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.View
             // the buttons can close the window.
             if (viewModel != null)
             {
-                JalbeVanLogger.Logger.Debug("Event Subscription - ColorCenterWizardVM.CloseColorCenterWizardForm");
+                HPDesignjetUtilityLogger.Logger.Debug("Event Subscription - ColorCenterWizardVM.CloseColorCenterWizardForm");
                 viewModel.CloseColorCenterWizardForm += UnsubscribeAndClose;
                 // Set View Model
                 this.DataContext = viewModel;

@@ -1,7 +1,6 @@
 namespace Com.Hp.Evraria.Lfp.Pu.Axl.View
 {
     using Com.Hp.Evraria.Lfp.Pu.Axl.Model;
-    using Com.Hp.Evraria.Lfp.Pu.Axl.Resources;
     using Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel;
     using Com.Hp.Ppsg.Lfp.HpWpf.Controls;
     using System.ComponentModel;

@@ -4,7 +4,6 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.View
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Media;
-    using Com.Hp.Evraria.Lfp.Pu.Axl.Resources;
     using Com.Hp.Evraria.Lfp.Pu.Axl.Vm;
     using Com.Hp.Ppsg.Lfp.HpWpf.Controls;
 
