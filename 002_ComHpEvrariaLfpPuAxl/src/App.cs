@@ -828,7 +828,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl
         {
             if (this.wakeUpView == null)
             {
-                using (WakeupVM wakeUpVM = new WakeupVM(this.mainVM, openWindow))
+                using (WakeUpVM wakeUpVM = new WakeUpVM(this.mainVM, openWindow))
                 {
                     wakeUpVM.InitializeObject(this);
 

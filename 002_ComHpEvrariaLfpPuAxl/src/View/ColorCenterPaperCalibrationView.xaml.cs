@@ -16,31 +16,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.View
     /// <summary>
     /// Interaction logic for ColorCenterPaperCalibrationView.xaml
     /// </summary>
-    public class ColorCenterPaperCalibrationView : AdvancedCustomWindow, IComponentConnector
+    public partial class ColorCenterPaperCalibrationView : AdvancedCustomWindow
     {
-        #region Attributes
-
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal ColorCenterPaperCalibrationView PaperCalibrationColorCenterWindowName;
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal ContentControl MainAlertSettingsDockPanel;
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal StackPanel MainPanel;
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal Button HelpPaperCalibrationColorCenterButtonName;
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal Button CancelClosePaperCalibrationColorCenterButtonName;
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal Button CalibratePaperCalibrationColorCenterButtonName;
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal Button CancelUpdateListPaperCalibrationColorCenterButtonName;
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal Button ClosePaperCalibrationColorCenterButtonName;
-
-        private bool _contentLoaded;
-
-        #endregion
-
         #region Constructor
 
         /// <summary>
@@ -119,66 +96,5 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.View
             this.Close();
         }
 
-        #region Initializers
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent()
-        {
-            if (_contentLoaded)
-            {
-                return;
-            }
-
-            _contentLoaded = true;
-
-            Uri resourceLocater = new Uri("/HPDesignJetUtility;component/view/colorcenterpapercalibrationview.xaml", UriKind.Relative);
-            global::System.Windows.Application.LoadComponent(this, resourceLocater);
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [EditorBrowsable(EditorBrowsableState.Never)]
-        [SuppressMessage("Microsoft.Design", "CA1033:InterfaceMethodsShouldBeCallableByChildTypes")]
-        [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
-        [SuppressMessage("Microsoft.Performance", "CA1800:DoNotCastUnnecessarily")]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    PaperCalibrationColorCenterWindowName = (ColorCenterPaperCalibrationView)target;
-                    return;
-                case 2:
-                    MainAlertSettingsDockPanel = (ContentControl)target;
-                    return;
-                case 3:
-                    MainPanel = (StackPanel)target;
-                    return;
-                case 4:
-                    HelpPaperCalibrationColorCenterButtonName = (Button)target;
-                    return;
-                case 5:
-                    CancelClosePaperCalibrationColorCenterButtonName = (Button)target;
-                    CancelClosePaperCalibrationColorCenterButtonName.Click += new RoutedEventHandler(OnClickClose);
-                    return;
-                case 6:
-                    CalibratePaperCalibrationColorCenterButtonName = (Button)target;
-                    return;
-                case 7:
-                    CancelUpdateListPaperCalibrationColorCenterButtonName = (Button)target;
-                    return;
-                case 8:
-                    ClosePaperCalibrationColorCenterButtonName = (Button)target;
-                    ClosePaperCalibrationColorCenterButtonName.Click += new RoutedEventHandler(OnClickClose);
-                    return;
-                default:
-                    _contentLoaded = true;
-                    return;
-            }
-
-        }
-
-        #endregion  
     }
 }

@@ -17,7 +17,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.View
         /// Builds the dialog around the given view model; with a null view model the window has no
         /// data context and nothing can close it through the view model.
         /// </summary>
-        public WakeupView(WakeupVM wakeupVM)
+        public WakeupView(WakeUpVM wakeupVM)
         {
             InitializeComponent();
 
@@ -26,7 +26,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.View
                 HPDesignjetUtilityLogger.Logger.Debug("Event Subscription - WakeUpVM.CloseWakeupForm");
                 // The view model may raise this from any thread, so closing goes through CloseForm
                 // rather than calling Close directly.
-                wakeupVM.CloseWakeupForm += (s, e) =>
+                wakeupVM.CloseWakeUpForm += (s, e) =>
                 {
                     CloseForm();
                 };
