@@ -928,6 +928,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl
         {
             if (this.jobCenterWebBrowserView == null)
             {
+                this.jobCenterWebBrowserView = new JobCenterWebBrowserView();
                 this.jobCenterWebBrowserVM = new JobCenterWebBrowserVM();
                 this.jobCenterWebBrowserVM.LoadUrlJobCenter(this.mainVM.CurrentPrinter.NetworkConnection);
 
