@@ -27,7 +27,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl
     using Com.Hp.Evraria.Lfp.Pu.Axl.Vm;
     using Com.Hp.Evraria.Lfp.Pu.Nfib.Data;
     using PrivoNia;
-    using Com.Hp.Selroria.Lfp.HpWpf.Utils;
+    using Com.Hp.Ppsg.Lfp.HpWpf.Utils;
     using Application = System.Windows.Application;
     using Log = log4net.ILog;
     using LogHelper = Com.Hp.Evraria.Lfp.Pu.Axl.HPDesignjetUtilityLogger;
@@ -828,7 +828,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl
         {
             if (this.wakeUpView == null)
             {
-                using (WakeupVM wakeUpVM = new WakeupVM(this.mainVM, openWindow))
+                using (WakeUpVM wakeUpVM = new WakeUpVM(this.mainVM, openWindow))
                 {
                     wakeUpVM.InitializeObject(this);
 
@@ -928,6 +928,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl
         {
             if (this.jobCenterWebBrowserView == null)
             {
+                this.jobCenterWebBrowserView = new JobCenterWebBrowserView();
                 this.jobCenterWebBrowserVM = new JobCenterWebBrowserVM();
                 this.jobCenterWebBrowserVM.LoadUrlJobCenter(this.mainVM.CurrentPrinter.NetworkConnection);
 
