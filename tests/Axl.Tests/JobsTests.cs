@@ -1,11 +1,24 @@
 using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.IO;
+using System.Linq;
 using System.Net;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Windows.Threading;
+using Com.Hp.Evraria.Lfp.HostIO;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using Com.Hp.Evraria.Lfp.Pu.Axl.Config;
 using Com.Hp.Evraria.Lfp.Pu.Axl.Model;
+using Com.Hp.Evraria.Lfp.Pu.Axl.Services;
 using Com.Hp.Evraria.Lfp.Pu.Axl.Utils;
 using Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel;
+using Com.Hp.Evraria.Lfp.Pu.Axl.Vm;
+using PrinterStandIn;
 using Xunit;
 
 namespace Axl.Tests
@@ -72,5 +85,108 @@ namespace Axl.Tests
             jobCenter.LoadUrlJobCenter("127.0.0.1:8080");
             Assert.Equal("http://127.0.0.1:8080/hp/device/webAccess/index.htm?content=job_queue&core=y", jobCenter.UrlJobCenter.ToString());
         }
+
+        /// <summary>Literal texts by their names.</summary>
+        private class Literals : ILiteralStringLocator
+        {
+            public string GetStringNames(string idValue)
+            {
+                return idValue;
+            }
+        }
+
+        /// <summary>A printer stand-in serving a copy of the sample documents, the status category replaced when given.</summary>
+        private static PrinterServer StartPrinter(out int httpPort, out int rawPort, string statusCategory = null)
+        {
+            string sample = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "printer");
+            string folder = Path.Combine(Path.GetTempPath(), "axl-jobs-" + Guid.NewGuid().ToString("N"));
+            foreach (string file in Directory.GetFiles(sample, "*", SearchOption.AllDirectories))
+            {
+                string copy = Path.Combine(folder, file.Substring(sample.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+
+            if (statusCategory != null)
+            {
+                string status = Path.Combine(folder, "DevMgmt", "ProductStatusDyn.xml");
+                File.WriteAllText(status, File.ReadAllText(status).Replace(">ready<", ">" + statusCategory + "<"));
+            }
+
+            PrinterServer printer = new PrinterServer(folder, Path.Combine(folder, "uploads"));
+            httpPort = FreePort();
+            rawPort = FreePort();
+            printer.Start(new[] { httpPort }, rawPort);
+            return printer;
+        }
+
+        private static PrinterVM Printer(int port)
+        {
+            DeviceInfo device = new DeviceInfo(new Collection<Address> { new Address { Name = "127.0.0.1:" + port, Type = AddressType.AT_TCP, UID = "tcp://127.0.0.1" } });
+            return new PrinterVM(new DevicePrinterHostIO(device, FuturamaConfiguration.ModelsSupported.First(), null));
+        }
+
+        /// <summary>Runs a wizard step on the printer and gives the step it ends on.</summary>
+        private static SelectTabWizard RunWizard(SelectTabWizard start, Action<ShowWizardVM> run)
+        {
+            ServiceLocator.AddService<ILiteralStringLocator>(new Literals());
+            ShowWizardVM wizard = new ShowWizardVM();
+            wizard.SelectTab(start);
+            SelectTabWizard end = start;
+            using (ManualResetEvent ended = new ManualResetEvent(false))
+            {
+                wizard.PropertyChanged += (s, e) =>
+                {
+                    if (e.PropertyName == "SelectedTab" && wizard.SelectedTab != (int)start)
+                    {
+                        end = (SelectTabWizard)wizard.SelectedTab;
+                        ended.Set();
+                    }
+                };
+                run(wizard);
+                Assert.True(ended.WaitOne(20000));
+            }
+
+            return end;
+        }
+
+        [Fact]
+        public void EachWizardRunsItsOwnJobOnThePrinter()
+        {
+            int httpPort, rawPort;
+            using (PrinterServer printer = StartPrinter(out httpPort, out rawPort))
+            {
+                PrinterVM device = Printer(httpPort);
+                Assert.Equal(SelectTabWizard.ReportFinish, RunWizard(SelectTabWizard.ReportStart, w => w.DoOperation(device)));
+                Assert.Equal(SelectTabWizard.AlignmentSuccess, RunWizard(SelectTabWizard.AlignmentStart, w => w.DoOperation(device)));
+                Assert.Equal(SelectTabWizard.CleaningLevel1Finish, RunWizard(SelectTabWizard.CleaningLevel1, w => w.DoOperation(device)));
+                Assert.Equal(3, printer.Jobs.Count);
+                Assert.Contains("PrintQualityReport", printer.Jobs[0]);
+                Assert.Contains("PrintheadAlignment", printer.Jobs[1]);
+                Assert.Contains("<j:CleaningLevel>Level1</j:CleaningLevel>", printer.Jobs[2]);
+            }
+
+            Assert.Equal(SelectTabWizard.CommunicationError, RunWizard(SelectTabWizard.ReportStart, w => w.DoOperation(Printer(FreePort()))));
+        }
+
+        [Fact]
+        public void FirmwareFileReachesThePrinterWhole()
+        {
+            int httpPort, rawPort;
+            using (PrinterServer printer = StartPrinter(out httpPort, out rawPort))
+            using (ManualResetEvent saved = new ManualResetEvent(false))
+            {
+                printer.Uploaded += (s, file) => saved.Set();
+                byte[] firmware = new byte[300000];
+                new Random(7).NextBytes(firmware);
+                string path = Path.GetTempFileName();
+                File.WriteAllBytes(path, firmware);
+
+                Assert.Equal(SelectTabWizard.FirmwareUpgradeStep2, RunWizard(SelectTabWizard.FirmwareUpgradeStep1, w => w.DoFWUpgrade(Printer(rawPort), path)));
+                Assert.True(saved.WaitOne(20000));
+                Assert.Equal(firmware, File.ReadAllBytes(printer.Uploads.Single()));
+            }
+        }
+
     }
 }
