@@ -29,7 +29,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
                 IntPtr pHandle = IntPtr.Zero;
                 // OpenPrinterW returns zero on failure; no handle is obtained then, so nothing
                 // must be closed.
-                if (UnsafeNativeMethods.OpenPrinterW(queueName, ref pHandle, IntPtr.Zero) == 0)
+                if (OpenPrinter(queueName, ref pHandle) == 0)
                 {
                     HPDesignjetUtilityLogger.Logger.Warn("Printer " + queueName + " not found");
                 }
@@ -77,6 +77,21 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
             }
 
             return printing;
+        }
+
+        /// <summary>
+        /// Opens the queue; where there is no print spooler (not Windows) the queue is not found.
+        /// </summary>
+        private static int OpenPrinter(string queueName, ref IntPtr handle)
+        {
+            try
+            {
+                return UnsafeNativeMethods.OpenPrinterW(queueName, ref handle, IntPtr.Zero);
+            }
+            catch (DllNotFoundException)
+            {
+                return 0;
+            }
         }
 
         /// <summary>
