@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel;
-using Com.Hp.Selroria.Lfp.HpWpf.Controls;
+using Com.Hp.Ppsg.Lfp.HpWpf.Controls;
 
 namespace Com.Hp.Evraria.Lfp.Pu.Axl.View
 {       
@@ -26,7 +26,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.View
             // the buttons can close the window.
             if (viewModel != null)
             {
-                JalbeVanLogger.Logger.Debug("Event Subscription - ColorCenterWizardVM.CloseColorCenterWizardForm");
+                HPDesignjetUtilityLogger.Logger.Debug("Event Subscription - ColorCenterWizardVM.CloseColorCenterWizardForm");
                 viewModel.CloseColorCenterWizardForm += UnsubscribeAndClose;
                 // Set View Model
                 this.DataContext = viewModel;
