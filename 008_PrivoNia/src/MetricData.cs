@@ -214,9 +214,9 @@ namespace PrivoNia
             {
                 this.SetScreenInfo();
             }
-            catch (System.IO.FileNotFoundException)
+            catch (Exception ex) when (ex is System.IO.FileNotFoundException || ex is TypeLoadException)
             {
-                // Without WPF (under Mono) the screen values stay empty.
+                // Without WPF (under Mono, where the tests may bring a PresentationFramework stand-in without these types) the screen values stay empty.
             }
 
             this.PcId = pcId;
