@@ -171,6 +171,7 @@ namespace Axl.Tests
             var settings = ConfigurationManager.Instance.ConfigurationSettings.FibonacciConfig;
             settings.IsFibonacciFirstStart = true;
             settings.IsFibonacciActive = false;
+            Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"Software\PrivoNia\Agreement", false);
 
             new MainWindowVM(manager).OpenPdsaIfNeeded(true);
             Assert.True(PrivoNia.Config.MetricConfig.CheckAgreementRegistryKey());
