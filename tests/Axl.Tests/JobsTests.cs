@@ -23,8 +23,15 @@ using Xunit;
 
 namespace Axl.Tests
 {
+    /// <summary>The jobs of the utility: they share the program's settings and services with the device tests, and run alone as they do.</summary>
+    [Collection("Device")]
     public class JobsTests
     {
+        public JobsTests()
+        {
+            ServiceLocator.AddService<ILiteralStringLocator>(new Literals());
+        }
+
         private static int FreePort()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
@@ -120,16 +127,16 @@ namespace Axl.Tests
             return printer;
         }
 
-        private static PrinterVM Printer(int port)
+        private static PrinterVM Printer(int port, bool withSleepMode = false)
         {
+            PrinterSKUConf model = FuturamaConfiguration.ModelsSupported.First(s => withSleepMode ? s.SleepModeAvailable && s.PrinterCommunicationMode == CommunicationMode.LEDM : s.SKUPrinterName == "HP DesignJet T730");
             DeviceInfo device = new DeviceInfo(new Collection<Address> { new Address { Name = "127.0.0.1:" + port, Type = AddressType.AT_TCP, UID = "tcp://127.0.0.1" } });
-            return new PrinterVM(new DevicePrinterHostIO(device, FuturamaConfiguration.ModelsSupported.First(), null));
+            return new PrinterVM(new DevicePrinterHostIO(device, model, null));
         }
 
         /// <summary>Runs a wizard step on the printer and gives the step it ends on.</summary>
         private static SelectTabWizard RunWizard(SelectTabWizard start, Action<ShowWizardVM> run)
         {
-            ServiceLocator.AddService<ILiteralStringLocator>(new Literals());
             ShowWizardVM wizard = new ShowWizardVM();
             wizard.SelectTab(start);
             SelectTabWizard end = start;
@@ -188,5 +195,59 @@ namespace Axl.Tests
             }
         }
 
+        /// <summary>The windows' controller: records the calls.</summary>
+        private class Controller : RealProxy
+        {
+            public readonly List<string> Calls = new List<string>();
+
+            public Controller() : base(typeof(IViewController))
+            {
+            }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                IMethodCallMessage call = (IMethodCallMessage)msg;
+                this.Calls.Add(call.MethodName + "(" + string.Join(",", call.InArgs) + ")");
+                Type returned = ((MethodInfo)call.MethodBase).ReturnType;
+                return new ReturnMessage(returned.IsValueType && returned != typeof(void) ? Activator.CreateInstance(returned) : null, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void WakingASleepingPrinterHandsOnTheColorCenterStepAskedFor()
+        {
+            int httpPort, rawPort;
+            using (PrinterServer printer = StartPrinter(out httpPort, out rawPort, "inPowerSave"))
+            {
+                PrinterVM device = Printer(httpPort, true);
+                MainWindowVM main = new MainWindowVM((IPrinterManager)null) { CurrentPrinter = device };
+                device.Device.Refresh(RefreshMode.RefreshStatus);
+                Assert.Equal(ConnectionStatus.SleepMode, device.CurrentConnectionStatus);
+
+                Controller controller = new Controller();
+                WakeUpVM wakeUp = new WakeUpVM(main, NextWakeupWindow.ProfileManagement);
+                wakeUp.InitializeObject((IViewController)controller.GetTransparentProxy());
+                bool closed = false;
+                wakeUp.CloseWakeUpForm += (s, e) => closed = true;
+
+                // The printers' updater of the program, here refreshing the one printer.
+                DispatcherFrame frame = new DispatcherFrame();
+                DateTime deadline = DateTime.Now.AddSeconds(20);
+                DispatcherTimer updater = new DispatcherTimer(DispatcherPriority.Normal) { Interval = TimeSpan.FromMilliseconds(300) };
+                updater.Tick += (s, e) =>
+                {
+                    device.Device.Refresh(RefreshMode.RefreshStatus);
+                    frame.Continue = controller.Calls.Count == 0 && DateTime.Now < deadline;
+                };
+                updater.Start();
+                wakeUp.WakeUpCommand.Execute(null);
+                Dispatcher.PushFrame(frame);
+                updater.Stop();
+
+                Assert.Equal(ConnectionStatus.Ready, device.CurrentConnectionStatus);
+                Assert.True(closed);
+                Assert.Equal(new[] { "ShowProfileManagement(ProfileManagement)" }, controller.Calls);
+            }
+        }
     }
 }
