@@ -5,7 +5,6 @@ using System.Net;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Security.Cryptography.Xml;
-using System.Threading;
 using System.Xml;
 using IXVEVO.ProactiveServices.Ccl.ApplicationsRegistry;
 using IXVEVO.ProactiveServices.Rha;
@@ -24,11 +23,6 @@ namespace ProactiveServices.Tests
     {
         internal static readonly RSA Key = RSA.Create();
 
-        static TestSupport()
-        {
-            TakeTurnWithTheOtherTests();
-        }
-
         /// <summary>
         /// A directory of its own for a test, and an application registered for it. The test
         /// application has no signed assembly, so it is written in the registry directly instead of
@@ -46,37 +40,6 @@ namespace ProactiveServices.Tests
             directory = Path.Combine(Path.GetTempPath(), name);
             Directory.CreateDirectory(directory);
             return name;
-        }
-
-        /// <summary>
-        /// The library keeps its data (registry of applications, caches, public key, server URL)
-        /// in files shared by the whole machine, whose locks hold only within a process under Mono:
-        /// these tests and the utility's radar tests (tests/Axl.Tests, another process, maybe at the
-        /// same time) take turns, each holding this lock file until its tests are done.
-        /// </summary>
-        private static void TakeTurnWithTheOtherTests()
-        {
-            string path = Path.Combine(Path.GetTempPath(), "proactive-services-tests.lock");
-            for (int i = 0; ; i++)
-            {
-                try
-                {
-                    FileStream turn = new FileStream(path, FileMode.CreateNew, FileAccess.Write, FileShare.None, 1, FileOptions.DeleteOnClose);
-                    AppDomain.CurrentDomain.DomainUnload += (sender, e) => turn.Dispose();
-                    AppDomain.CurrentDomain.ProcessExit += (sender, e) => turn.Dispose();
-                    return;
-                }
-                catch (IOException) when (i < 1200)
-                {
-                    // A lock left by a test run that was stopped is given up after five minutes.
-                    if (File.Exists(path) && File.GetLastWriteTimeUtc(path) < DateTime.UtcNow.AddMinutes(-5))
-                    {
-                        File.Delete(path);
-                    }
-
-                    Thread.Sleep(100);
-                }
-            }
         }
 
         /// <summary>A schema 2.0 solution for no device (model NONE), with the given rule and actions.</summary>
