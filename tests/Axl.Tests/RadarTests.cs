@@ -33,8 +33,6 @@ namespace Axl.Tests
 
         static RadarTests()
         {
-            TakeTurnWithTheOtherTests();
-
             // A check or an accept sets the folder variables, WINDOWSFOLDER from windir, which Mono lacks.
             if (Environment.GetEnvironmentVariable("windir") == null)
             {
@@ -103,36 +101,6 @@ namespace Axl.Tests
             return id;
         }
 
-        /// <summary>
-        /// The library keeps its data (registry of applications, caches, public key, server URL)
-        /// in files shared by the whole machine, whose locks hold only within a process under Mono:
-        /// these tests and the library's own tests (tests/ProactiveServices.Tests, another process,
-        /// maybe at the same time) take turns, each holding this lock file until its tests are done.
-        /// </summary>
-        private static void TakeTurnWithTheOtherTests()
-        {
-            string path = Path.Combine(Path.GetTempPath(), "proactive-services-tests.lock");
-            for (int i = 0; ; i++)
-            {
-                try
-                {
-                    FileStream turn = new FileStream(path, FileMode.CreateNew, FileAccess.Write, FileShare.None, 1, FileOptions.DeleteOnClose);
-                    AppDomain.CurrentDomain.DomainUnload += (sender, e) => turn.Dispose();
-                    AppDomain.CurrentDomain.ProcessExit += (sender, e) => turn.Dispose();
-                    return;
-                }
-                catch (IOException) when (i < 1200)
-                {
-                    // A lock left by a test run that was stopped is given up after five minutes.
-                    if (File.Exists(path) && File.GetLastWriteTimeUtc(path) < DateTime.UtcNow.AddMinutes(-5))
-                    {
-                        File.Delete(path);
-                    }
-
-                    Thread.Sleep(100);
-                }
-            }
-        }
         /// <summary>Set when the view model raises the property with the value true, as its window would see it.</summary>
         private static ManualResetEvent RaisedTrue(INotifyPropertyChanged viewModel, string property)
         {
