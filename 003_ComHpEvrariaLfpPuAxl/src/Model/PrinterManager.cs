@@ -170,6 +170,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
                     HPDesignjetUtilityLogger.Logger.Info("TIMING for refresh process  -->  TotalSecs[" + span2.TotalSeconds.ToString(CultureInfo.InvariantCulture) + "]  TotalMiliSecs[" + span2.TotalMilliseconds.ToString(CultureInfo.InvariantCulture) + "]");
 
                     this.RegisterAllDevicesIntoFibonacci();
+                    this.RegisterAllDevicesIntoRadar();
 
                     TimeSpan span3 = DateTime.Now - t1;
                     HPDesignjetUtilityLogger.Logger.Info("TIMING for Dicovery and Referesh  -->  TotalSecs[" + span3.TotalSeconds.ToString(CultureInfo.InvariantCulture) + "]  TotalMiliSecs[" + span3.TotalMilliseconds.ToString(CultureInfo.InvariantCulture) + "]");
