@@ -2,6 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Security.Cryptography.Xml;
@@ -10,10 +13,12 @@ using System.Xml;
 using Com.Hp.Evraria.Lfp.Pu.Axl.Config;
 using Com.Hp.Evraria.Lfp.Pu.Axl.Model;
 using Com.Hp.Evraria.Lfp.Pu.Axl.Model.Radar;
+using Com.Hp.Evraria.Lfp.Pu.Axl.Services;
 using Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel;
 using IXVEVO.ProactiveServices.Ccl.ApplicationsRegistry;
 using IXVEVO.ProactiveServices.Session;
 using IXVEVO.ProactiveServices.Solutions;
+using PrinterStandIn;
 using SolutionsServer;
 using Xunit;
 
@@ -26,13 +31,24 @@ namespace Axl.Tests
     /// library's registry of applications as the registration would (same name, id, handler class
     /// and assembly) and put solutions, signed with the tests' own key, in its cache.
     /// </summary>
+    [Collection("Device")]
     public class RadarTests
     {
         private static readonly RSA Key = RSA.Create();
         private static readonly string Application = ConfigurationManager.ApplicationName;
 
+        /// <summary>Gives each text id back as its text, as the windows' strings dictionary would give its text.</summary>
+        private class Texts : ILiteralStringLocator
+        {
+            public string GetStringNames(string idValue)
+            {
+                return idValue;
+            }
+        }
+
         static RadarTests()
         {
+            ServiceLocator.AddService<ILiteralStringLocator>(new Texts());
             // A check or an accept sets the folder variables, WINDOWSFOLDER from windir, which Mono lacks.
             if (Environment.GetEnvironmentVariable("windir") == null)
             {
@@ -69,7 +85,7 @@ namespace Axl.Tests
             XmlDocument document = new XmlDocument { PreserveWhitespace = true };
             document.LoadXml("<XSD id=\"" + id + "\" collectionID=\"C-" + id + "\" solutionDate=\"20240101\" schemaVersion=\"2.0\">" +
                 "<XMD><Severity>Critical</Severity><Languages/><Models><Value>NONE</Value></Models><Products/><OperatingSystems/><Targets/></XMD>" +
-                "<XRD><Atom type=\"any\"><Rel>exists</Rel><Var><Source>XmlFile</Source><Location>" + new Uri(source).AbsoluteUri + "</Location><Xpath>/a</Xpath></Var></Atom></XRD>" +
+                "<XRD><Atom type=\"string\"><Rel>equal</Rel><Var><Source>XmlFile</Source><Location>" + new Uri(source).AbsoluteUri + "</Location><Xpath>/a</Xpath></Var><Ind><Value>fix</Value></Ind></Atom></XRD>" +
                 "<XID><Title>Title " + id + "</Title><Summary>Summary</Summary><Paragraph><Head>Head</Head><Body>Body</Body></Paragraph></XID>" +
                 "<XAD><onComplete><Value>NONE</Value></onComplete><Action status=\"\"><Type>CopyFile</Type>" +
                 "<Parameter><Name>Source</Name><Value>" + new Uri(source).AbsoluteUri + "</Value></Parameter>" +
@@ -84,8 +100,8 @@ namespace Axl.Tests
             return document.OuterXml;
         }
 
-        /// <summary>A solution in the cache, prescribed for no device; gives its id.</summary>
-        private static string Prescribe(out string destination)
+        /// <summary>A solution in the cache, whose rule holds; gives its id.</summary>
+        private static string Cache(out string destination)
         {
             string id = "RADAR" + Guid.NewGuid().ToString("N").Substring(0, 10);
             string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), id)).FullName;
@@ -93,6 +109,13 @@ namespace Axl.Tests
             File.WriteAllText(source, "<a>fix</a>");
             destination = Path.Combine(folder, "copied.xml");
             CacheCall("Set", "Windows 7", "en", "NONE", Application, id, "C-" + id, Solution(id, source, destination));
+            return id;
+        }
+
+        /// <summary>A solution in the cache, prescribed for no device; gives its id.</summary>
+        private static string Prescribe(out string destination)
+        {
+            string id = Cache(out destination);
             using (AutomatedSupportManager manager = new AutomatedSupportManager())
             {
                 manager.GetPrescriptionsInbox(Application).AddPrescription(id, null, null);
@@ -115,10 +138,84 @@ namespace Axl.Tests
             return raised;
         }
 
+        /// <summary>A printer manager that has found the printer stand-in, added by its address.</summary>
+        private static PrinterManager ManagerWithThePrinter(PrinterServer printer)
+        {
+            int port = FreePort();
+            printer.Start(new[] { port }, 0);
+            PrinterManager manager = new PrinterManager(new TrinityDiscovery(), new string[0]);
+            DeviceDiscoveryNetInfo found = manager.DiscoverDriverlessPrinter("127.0.0.1:" + port);
+            manager.AddDriverlessPrinter(TrinityDiscovery.CreateNewDevicePrinter(found.DeviceInformation, found.PrinterSKUConfiguration, true));
+            manager.DoUpdate(DeviceUpdateMode.DiscoverAndUpdate);
+            return manager;
+        }
+
+        private static PrinterServer NewPrinter()
+        {
+            return new PrinterServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "printer"), Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "radar-uploads-" + Guid.NewGuid().ToString("N"))).FullName);
+        }
+
+        private static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
         [Fact]
         public void RegistrationOfTheUnsignedUtilityIsRefusedByThePublisherCheck()
         {
             Assert.Equal(BELNERELError.Error, BELNERELManager.RegisterApplication());
+        }
+
+        [Fact]
+        public void DiscoveredPrintersAreTheDevicesOfProactiveSupport()
+        {
+            using (PrinterServer printer = NewPrinter())
+            {
+                PrinterManager manager = ManagerWithThePrinter(printer);
+                DevicePrinter device = manager.Printers.First();
+                try
+                {
+                    Assert.Contains(BELNERELManager.DeviceList, d => d.Id == device.GetUniqueId() && d.Model == "HP DesignJet T730");
+                }
+                finally
+                {
+                    manager.DeleteDriverlessPrinter(device);
+                }
+            }
+        }
+
+        [Fact]
+        public void ScanChecksThePrinterAndPrescribesTheSolutionWhoseRuleHolds()
+        {
+            string destination;
+            string id = Cache(out destination);
+            using (PrinterServer printer = NewPrinter())
+            {
+                PrinterManager manager = ManagerWithThePrinter(printer);
+                DevicePrinter device = manager.Printers.First();
+                try
+                {
+                    // The scan lists the printing system (the checks for no printer) among the
+                    // manager's devices; nothing in the utility adds it to them yet.
+                    manager.Devices.Add(new DevicePrinterPrintingSystem());
+                    var scan = new ProactiveSupportScanRulesVM();
+                    ManualResetEvent finished = RaisedTrue(scan, "IsFinished");
+                    scan.InitializeObject(manager, null);
+
+                    Assert.True(finished.WaitOne(TimeSpan.FromSeconds(60)));
+                    Assert.False(scan.IsFailed);
+                    Assert.All(scan.DevicesList, row => Assert.Equal("#45CF31", row.FillColor));
+                    Assert.Contains(new BELNERELManager().Prescriptions, p => p.SolutionId == id);
+                }
+                finally
+                {
+                    manager.DeleteDriverlessPrinter(device);
+                }
+            }
         }
 
         [Fact]
