@@ -79,13 +79,16 @@ namespace Axl.Tests
             cache.GetMethod(method, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).Invoke(null, arguments);
         }
 
-        /// <summary>A signed solution for no device whose action copies one file to another.</summary>
-        private static string Solution(string id, string source, string destination)
+        /// <summary>
+        /// A signed solution for the model (none: NONE) whose rule (by default: the source file
+        /// holds "fix") prescribes an action that copies the source file to the destination.
+        /// </summary>
+        private static string Solution(string id, string source, string destination, string model = "NONE", string rule = null)
         {
             XmlDocument document = new XmlDocument { PreserveWhitespace = true };
             document.LoadXml("<XSD id=\"" + id + "\" collectionID=\"C-" + id + "\" solutionDate=\"20240101\" schemaVersion=\"2.0\">" +
-                "<XMD><Severity>Critical</Severity><Languages/><Models><Value>NONE</Value></Models><Products/><OperatingSystems/><Targets/></XMD>" +
-                "<XRD><Atom type=\"string\"><Rel>equal</Rel><Var><Source>XmlFile</Source><Location>" + new Uri(source).AbsoluteUri + "</Location><Xpath>/a</Xpath></Var><Ind><Value>fix</Value></Ind></Atom></XRD>" +
+                "<XMD><Severity>Critical</Severity><Languages/><Models><Value>" + model + "</Value></Models><Products/><OperatingSystems/><Targets/></XMD>" +
+                "<XRD>" + (rule ?? "<Atom type=\"string\"><Rel>equal</Rel><Var><Source>XmlFile</Source><Location>" + new Uri(source).AbsoluteUri + "</Location><Xpath>/a</Xpath></Var><Ind><Value>fix</Value></Ind></Atom>") + "</XRD>" +
                 "<XID><Title>Title " + id + "</Title><Summary>Summary</Summary><Paragraph><Head>Head</Head><Body>Body</Body></Paragraph></XID>" +
                 "<XAD><onComplete><Value>NONE</Value></onComplete><Action status=\"\"><Type>CopyFile</Type>" +
                 "<Parameter><Name>Source</Name><Value>" + new Uri(source).AbsoluteUri + "</Value></Parameter>" +
@@ -101,14 +104,14 @@ namespace Axl.Tests
         }
 
         /// <summary>A solution in the cache, whose rule holds; gives its id.</summary>
-        private static string Cache(out string destination)
+        private static string Cache(out string destination, string model = "NONE", string rule = null)
         {
             string id = "RADAR" + Guid.NewGuid().ToString("N").Substring(0, 10);
             string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), id)).FullName;
             string source = Path.Combine(folder, "fix.xml");
             File.WriteAllText(source, "<a>fix</a>");
             destination = Path.Combine(folder, "copied.xml");
-            CacheCall("Set", "Windows 7", "en", "NONE", Application, id, "C-" + id, Solution(id, source, destination));
+            CacheCall("Set", "Windows 7", "en", model, Application, id, "C-" + id, Solution(id, source, destination, model, rule));
             return id;
         }
 
@@ -150,9 +153,20 @@ namespace Axl.Tests
             return manager;
         }
 
+        /// <summary>The printer stand-in, whose log tree says its state is "error".</summary>
         private static PrinterServer NewPrinter()
         {
-            return new PrinterServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "printer"), Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "radar-uploads-" + Guid.NewGuid().ToString("N"))).FullName);
+            string folder = Path.Combine(Path.GetTempPath(), "radar-printer-" + Guid.NewGuid().ToString("N"));
+            string documents = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "printer");
+            foreach (string file in Directory.GetFiles(documents, "*", SearchOption.AllDirectories))
+            {
+                string target = Path.Combine(folder, "printer", file.Substring(documents.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
+
+            File.WriteAllText(Path.Combine(folder, "printer", "DevMgmt", "ProductLogsDyn.xml"), "<Logs><State>error</State></Logs>");
+            return new PrinterServer(Path.Combine(folder, "printer"), Directory.CreateDirectory(Path.Combine(folder, "uploads")).FullName);
         }
 
         private static int FreePort()
@@ -189,10 +203,11 @@ namespace Axl.Tests
         }
 
         [Fact]
-        public void ScanChecksThePrinterAndPrescribesTheSolutionWhoseRuleHolds()
+        public void ScanChecksThePrinterAndPrescribesTheSolutionsWhoseRulesHold()
         {
             string destination;
             string id = Cache(out destination);
+            string forThePrinter = Cache(out destination, "HP DesignJet T730", "<Atom type=\"string\"><Rel>equal</Rel><Var><Source>Ledm</Source><Xpath>/Logs/State</Xpath></Var><Ind><Value>error</Value></Ind></Atom>");
             using (PrinterServer printer = NewPrinter())
             {
                 PrinterManager manager = ManagerWithThePrinter(printer);
@@ -209,7 +224,8 @@ namespace Axl.Tests
                     Assert.True(finished.WaitOne(TimeSpan.FromSeconds(60)));
                     Assert.False(scan.IsFailed);
                     Assert.All(scan.DevicesList, row => Assert.Equal("#45CF31", row.FillColor));
-                    Assert.Contains(new BELNERELManager().Prescriptions, p => p.SolutionId == id);
+                    Assert.Contains(new BELNERELManager().Prescriptions, p => p.SolutionId == id && p.Device == null);
+                    Assert.Contains(new BELNERELManager().Prescriptions, p => p.SolutionId == forThePrinter && p.Device.Id == device.GetUniqueId());
                 }
                 finally
                 {
