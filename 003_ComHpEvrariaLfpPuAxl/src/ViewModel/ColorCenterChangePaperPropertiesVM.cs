@@ -2758,7 +2758,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
                 return;
             }
 
-			HPCCError hpccError = HPCCError.Ok;
+			HPCCError hpccError = HPCCError.Success;
 
 			HPDesignjetUtilityLogger.Logger.Info("ColorCenter - ColorCenterChangePaperPropertiesVM.DoWorkProcessWizard ----> The manager launch the color center changePP service.");
 
@@ -2776,7 +2776,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
 
 					e.Result = this.colorCenterManager.StartColorCenterService(HPCCPaperServiceType.SaveInfoPaperProperties, this.PaperToSave, false);
 					hpccError = (HPCCError)e.Result;
-					if (hpccError == HPCCError.Ok)
+					if (hpccError == HPCCError.Success)
 					{
 						// The registry copy is written only for printers that are not driverless
 						// and use a V3 driver. If that write fails, the whole save is reported as
@@ -2784,7 +2784,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
 						if (!this.colorCenterManager.PrinterDevice.IsDriverlessPrinter && this.colorCenterManager.PrinterDevice.PrinterConfiguration.Driver == DriverType.V3)
 						{
 							hpccError = this.colorCenterManager.SavePaperInRegistry(this.PaperToSave.PaperId);
-							if (hpccError == HPCCError.Ok)
+							if (hpccError == HPCCError.Success)
 							{
 								HPDesignjetUtilityLogger.Logger.Info("ColorCenter - ColorCenterChangePaperPropertiesVM.ShowNextStepWizard ----> The new paper with Id " + PaperToSave.PaperId + " has been saved in the registry successfully.");
 							}
@@ -2797,7 +2797,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
 
 					// hpccError can come from either the service call or the registry save, so
 					// both failures lead here.
-					if (hpccError != HPCCError.Ok)
+					if (hpccError != HPCCError.Success)
 					{
 						this.IsStartedChangePaper = false;
 						this.IsSaving = false;
@@ -2822,10 +2822,10 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
 
 					e.Result = this.colorCenterManager.StartColorCenterService(HPCCPaperServiceType.CreateNewPaperPreset, this.PaperToSave, false);
 					hpccError = (HPCCError)e.Result;    
-					// AlreadyExists does not set IsFailed. The run still completes with a non-Ok
+					// MediumAlreadyExist does not set IsFailed. The run still completes with a non-Success
 					// result, so the wizard stays on LaunchCreatePaperPreset and the
 					// already-exists message is shown instead.
-					if (hpccError == HPCCError.AlreadyExists)
+					if (hpccError == HPCCError.MediumAlreadyExist)
 					{
 						this.IsStartedChangePaper = false;
 						this.IsProcessingNewPaper = false; 
@@ -2839,7 +2839,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
 						this.UpdateVisibilityProperties();
 						HPDesignjetUtilityLogger.Logger.Error("ColorCenter - ColorCenterChangePaperPropertiesVM.DoWorkCreateNewPaperPreset ----> The medium already exist.");
 					}
-					else if (hpccError != HPCCError.Ok)
+					else if (hpccError != HPCCError.Success)
 					{
 						this.IsStartedChangePaper = false;
 						this.IsProcessingNewPaper = false;
@@ -2864,7 +2864,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
 
 					e.Result = this.colorCenterManager.StartColorCenterService(HPCCPaperServiceType.RestorePaperProperties, this.PaperToSave, false);
 					hpccError = (HPCCError)e.Result;
-					if (hpccError == HPCCError.Ok)
+					if (hpccError == HPCCError.Success)
 					{
 						if (!this.colorCenterManager.PrinterDevice.IsDriverlessPrinter && this.colorCenterManager.PrinterDevice.PrinterConfiguration.Driver == DriverType.V3)
 						{
@@ -2874,7 +2874,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
 
 					// This follows the same rule as saving: a failed registry write after a
 					// successful restore still counts as a failed reset.
-					if (hpccError != HPCCError.Ok)
+					if (hpccError != HPCCError.Success)
 					{
 						this.IsStartedChangePaper = false;
 						this.IsResetting = false;
@@ -2890,10 +2890,10 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
 				// only see it when some other property raises IsProcessing.
 				this.IsChecking = true;
 					// This blocks the worker thread for WaitTimePaperLoading seconds, which is 20
-					// s. The result is always Ok, so the wizard always moves on to check whether
+					// s. The result is always Success, so the wizard always moves on to check whether
 					// the paper is loaded.
 					this.WaitForSpecifiedTime(ColorCenterChangePaperPropertiesVM.WaitTimePaperLoading);
-						e.Result = HPCCError.Ok;
+						e.Result = HPCCError.Success;
 					break;
 				case HPCCPPSelectChangePaperStepWizard.LaunchUpdatePaper:
 					this.IsVisibleSaveChangePropertiesButton = false;
@@ -2905,7 +2905,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
 					e.Result = this.colorCenterManager.UpdatePapers();
 					hpccError = (HPCCError)e.Result;
 					
-					if (hpccError != HPCCError.Ok)
+					if (hpccError != HPCCError.Success)
 					{
 						this.IsStartedChangePaper = false;
 						this.IsSaving = false;
@@ -2924,7 +2924,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
 					OnPropertyChanged("IsVisibleSaveChangePropertiesButton");
 					e.Result = this.colorCenterManager.StartColorCenterService(HPCCPaperServiceType.ExportIccProfileProperties, this.PaperToSave, false);
 					hpccError = (HPCCError)e.Result;
-					if (hpccError != HPCCError.Ok)
+					if (hpccError != HPCCError.Success)
 					{
 						this.IsStartedChangePaper = false;
 						this.IsSaving = false;
@@ -2945,7 +2945,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
 					// It is true here and false there.
 					e.Result = this.colorCenterManager.StartColorCenterService(HPCCPaperServiceType.ExportIccProfileProperties, this.PaperToSave, true);
 					hpccError = (HPCCError)e.Result;
-					if (hpccError != HPCCError.Ok)
+					if (hpccError != HPCCError.Success)
 					{
 						this.IsStartedChangePaper = false;
 						this.IsSaving = false;
@@ -2990,7 +2990,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
 			{
 				HPDesignjetUtilityLogger.Logger.Info("ColorCenter - ColorCenterChangePaperPropertiesVM.RunWorkerProcessWizardCompleted ---->The color center process has been canceled.");
 			}
-			else if (e.Error == null && (HPCCError)e.Result == HPCCError.Ok)
+			else if (e.Error == null && (HPCCError)e.Result == HPCCError.Success)
 			{
 				HPDesignjetUtilityLogger.Logger.Info("ColorCenter - ColorCenterChangePaperPropertiesVM.RunWorkerProcessWizardCompleted ---->The color center process has been finished successfully.");
 				this.IsStartedChangePaper = false;

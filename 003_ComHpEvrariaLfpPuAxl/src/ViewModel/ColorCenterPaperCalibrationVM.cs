@@ -581,7 +581,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
             // background thread. The result is stored in e.Result so
             // RunWorkerUpdatePapersCompleted can read it again.
             e.Result = this.mainVM.CurrentPrinter.PrinterDevice.ColorCenterManager.StartColorCenterService(HPCCPaperServiceType.UpdatePapersList, null, false);
-            if ((HPCCError)e.Result != HPCCError.NoError)
+            if ((HPCCError)e.Result != HPCCError.Success)
             {
                 this.IsProcessing = false;
                 this.IsCanceled = false;
@@ -624,7 +624,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
             {
                 // The list is loaded only on success. On an error, the flags set in
                 // DoWorkUpdatePapers stay as they are, and the close cross stays hidden.
-                if (e.Error == null && (HPCCError)e.Result == HPCCError.NoError)
+                if (e.Error == null && (HPCCError)e.Result == HPCCError.Success)
                 {
                     HPDesignjetUtilityLogger.Logger.Info("ColorCenter - ColorCenterPaperCalibrationVM.RunWorkerUpdatePapersCompleted ----> The updating papers has been finished successfully.");
                     // The list is built here, after the work completes, and the collection is then

@@ -851,9 +851,9 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
             break;
         }       
 
-        // Any result other than NoError hides every button again and marks the run as failed.
+        // Any result other than Success hides every button again and marks the run as failed.
         // Setting IsFailed to true also switches Severity to Error.
-        if ((HPCCError)e.Result != HPCCError.NoError)
+        if ((HPCCError)e.Result != HPCCError.Success)
         {
           this.StartConfiguration();
           this.IsFailed = true;
@@ -890,7 +890,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
         {
           HPDesignjetUtilityLogger.Logger.Info("ColorCenter - ColorCenterProfileManagementVM.RunWorkerPapersCompleted ---->The papers process has been canceled.");
         }
-        else if (e.Error == null && (HPCCError)e.Result == HPCCError.NoError)
+        else if (e.Error == null && (HPCCError)e.Result == HPCCError.Success)
         {
           // The papers process completed normally.
           HPDesignjetUtilityLogger.Logger.Info("ColorCenter - ColorCenterProfileManagementVM.RunWorkerPapersCompleted ---->The papers process has been finished successfully.");
