@@ -5,9 +5,13 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Threading;
 using Com.Hp.Evraria.Lfp.Pu.Axl.Config;
 using Com.Hp.Evraria.Lfp.Pu.Axl.Model;
+using Com.Hp.Evraria.Lfp.Pu.Axl.Services;
 using Com.Hp.Evraria.Lfp.Pu.Axl.Utils;
 using Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel;
 using Com.Hp.Evraria.Lfp.Pu.Axl.Vm;
@@ -23,6 +27,33 @@ namespace Axl.Tests
     /// </summary>
     public class ColorCenterTests
     {
+        /// <summary>
+        /// The windows' controller as the user answers it: every question answered Yes.
+        /// </summary>
+        private sealed class YesController : RealProxy
+        {
+            public YesController()
+                : base(typeof(IViewController))
+            {
+            }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                Type type = ((MethodInfo)call.MethodBase).ReturnType;
+                object answer = type == typeof(bool) ? (object)true : (type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null);
+                return new ReturnMessage(answer, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        /// <summary>
+        /// Gives each text id back as its text.
+        /// </summary>
+        private sealed class Texts : ILiteralStringLocator
+        {
+            public string GetStringNames(string idValue) => idValue;
+        }
+
         /// <summary>
         /// A printer with a Color Center manager, as the discovery makes it.
         /// </summary>
@@ -75,7 +106,7 @@ namespace Axl.Tests
                 ConfigurationManager.Instance.PapersConfigFilePath = Path.Combine(this.Folder, "medialist.xml");
                 this.Manager = new NorsaVelManager();
                 PrinterSKUConf model = FuturamaConfiguration.ModelsSupported.First(m => m.SKUWithColorCenter);
-                this.Device = new ColorCenterPrinter(model, this.Manager) { Model = model.SKUPrinterName, NetworkConnection = "127.0.0.1" };
+                this.Device = new ColorCenterPrinter(model, this.Manager) { Model = model.SKUPrinterName };
                 this.Manager.SetupColorCenter(
                     this.Device,
                     new PaperManagementVersion47Service(this.host.BaseAddress + "PaperManagementService47", new CultureInfo("en-US")),
@@ -88,6 +119,8 @@ namespace Axl.Tests
             public NorsaVelManager Manager { get; private set; }
 
             public DevicePrinter Device { get; private set; }
+
+            public MainWindowVM Main => new MainWindowVM((IPrinterManager)null) { CurrentPrinter = new PrinterVM(this.Device) };
 
             public HPCCError Run(HPCCPaperServiceType service, string paperId = null, bool glossEnhancer = false)
             {
@@ -122,12 +155,17 @@ namespace Axl.Tests
         public void ChangedPaperPropertyIsReadBack()
         {
             using (var printer = new Printer())
+            using (var change = new ColorCenterChangePaperPropertiesVM(printer.Main, printer.Manager, HPCCViewType.ChangePaperProperties))
             {
+                ServiceLocator.AddService<ILiteralStringLocator>(new Texts());
                 printer.Run(HPCCPaperServiceType.UpdatePapersList);
-                printer.Manager.GetPaperById("PLAIN-PAPER").GlobalInkLimit = 85;
+                change.InitializeObject((IViewController)new YesController().GetTransparentProxy(), "PLAIN-PAPER");
+                change.GlobalInkLimit = 85;
 
-                Assert.Equal(HPCCError.Success, printer.Run(HPCCPaperServiceType.SaveInfoPaperProperties, "PLAIN-PAPER"));
+                change.SavePaperPropertiesCommand.Execute(null);
 
+                Assert.True(SpinWait.SpinUntil(() => change.SelectStepWizard == HPCCPPSelectChangePaperStepWizard.ChangePaperPropertiesStepSavedSuccessfully || change.IsFailed, TimeSpan.FromSeconds(10)));
+                Assert.Equal(HPCCPPSelectChangePaperStepWizard.ChangePaperPropertiesStepSavedSuccessfully, change.SelectStepWizard);
                 printer.Run(HPCCPaperServiceType.UpdatePapersList);
                 Assert.Equal(85, printer.Manager.GetPaperById("PLAIN-PAPER").GlobalInkLimit);
             }
@@ -179,21 +217,35 @@ namespace Axl.Tests
         public void PapersAreSynchronizedToTheEncryptedPapersListOnce()
         {
             using (var printer = new Printer())
+            using (var synchronize = new ColorCenterSynchronizePapersVM(printer.Main))
             {
-                int notified = 0;
-                printer.Manager.SynchronizePaperProcess += (sender, e) => notified++;
+                var ended = new AutoResetEvent(false);
+                synchronize.PropertyChanged += (sender, e) =>
+                {
+                    if (e.PropertyName == "ViewType" && !synchronize.IsProcessing)
+                    {
+                        ended.Set();
+                    }
+                };
+                synchronize.InitializeObject(null);
+                ended.Reset();
 
-                Assert.Equal(HPCCError.Success, printer.Run(HPCCPaperServiceType.SynchronizePaperPresets));
+                synchronize.UpdateCommand.Execute(null);
 
-                Assert.Equal(3, printer.Manager.NumberOfPapers);
-                Assert.Equal(3, notified);
+                Assert.True(ended.WaitOne(TimeSpan.FromSeconds(10)));
+                Assert.Equal(HPCCViewType.SynchronizePaperPresetsFinishedOk, synchronize.ViewType);
+                Assert.Equal(3, synchronize.SynchronizedPapers);
+                Assert.Equal(100, synchronize.ProgressPercentage);
                 Assert.DoesNotContain("Plain Paper", File.ReadAllText(ConfigurationManager.Instance.PapersConfigFilePath));
                 ConfigurationManager.Instance.LoadFromDisk(FormatFile.EncryptedXml);
                 ConfigurationPaperInfo written = ConfigurationManager.Instance.ConfigurationPapersToWriteSettings;
                 Assert.Equal(new[] { "PLAIN-PAPER", "HW-COATED", "CLEAR-FILM" }, written.Papers.Select(p => p.Id));
                 Assert.Equal("Heavyweight Coated.icc", written.Papers[1].DefaultProfileName);
 
-                Assert.Equal(HPCCError.NoNeedToSynchronize, printer.Run(HPCCPaperServiceType.SynchronizePaperPresets));
+                synchronize.UpdateCommand.Execute(null);
+
+                Assert.True(ended.WaitOne(TimeSpan.FromSeconds(10)));
+                Assert.Equal(HPCCViewType.SynchronizePaperPresetsNoNeedUpdate, synchronize.ViewType);
             }
         }
 
