@@ -139,15 +139,20 @@ namespace Axl.Tests
         public void PaperListIsReadFromThePrinter()
         {
             using (var printer = new Printer())
+            using (var papers = new ColorCenterPaperPropertiesVM(printer.Main, HPCCViewType.ChangePaperProperties))
             {
-                Assert.Equal(HPCCError.Success, printer.Run(HPCCPaperServiceType.UpdatePapersList));
+                ServiceLocator.AddService<ILiteralStringLocator>(new Texts());
 
-                Assert.Equal(new[] { "PLAIN-PAPER", "HW-COATED", "CLEAR-FILM" }, printer.Manager.Papers.Select(p => p.PaperId));
+                papers.InitializeObject((IViewController)new YesController().GetTransparentProxy());
+
+                Assert.True(SpinWait.SpinUntil(() => papers.PapersByCategory.Count > 0 || papers.IsFailed, TimeSpan.FromSeconds(10)));
+                Assert.False(papers.IsFailed);
+                Assert.Equal(new[] { "Paper", "Film" }, papers.PapersByCategory.Select(c => c.Category));
+                Assert.Equal(new[] { "PLAIN-PAPER", "HW-COATED" }, papers.PapersByCategory[0].Details.Select(p => p.PaperId));
                 HPCCPaper coated = printer.Manager.GetPaperById("HW-COATED");
                 Assert.Equal("Heavyweight Coated Paper", coated.PaperType);
                 Assert.Equal(HPCCCalibrationType.Recommended, coated.CalibrationType);
                 Assert.Equal("Heavyweight Coated.icc", coated.Profile.Single().IccName);
-                Assert.Contains(coated.PaperCategory, printer.Manager.PaperCategories);
             }
         }
 
