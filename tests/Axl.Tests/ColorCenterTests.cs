@@ -23,7 +23,9 @@ using Xunit;
 namespace Axl.Tests
 {
     /// <summary>
-    /// Color Center through the utility's manager, against the printer web services stand-in.
+    /// Color Center (issue 12) through the view models and the Color Center manager as the program
+    /// joins them, against the printer web services stand-in. The manager gets the stand-in's
+    /// addresses instead of the services' default ones (127.0.0.1:8088), as the tests take a free port.
     /// </summary>
     public class ColorCenterTests
     {
