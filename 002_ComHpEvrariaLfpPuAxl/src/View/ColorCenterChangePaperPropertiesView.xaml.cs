@@ -19,9 +19,9 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.View
 
             this.Closing += new CancelEventHandler(this.ColorCenterChangePapePropertiesView_Closing);
 
-            // The view model may raise this from another thread, so CloseForm marshals to the
+            // The view model may close it from another thread, so CloseForm marshals to the
             // dispatcher.
-            viewModel.CloseChangePaperPropertiesForm += (s, e) => { this.CloseForm(); };
+            viewModel.CloseFatherDelegate += this.CloseForm;
 
             this.DataContext = viewModel;
         }
