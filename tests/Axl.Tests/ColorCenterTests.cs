@@ -257,9 +257,10 @@ namespace Axl.Tests
         }
 
         [Fact]
-        public void CalibrationIsFollowedStepByStepToItsEnd()
+        public void CalibrationInTheWizardIsFollowedStepByStepToItsEnd()
         {
             using (var printer = new Printer())
+            using (var wizard = new ColorCenterWizardVM(new PrinterVM(printer.Device)))
             {
                 printer.Run(HPCCPaperServiceType.UpdatePapersList);
                 var statuses = new List<HPCCProcessStatus>();
@@ -278,14 +279,18 @@ namespace Axl.Tests
                         printer.Manager.UpdateColorCenterStatusTimer.Start();
                     }
                 };
+                wizard.InitializeObject(null, HPCCSelectStepWizard.CalibratePaper, "HW-COATED", printer.Device.Model);
+                Assert.Equal(HPCCSelectStepWizard.CalibratePaperStep1, wizard.SelectStepWizard);
 
-                Assert.Equal(HPCCError.Success, printer.Run(HPCCPaperServiceType.LaunchCalibratePaper, "PLAIN-PAPER"));
+                wizard.NextCommand.Execute(null);
 
                 Assert.True(finished.Wait(TimeSpan.FromSeconds(10)));
                 Assert.Equal(
                     new[] { HPCCProcessStatus.Starting, HPCCProcessStatus.Printing, HPCCProcessStatus.Drying, HPCCProcessStatus.Scanning, HPCCProcessStatus.Calculating, HPCCProcessStatus.Finished },
                     statuses.ToArray());
-                Assert.Equal(100, printer.Manager.ProgressPercentage);
+                Assert.Equal(100, wizard.ProgressPercentage);
+                Assert.Equal(HPCCSelectStepWizard.CalibratePaperFinishedSuccessfully, wizard.SelectStepWizard);
+                Assert.Equal(HPCCCalibrationType.Ok, printer.Manager.GetPaperById("HW-COATED").CalibrationType);
             }
         }
 
