@@ -294,11 +294,6 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
 		/// </summary>
 		public event EventHandler<EventArgs> UpdateWindowClose;
 
-		/// <summary>
-		/// Asks a window that shows this view model alone to close, when its owner is asked to.
-		/// </summary>
-		public event EventHandler<EventArgs> CloseChangePaperPropertiesForm;
-
 		#endregion
 
 		#region constructors
@@ -2554,7 +2549,6 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
             {
                 // closeFatherDelegate must be set by the owner before the profile step is reached;
                 // it is invoked without a null check.
-                this.CloseChangePaperPropertiesForm?.Invoke(this, EventArgs.Empty);
                 this.closeFatherDelegate.Invoke();
             }
 		}
