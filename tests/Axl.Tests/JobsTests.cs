@@ -82,6 +82,12 @@ namespace Axl.Tests
             Assert.EndsWith("/setup.exe", offer.UpdateAddress);
             Assert.Equal(newer, new AutoUpdateVM(offer).NewVersionAvailable);
 
+            // "Remind me later" puts the next check days away, in the settings.
+            var settings = ConfigurationManager.Instance.ConfigurationSettings.AutoUpdateConfig;
+            new AutoUpdateVM(offer).RemindMeLater.Execute(null);
+            Assert.True(settings.AutoUpdateLaunchTime > DateTime.Now.AddDays(4));
+            settings.AutoUpdateLaunchTime = DateTime.MinValue;
+
             Assert.Null(AskUpdateServer(running.ToString()));
         }
 
