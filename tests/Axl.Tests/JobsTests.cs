@@ -41,7 +41,7 @@ namespace Axl.Tests
             return port;
         }
 
-        /// <summary>An update server on 127.0.0.1 that offers the version given, once.</summary>
+        /// <summary>An update server on 127.0.0.1 that offers the version given, once, within 10 seconds.</summary>
         private static string ServeOffer(string version)
         {
             string address = "http://127.0.0.1:" + FreePort() + "/";
@@ -52,7 +52,13 @@ namespace Axl.Tests
             {
                 using (server)
                 {
-                    HttpListenerContext context = server.GetContext();
+                    IAsyncResult request = server.BeginGetContext(null, null);
+                    if (!request.AsyncWaitHandle.WaitOne(10000))
+                    {
+                        return;
+                    }
+
+                    HttpListenerContext context = server.EndGetContext(request);
                     byte[] body = Encoding.UTF8.GetBytes("<UpdateInformation><Version>" + version + "</Version><News>Faster</News><UpdateAddress>" + address + "setup.exe</UpdateAddress></UpdateInformation>");
                     context.Response.ContentLength64 = body.Length;
                     context.Response.OutputStream.Write(body, 0, body.Length);
