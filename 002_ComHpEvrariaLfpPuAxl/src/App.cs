@@ -1191,7 +1191,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl
         /// Opens the Show Wizard.
         /// </summary>
         /// <param name="parameter">
-        /// Wizard Type: Security or Jetdirect.
+        /// Wizard Type: Report, Alignment or Cleaning.
         /// </param>
         /// <param name="device">
         /// The print device
@@ -1205,16 +1205,16 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl
 
             switch (parameter)
             {
-                case WizardType.Security:
-                    wizardVM.SelectedTab = System.Convert.ToInt32(SelectTabWizard.Encryption, System.Globalization.CultureInfo.InvariantCulture);
+                case WizardType.Report:
+                    wizardVM.SelectedTab = System.Convert.ToInt32(SelectTabWizard.ReportStart, System.Globalization.CultureInfo.InvariantCulture);
                     break;
 
-                case WizardType.JetDirect:
-                    wizardVM.SelectedTab = System.Convert.ToInt32(SelectTabWizard.DeviceName, System.Globalization.CultureInfo.InvariantCulture);
+                case WizardType.Alignment:
+                    wizardVM.SelectedTab = System.Convert.ToInt32(SelectTabWizard.AlignmentStart, System.Globalization.CultureInfo.InvariantCulture);
                     break;
 
-                case WizardType.Platform:
-                    wizardVM.SelectedTab = System.Convert.ToInt32(SelectTabWizard.DataCollection, System.Globalization.CultureInfo.InvariantCulture);
+                case WizardType.Cleaning:
+                    wizardVM.SelectedTab = System.Convert.ToInt32(SelectTabWizard.CleaningLevel1, System.Globalization.CultureInfo.InvariantCulture);
                     break;
             }
 

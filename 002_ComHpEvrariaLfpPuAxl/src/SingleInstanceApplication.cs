@@ -70,6 +70,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl
             if (pp.UnregisterBELNEREL)
             {
                 // as required in the BELNEREL RegisterPlugIn documentation
+                Com.Hp.Evraria.Lfp.Pu.Axl.Model.Radar.BELNERELManager.UnregisterApplication();
                 Environment.Exit(0);
             }
             

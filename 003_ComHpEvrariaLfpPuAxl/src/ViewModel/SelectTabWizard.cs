@@ -28,9 +28,6 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
 
         FirmwareUpgradeAtlasStep1,
         FirmwareUpgradeAtlasCanceled,
-        FirmwareUpgradeAtlasError,
-        DataCollection,
-        DeviceName,
-        Encryption
+        FirmwareUpgradeAtlasError
     }
 }

@@ -5,9 +5,6 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Vm
         /// <summary>
         /// Report is zero, so an unset WizardType reads as Report.
         /// </summary>
-        Report = 0, Alignment, Cleaning, Upgrade,
-        JetDirect,
-        Platform,
-        Security
+        Report = 0, Alignment, Cleaning, Upgrade
     }
 }
