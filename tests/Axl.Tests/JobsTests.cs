@@ -41,16 +41,17 @@ namespace Axl.Tests
             return port;
         }
 
-        /// <summary>An update server on 127.0.0.1 that offers the version given, once, within 10 seconds.</summary>
-        private static string ServeOffer(string version)
+        /// <summary>An update server on 127.0.0.1 that offers the version given, once, within 10 seconds; the caller closes it.</summary>
+        private static HttpListener ServeOffer(string version, out string address)
         {
-            string address = "http://127.0.0.1:" + FreePort() + "/";
+            string prefix = "http://127.0.0.1:" + FreePort() + "/";
+            address = prefix;
             HttpListener server = new HttpListener();
-            server.Prefixes.Add(address);
+            server.Prefixes.Add(prefix);
             server.Start();
             new Thread(() =>
             {
-                using (server)
+                try
                 {
                     IAsyncResult request = server.BeginGetContext(null, null);
                     if (!request.AsyncWaitHandle.WaitOne(10000))
@@ -59,20 +60,31 @@ namespace Axl.Tests
                     }
 
                     HttpListenerContext context = server.EndGetContext(request);
-                    byte[] body = Encoding.UTF8.GetBytes("<UpdateInformation><Version>" + version + "</Version><News>Faster</News><UpdateAddress>" + address + "setup.exe</UpdateAddress></UpdateInformation>");
+                    byte[] body = Encoding.UTF8.GetBytes("<UpdateInformation><Version>" + version + "</Version><News>Faster</News><UpdateAddress>" + prefix + "setup.exe</UpdateAddress></UpdateInformation>");
+                    context.Response.KeepAlive = false;
                     context.Response.ContentLength64 = body.Length;
                     context.Response.OutputStream.Write(body, 0, body.Length);
                     context.Response.Close();
                 }
+                catch (ObjectDisposedException)
+                {
+                }
+                catch (HttpListenerException)
+                {
+                }
             }) { IsBackground = true }.Start();
-            return address;
+            return server;
         }
 
         private static ParsedUpdateInformation AskUpdateServer(string offered)
         {
             var settings = ConfigurationManager.Instance.ConfigurationSettings.AutoUpdateConfig;
-            settings.AutoUpdateServerAddress = ServeOffer(offered);
-            return UpdateMgr.Instance.IsNewVersionAvailable(new Uri(settings.AutoUpdateServerAddress), settings.AutoUpdateUserAgent);
+            string address;
+            using (HttpListener server = ServeOffer(offered, out address))
+            {
+                settings.AutoUpdateServerAddress = address;
+                return UpdateMgr.Instance.IsNewVersionAvailable(new Uri(settings.AutoUpdateServerAddress), settings.AutoUpdateUserAgent);
+            }
         }
 
         [Fact]
