@@ -39,7 +39,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl
         "Microsoft.Maintainability",
         "CA1506:AvoidExcessiveClassCoupling",
         Justification = "In this case is necessary for design, because this class in the main class.")]
-    public class App : Application, IViewController, IDisposable
+    public partial class App : Application, IViewController, IViewControllerRadar, IDisposable
     {
         /// <summary>
         ///     The log with the log 4 net library.
