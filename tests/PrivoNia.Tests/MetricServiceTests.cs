@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Concurrent;
-using System.Configuration;
 using System.IO;
 using System.Net;
+using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Threading;
 using PrivoNia.Config;
@@ -12,7 +12,7 @@ using Xunit;
 namespace PrivoNia.Tests
 {
     /// <summary>
-    /// The metrics server is an HttpListener on the app setting MetricUrl (127.0.0.1, App.config).
+    /// The metrics server is an HttpListener on a free port of 127.0.0.1, made the MetricUrl.
     /// </summary>
     public class MetricServiceTests : IDisposable
     {
@@ -28,7 +28,12 @@ namespace PrivoNia.Tests
                 File.Delete(file);
             }
 
-            this.listener.Prefixes.Add(ConfigurationManager.AppSettings["MetricUrl"]);
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/metrics/";
+            probe.Stop();
+            typeof(MetricConfig).GetProperty("MetricUrl").SetValue(MetricConfig.Instance, url);
+            this.listener.Prefixes.Add(url);
             this.listener.Start();
             new Thread(this.Serve) { IsBackground = true }.Start();
         }
