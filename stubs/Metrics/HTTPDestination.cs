@@ -49,6 +49,7 @@ namespace Metrics
             catch (WebException ex)
             {
                 this.Log(false, metric.FileName + " not sent to " + this.request.Uri + ": " + ex.Message);
+                ex.Response?.Close();
             }
             catch (IOException ex)
             {
