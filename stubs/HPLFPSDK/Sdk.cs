@@ -193,6 +193,8 @@ namespace HPLFPSDK
                 {
                     result = Result.RESULT_ERROR_CONNECTION;
                 }
+
+                e.Response?.Close();
             }
 
             if (result != Result.RESULT_OK)
