@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Globalization;
 using System.Xml;
 using IXVEVO.ProactiveServices.Ccl.DataFile;
@@ -84,7 +86,7 @@ namespace IXVEVO.ProactiveServices.Metrics
             lock (fileLock)
             {
                 XmlDocument log = Load();
-                foreach (XmlElement item in log.SelectNodes("/" + RootConstant + "/" + EventConstant))
+                foreach (XmlElement item in new List<XmlNode>(log.SelectNodes("/" + RootConstant + "/" + EventConstant).Cast<XmlNode>()))
                 {
                     if (application == null || item.GetAttribute("Application") == application)
                     {
