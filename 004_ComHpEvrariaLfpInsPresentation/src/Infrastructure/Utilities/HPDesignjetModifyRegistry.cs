@@ -108,50 +108,6 @@ namespace Com.Hp.Evraria.Lfp.Ins.Infrastructure.Utilities
             return tempRegKey;
         }
         /// <summary>
-        /// Determine whether a name-value pair already exits
-        /// </summary>
-        /// <param name="entryName">Value name</param>
-        /// <param name="keyPath">Sub-key path where the value name exits</param>
-        /// <param name="baseKey">Type of base key</param>
-        /// <returns>TRUE if the name/value pair exist. Otherwise return FALSE</returns>
-        public static bool ExistRegisterEntry(string entryName, string keyPath, HPDesignjetTypeOfRegistryBase baseKey = HPDesignjetTypeOfRegistryBase.HKeyLocalMachine)
-        {
-            bool existEntry = false;
-
-            if (string.IsNullOrEmpty(entryName) || string.IsNullOrEmpty(keyPath))
-            {
-                HPDIntegratedInstallerLogger.Logger.Error("HPDesignjetModifyRegistry.existRegisterEntry: Some parameter is NULL");
-            }
-            else
-            {
-                try
-                {
-                    Microsoft.Win32.RegistryKey openKey = GetRegistryBaseKey(baseKey).OpenSubKey(keyPath);
-                    if (openKey != null)
-                    {
-                        // A value that exists is never null here, so null means the name is
-                        // absent; the default (unnamed) value cannot be checked because an empty
-                        // name is rejected above.
-                        if ((openKey.GetValue(entryName)) != null)
-                        {
-                            HPDIntegratedInstallerLogger.Logger.Debug("HPDesignjetModifyRegistry.existRegisterEntry: This reg key entry " + keyPath + "  has been FOUND.");
-                            existEntry = true;
-                        }
-                    }
-                    else
-                    {
-                        HPDIntegratedInstallerLogger.Logger.Error("HPDesignjetModifyRegistry.existRegisterEntry: This reg key " + keyPath + "  DOES NOT EXIST.");
-                    }
-                }
-                catch (Exception ex)
-                {
-                    HPDIntegratedInstallerLogger.Logger.Error("HPDesignjetModifyRegistry.existRegisterEntry:EXCEPTION Reading registry " + keyPath.ToUpper(CultureInfo.InvariantCulture) + "---> Msg: " + ex.Message);
-                }
-            }
-
-            return existEntry;
-        }
-        /// <summary>
         /// Read a specify value name in the especific path on the registry
         /// </summary>
         /// <param name="entryName">Name/Value</param>
@@ -311,36 +267,6 @@ namespace Com.Hp.Evraria.Lfp.Ins.Infrastructure.Utilities
             return registerCreated;
         }
         /// <summary>
-        /// 	Count the number of value names/values in the specify registry sub-key
-        /// </summary>
-        /// <param name="keyPath">Registry sub-key</param>
-        /// /// <param name="baseKey">Type of base key</param>
-        /// <returns>Return the number as integer. 0: Zero if the registry sub-key does not found</returns>
-        public static int CountRegistryKeyEntries(string keyPath, HPDesignjetTypeOfRegistryBase baseKey = HPDesignjetTypeOfRegistryBase.HKeyLocalMachine)
-        {
-            int entriesCounter = 0;
-
-            if (!string.IsNullOrEmpty(keyPath))
-            {
-                try
-                {
-                    Microsoft.Win32.RegistryKey openKey = GetRegistryBaseKey(baseKey).OpenSubKey(keyPath);
-                    if (openKey != null)
-                    {
-                        // Counts values only, not sub-keys; the unnamed default value is counted
-                        // when it is set.
-                        entriesCounter = openKey.ValueCount;
-                    }
-                }
-                catch (Exception ex)
-                {
-                    HPDIntegratedInstallerLogger.Logger.Error("HPDesignjetModifyRegistry.countRegistryKeyValues:EXCEPTION Reading registry " + keyPath.ToUpper(CultureInfo.InvariantCulture) + "---> Msg: " + ex.Message);
-                }
-            }
-
-            return entriesCounter;
-        }
-        /// <summary>
         /// Count the number of sub-key names/values in the specify registry path
         /// </summary>
         /// <param name="keyPath">Entry path</param>
@@ -368,54 +294,6 @@ namespace Com.Hp.Evraria.Lfp.Ins.Infrastructure.Utilities
 
             return entriesCounter;
         }
-        /// <summary>
-        /// Delete a registry sub-key
-        /// </summary>
-        /// <param name="keyName">Registry sub-key</param>
-        /// <param name="keyPath">Specify registry path</param>
-        /// /// <param name="baseKey">Type of registry base key</param>
-        /// <returns>TRUE: Sub-key  has been deleted. FALSE: Otherwise </returns>
-        public static bool DeleteKeyRegister(string keyName, string keyPath, HPDesignjetTypeOfRegistryBase baseKey = HPDesignjetTypeOfRegistryBase.HKeyLocalMachine)
-        {
-            bool deletedKey = false;
-
-            Microsoft.Win32.RegistryKey registryBaseKey = GetRegistryBaseKey(baseKey);
-            if (string.IsNullOrEmpty(keyName) || string.IsNullOrEmpty(keyPath))
-            {
-                HPDIntegratedInstallerLogger.Logger.Error("HPDesignjetModifyRegistry.DeleteKeyRegister: Some parameter is NULL");
-            }
-            else
-            {
-                // The existence check uses the 32-bit view while the delete uses Registry.*, so
-                // the key must exist in the 32-bit view for the delete to be tried.
-                if (ExistKeyRegister(keyPath + @"\" + keyName, Microsoft.Win32.RegistryView.Registry32, baseKey))
-                {
-                    try
-                    {
-                        Microsoft.Win32.RegistryKey openKey = registryBaseKey.OpenSubKey(keyPath, true);
-                        if (openKey != null)
-                        {
-                            // DeleteSubKey throws when the key has sub-keys, so the exception is
-                            // logged and false is returned; use DeleteKeyTreeRegister for that
-                            // case.
-                            openKey.DeleteSubKey(keyName);
-                            deletedKey = true;
-                        }
-                    }
-                    catch (Exception ex)
-                    {
-                        HPDIntegratedInstallerLogger.Logger.Error("HPDesignjetModifyRegistry.DeleteKeyRegister:EXCEPTION Reading registry " + keyPath.ToUpper(CultureInfo.InvariantCulture) + "---> Msg: " + ex.Message);
-                    }
-                }
-                else
-                {
-                    HPDIntegratedInstallerLogger.Logger.Error("HPDesignjetModifyRegistry.DeleteKeyRegister:The key especified does not exist " + keyPath + @"\" + keyName);
-                }
-            }
-
-            return deletedKey;
-        }
-
         /// <summary>
         /// Delete registry sub-key along with all sub-keys
         /// </summary>

@@ -59,30 +59,11 @@ namespace Com.Hp.Evraria.Lfp.Ins.Infrastructure.Utilities {
             return version;
         }
 
-        /// <summary>
-        ///     This procedure extracts the version from the input string. for example: It receives 'Version 3.0.0' and returns 3.0.0
-        /// </summary>
-        /// <param name="input">Input string. for example: 'Version 3.0.0'.</param>
-        /// <param name="token">Separator.</param>
-        /// <param name="position">Index of the token to return.</param>
-        /// <returns>String with the extracted version.</returns>
         public static string GetVersionFromRegistry(string entryName, string keyPath, HPDesignjetTypeOfRegistryBase baseKey, RegistryView registryView) {
             // The version stored under entryName, or an empty string when the key or the entry is
             // missing, which IsNewVersionAvailable reads as "not installed".
             var value = HPDesignjetModifyRegistry.ReadRegisterEntry(entryName, keyPath, baseKey, registryView);
             return value != null ? value.ToString() : String.Empty;
-        }
-
-        public static string ExtractVersionFromText(string input, char token, int position) {
-            // Returns an empty string for null or empty input; a position past the last token
-            // throws IndexOutOfRangeException, e.g. "Version 3.0.0" split on ' ' has only
-            // positions 0 and 1.
-            var receivedVersion = String.Empty;
-
-            if (!String.IsNullOrEmpty(input))
-                receivedVersion = input.Split(token)[position];
-
-            return receivedVersion;
         }
     }
 }
