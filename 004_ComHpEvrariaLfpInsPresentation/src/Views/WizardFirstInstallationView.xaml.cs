@@ -63,10 +63,10 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Views
         {
             var vm = DataContext as WizardFirstInstallationVM;
 
-            // The last page differs with PublicityIsActivated: the machine setup page when true,
-            // the printer setup page when false. On that page, or after Cancel, closing is not
+            // The last page differs with PublicityIsActivated: the publicity page when true,
+            // the finished installation page when false. On that page, or after Cancel, closing is not
             // checked.
-            if ((!vm.IsCancelButtonClicked && vm.SelectWizard != HPDIIStepWizard.Machine_Setup_Page && (WizardFirstInstallationVM.PublicityIsActivated)) || (!vm.IsCancelButtonClicked && vm.SelectWizard != HPDIIStepWizard.Printer_Setup_Page && !(WizardFirstInstallationVM.PublicityIsActivated)))
+            if ((!vm.IsCancelButtonClicked && vm.SelectWizard != HPDIIStepWizard.FinishSecondView && (WizardFirstInstallationVM.PublicityIsActivated)) || (!vm.IsCancelButtonClicked && vm.SelectWizard != HPDIIStepWizard.FinishFirstView && !(WizardFirstInstallationVM.PublicityIsActivated)))
             {
                 if (vm.CanExecuteCancelling())
                 {
