@@ -33,6 +33,12 @@ namespace Axl.Tests
         }
 
         [Fact]
+        public void DelayIsSet()
+        {
+            Assert.True(ParameterParser.ParseParameters(new[] { "-delay" }).Delay);
+        }
+
+        [Fact]
         public void JobUUIDTakesTheValueThatFollows()
         {
             ParameterParser param = ParameterParser.ParseParameters(new[] { "-jobUUID", "7f3c2a10-0001" });
