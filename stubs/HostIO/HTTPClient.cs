@@ -114,6 +114,7 @@ namespace Com.Hp.Evraria.Lfp.HostIO
             {
                 HttpWebResponse response = ex.Response as HttpWebResponse;
                 this.LastError = response != null ? (int)response.StatusCode : -1;
+                ex.Response?.Close();
                 Log.Write(LogLevel.Error, method + " " + target + path + " failed: " + ex.Message);
             }
             catch (Exception ex) when (ex is SocketException || ex is IOException || ex is UriFormatException)
