@@ -146,7 +146,10 @@ namespace Axl.Tests
 
             PrinterServer printer = new PrinterServer(folder, Path.Combine(folder, "uploads"));
             httpPort = FreePort();
-            rawPort = FreePort();
+            while ((rawPort = FreePort()) == httpPort)
+            {
+            }
+
             printer.Start(new[] { httpPort }, rawPort);
             return printer;
         }
