@@ -42,6 +42,8 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Helpers
             }
 
             ServiceLocator.RegisterService<ILiteralStringLocator>(new LiteralStringLocatorService(language ?? CultureInfo.CurrentUICulture.Name));
+            // The locator's first lookup merges the strings dictionary that the views' DynamicResource texts come from.
+            ServiceLocator.GetService<ILiteralStringLocator>().GetStringNames("litFinish");
             this.navigationController = new NavigationController();
 
             if (ConfigManager.ConfigData == null || ConfigManager.LocalizationData == null)
