@@ -449,6 +449,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels
                     IsVisibleFinishButton = true;
                     IsEnabledCancelButton = true;
                     IsUninstallingInProgress = false;
+                    FilterComponentsReadyUninstalled();
                     StepFinishView = Controller.FinishedSuccessUninstallationPage;
                     break;
 
