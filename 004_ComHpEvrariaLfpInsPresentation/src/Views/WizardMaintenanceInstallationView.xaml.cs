@@ -59,8 +59,8 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Views
         {
             var vm = DataContext as WizardMaintenanceInstallationVM;
 
-            // After Cancel, and on the listed notice and setup pages, the window may close freely.
-            if (!vm.IsCancelButtonClicked && vm.SelectWizard != HPDIIStepWizard.Printer_IP_Noti_Page && vm.SelectWizard != HPDIIStepWizard.Maintenance_Printer_Setup_Page && vm.SelectWizard != HPDIIStepWizard.Maintenance_Machine_Setup_Page)
+            // After Cancel, and on the finish pages of installing and uninstalling, the window may close freely.
+            if (!vm.IsCancelButtonClicked && vm.SelectWizard != HPDIIStepWizard.FinishedInstallationPage && vm.SelectWizard != HPDIIStepWizard.UninstallationFinishSuccessful && vm.SelectWizard != HPDIIStepWizard.UninstallationFinishUnsuccessful)
             {
                 if (vm.CanExecuteCancelling())
                 {
