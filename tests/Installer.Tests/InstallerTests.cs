@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Xml.Linq;
+using Com.Hp.Evraria.Lfp.Ins.Infrastructure.Discovery;
 using Com.Hp.Evraria.Lfp.Ins.Infrastructure.Services;
 using Com.Hp.Evraria.Lfp.Ins.Model.AppSettings;
 using Com.Hp.Evraria.Lfp.Ins.Model.AppSettingsLocalization;
@@ -10,6 +14,7 @@ using Com.Hp.Evraria.Lfp.Ins.Presentation.Enumerators;
 using Com.Hp.Evraria.Lfp.Ins.Presentation.Installation;
 using Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels;
 using Microsoft.Win32;
+using PrinterStandIn;
 using Xunit;
 
 namespace Installer.Tests
@@ -79,6 +84,21 @@ namespace Installer.Tests
             }
         }
 
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private static DevicePrinter DiscoverByAddress(string address)
+        {
+            // As the wizards' discovery step looks for the printer at the address typed.
+            return new DiscoveryManager(new TrinityDiscovery(), ConfigManager.ConfigData.SupportedSKUsList).DiscoverPrintersByIP(address);
+        }
+
         [Fact]
         public void ShippedConfigurationAndLocalizationLoad()
         {
@@ -110,6 +130,42 @@ namespace Installer.Tests
             Assert.Equal(@"drivers\ModelA\PS\driver.inf", InstallationManager.SelectAnyDriverIdFromConfigFile(ids[1]).FilePath);
             Assert.Equal("2.1.0", manager.GetVersionFromConfigFile(ElementType.Driver, "Printer Model A PS3"));
             Assert.Null(manager.GetInfoRequired("Unknown driver", HPDIIMaintenanceComponentsToInstall.Drivers));
+        }
+
+        [Fact]
+        public void DiscoveryByAddressFindsThePrintersModel()
+        {
+            // The printer stand-in's sample printer, reporting a model of the configuration.
+            string folder = Path.Combine(Path.GetTempPath(), "installer-printer-" + Guid.NewGuid().ToString("N"));
+            var document = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "printer", "DevMgmt", "ProductConfigDyn.xml"));
+            document.Descendants().Single(x => x.Name.LocalName == "MakeAndModel").Value = "Printer Model A";
+            Directory.CreateDirectory(Path.Combine(folder, "DevMgmt"));
+            document.Save(Path.Combine(folder, "DevMgmt", "ProductConfigDyn.xml"));
+            int port = FreePort();
+            string address = "127.0.0.1:" + port;
+
+            try
+            {
+                using (var printer = new PrinterServer(folder, Path.Combine(folder, "uploads")))
+                {
+                    printer.Start(new[] { port }, 0);
+
+                    DevicePrinter found = DiscoverByAddress(address);
+
+                    Assert.Equal("Printer Model A", found.Model);
+                    Assert.Equal(address, found.NetworkConnection);
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void DiscoveryByAddressWhereNothingAnswersFindsNothing()
+        {
+            Assert.Null(DiscoverByAddress("127.0.0.1:" + FreePort()));
         }
 
         [Fact]
