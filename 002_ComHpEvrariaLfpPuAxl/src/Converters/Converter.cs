@@ -686,4 +686,37 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Converters
             return id;
         }
     }
+
+    /// <summary>
+    /// This class contains the converter of an enumeration value to a list index, for lists that hold
+    /// one entry per value in the enumeration's order (the alert settings' AlertStatusValues).
+    /// </summary>
+    public class EnumToIndexConverter : IValueConverter
+    {
+        /// <summary>
+        /// Gets the index of the enumeration value: its number.
+        /// </summary>
+        /// <param name="value">The enumeration value.</param>
+        /// <param name="targetType">The type of the target property, as a Type object.</param>
+        /// <param name="parameter">The converter parameter to use.</param>
+        /// <param name="culture">The culture to use in the converter.</param>
+        /// <returns>A converted value.</returns>
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return System.Convert.ToInt32(value, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Gets the enumeration value of the index.
+        /// </summary>
+        /// <param name="value">The index.</param>
+        /// <param name="targetType">The enumeration type.</param>
+        /// <param name="parameter">The converter parameter to use.</param>
+        /// <param name="culture">The culture to use in the converter.</param>
+        /// <returns>A converted value.</returns>
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return Enum.ToObject(targetType, value);
+        }
+    }
 }
