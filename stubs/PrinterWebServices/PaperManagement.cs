@@ -162,12 +162,20 @@ namespace PrinterWebServices
                 number++;
             }
 
-            // The new preset copies the donor's properties, under its own id and name, with no
-            // calibration and no profiles.
+            // The new preset copies the donor's properties, profiling tickets and profiles, under
+            // its own id and name, with no calibration.
             var medium = new XElement(donor);
             medium.Elements().Where(e => e.Name.Namespace == MediaStore.Own || e.Name == Eo + "Calibration" || e.Name == Eo + "DonorId").Remove();
-            Tickets(medium).RemoveNodes();
             medium.Element(Eo + "MediumId").Value = "CUSTOM-" + number;
+            foreach (string gloss in new[] { "OFF", "FULLPAGE", "INKAREA" })
+            {
+                byte[] profile = this.store.ReadProfile((string)donor.Element(Eo + "MediumId"), gloss);
+                if (profile != null)
+                {
+                    this.store.WriteProfile("CUSTOM-" + number, gloss, profile);
+                }
+            }
+
             medium.Element(Eo + "Localization").ReplaceWith(new XElement(Eo + "Localization", localization.Attributes(), new XElement(Eo + "Name", name)));
             medium.Element(Eo + "Version").AddAfterSelf(new XElement(Eo + "DonorId", (string)donor.Element(Eo + "MediumId")));
             medium.Element(Eo + "Visible").Value = "true";

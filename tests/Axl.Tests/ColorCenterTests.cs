@@ -154,7 +154,7 @@ namespace Axl.Tests
                 HPCCPaper coated = printer.Manager.GetPaperById("HW-COATED");
                 Assert.Equal("Heavyweight Coated Paper", coated.PaperType);
                 Assert.Equal(HPCCCalibrationType.Recommended, coated.CalibrationType);
-                Assert.Equal("Heavyweight Coated.icc", coated.Profile.Single().IccName);
+                Assert.Equal(new[] { "Heavyweight Coated.icc", "Heavyweight Coated Gloss.icc" }, coated.Profile.Select(p => p.IccName));
             }
         }
 
@@ -179,23 +179,48 @@ namespace Axl.Tests
         }
 
         [Fact]
-        public void CustomPaperIsCreatedAndDeleted()
+        public void CustomPaperIsCreatedFromADonorAndDeleted()
         {
-            using (var printer = new Printer())
+            // The new paper's profiles are copied to the system's color folder, which Mono doesn't have.
+            string system = Environment.GetFolderPath(Environment.SpecialFolder.System);
+            string color = system + @"\spool\drivers\color\";
+            bool madeSpool = !Directory.Exists(system + @"\spool");
+            Directory.CreateDirectory(color);
+            try
             {
-                printer.Run(HPCCPaperServiceType.UpdatePapersList);
-                printer.Manager.NewPaperName = "My Coated";
+                using (var printer = new Printer())
+                using (var papers = new ColorCenterPaperPropertiesVM(printer.Main, HPCCViewType.CreatePaper))
+                {
+                    ServiceLocator.AddService<ILiteralStringLocator>(new Texts());
+                    papers.InitializeObject((IViewController)new YesController().GetTransparentProxy());
+                    Assert.True(SpinWait.SpinUntil(() => papers.PapersByCategory.Count > 0 || papers.IsFailed, TimeSpan.FromSeconds(10)));
+                    papers.CurrentSelectedPaperId = "HW-COATED";
+                    papers.ShowCreatePaperPresetCommand.Execute(null);
+                    ColorCenterChangePaperPropertiesVM create = papers.PaperChangePropertiesVM;
+                    create.ProfileNameInputText = "My Coated";
 
-                Assert.Equal(HPCCError.Success, printer.Run(HPCCPaperServiceType.CreateNewPaperPreset, "HW-COATED"));
-                printer.Run(HPCCPaperServiceType.UpdatePapersList);
-                HPCCPaper created = printer.Manager.GetPaperById(printer.Manager.NewMediaId);
-                Assert.Equal("My Coated", created.PaperType);
-                Assert.Equal("HW-COATED", created.OriginalPaperId);
+                    create.CreateNewPaperPresetCommand.Execute(null);
 
-                Assert.Equal(HPCCError.Success, printer.Run(HPCCPaperServiceType.RemoveSelectedPaper, created.PaperId));
-                Assert.Null(printer.Manager.GetPaperById(created.PaperId));
-                printer.Run(HPCCPaperServiceType.UpdatePapersList);
-                Assert.Null(printer.Manager.GetPaperById(created.PaperId));
+                    Assert.True(SpinWait.SpinUntil(() => create.SelectStepWizard == HPCCPPSelectChangePaperStepWizard.CreatePaperPresetStepPaperCreatedSuccessfully || create.IsFailed, TimeSpan.FromSeconds(10)));
+                    Assert.Equal(HPCCPPSelectChangePaperStepWizard.CreatePaperPresetStepPaperCreatedSuccessfully, create.SelectStepWizard);
+                    HPCCPaper created = printer.Manager.GetPaperById(printer.Manager.NewMediaId);
+                    Assert.Equal("My Coated", created.PaperType);
+                    Assert.Equal("HW-COATED", created.OriginalPaperId);
+                    Assert.Equal(File.ReadAllBytes(Path.Combine(printer.Folder, "profiles", "HW-COATED.OFF.icc")), File.ReadAllBytes(color + "Heavyweight Coated.icc.icc"));
+                    Assert.Equal(File.ReadAllBytes(Path.Combine(printer.Folder, "profiles", "HW-COATED.FULLPAGE.icc")), File.ReadAllBytes(color + "Heavyweight Coated Gloss.icc.icc"));
+
+                    Assert.Equal(HPCCError.Success, printer.Run(HPCCPaperServiceType.RemoveSelectedPaper, created.PaperId));
+                    Assert.Null(printer.Manager.GetPaperById(created.PaperId));
+                    printer.Run(HPCCPaperServiceType.UpdatePapersList);
+                    Assert.Null(printer.Manager.GetPaperById(created.PaperId));
+                }
+            }
+            finally
+            {
+                if (madeSpool)
+                {
+                    Directory.Delete(system + @"\spool", true);
+                }
             }
         }
 
