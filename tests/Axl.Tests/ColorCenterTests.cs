@@ -15,6 +15,7 @@ using Com.Hp.Evraria.Lfp.Pu.Axl.Services;
 using Com.Hp.Evraria.Lfp.Pu.Axl.Utils;
 using Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel;
 using Com.Hp.Evraria.Lfp.Pu.Axl.Vm;
+using Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Interfaces;
 using Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Model;
 using Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services;
 using PrinterWebServices;
@@ -81,13 +82,14 @@ namespace Axl.Tests
 
         /// <summary>
         /// A copy of the stand-in's papers on a free port of 127.0.0.1, a Color Center manager set up
-        /// with its services, and the papers list of the drivers (medialist.xml) in the same folder.
+        /// with its services (paper management 4.7, or 4.0), and the papers list of the drivers
+        /// (medialist.xml) in the same folder.
         /// </summary>
         private sealed class Printer : IDisposable
         {
             private readonly PrinterWebServicesHost host;
 
-            public Printer()
+            public Printer(bool paperManagement40 = false)
             {
                 this.Folder = Path.Combine(Path.GetTempPath(), "axl-cc-" + Guid.NewGuid().ToString("N"));
                 string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
@@ -111,7 +113,7 @@ namespace Axl.Tests
                 this.Device = new ColorCenterPrinter(model, this.Manager) { Model = model.SKUPrinterName };
                 this.Manager.SetupColorCenter(
                     this.Device,
-                    new PaperManagementVersion47Service(this.host.BaseAddress + "PaperManagementService47", new CultureInfo("en-US")),
+                    paperManagement40 ? (IPaperManagement)new PaperManagementVersion40Service(this.host.BaseAddress + "PaperManagementService", new CultureInfo("en-US")) : new PaperManagementVersion47Service(this.host.BaseAddress + "PaperManagementService47", new CultureInfo("en-US")),
                     new RemoteManagementService(this.host.BaseAddress + "CalibrationsService"),
                     false);
             }
@@ -154,6 +156,8 @@ namespace Axl.Tests
                 HPCCPaper coated = printer.Manager.GetPaperById("HW-COATED");
                 Assert.Equal("Heavyweight Coated Paper", coated.PaperType);
                 Assert.Equal(HPCCCalibrationType.Recommended, coated.CalibrationType);
+                Assert.Equal(HPCCCalibrationType.Ok, printer.Manager.GetPaperById("PLAIN-PAPER").CalibrationType);
+                Assert.Equal(HPCCCalibrationType.NotSupported, printer.Manager.GetPaperById("CLEAR-FILM").CalibrationType);
                 Assert.Equal(new[] { "Heavyweight Coated.icc", "Heavyweight Coated Gloss.icc" }, coated.Profile.Select(p => p.IccName));
             }
         }
@@ -161,7 +165,7 @@ namespace Axl.Tests
         [Fact]
         public void ChangedPaperPropertyIsReadBack()
         {
-            using (var printer = new Printer())
+            using (var printer = new Printer(true))
             using (var change = new ColorCenterChangePaperPropertiesVM(printer.Main, printer.Manager, HPCCViewType.ChangePaperProperties))
             {
                 ServiceLocator.AddService<ILiteralStringLocator>(new Texts());
@@ -289,12 +293,14 @@ namespace Axl.Tests
             {
                 printer.Run(HPCCPaperServiceType.UpdatePapersList);
                 var statuses = new List<HPCCProcessStatus>();
+                var percentages = new List<int>();
                 var finished = new ManualResetEventSlim();
                 printer.Manager.UpdateColorCenterStatusTimer.AutoReset = false;
                 printer.Manager.UpdateColorCenterStatusTimer.Interval = 20;
                 printer.Manager.ColorCenterProcessStatusChanged += (sender, e) =>
                 {
                     statuses.Add(printer.Manager.ProcessStatus);
+                    percentages.Add(printer.Manager.ProgressPercentage);
                     if (printer.Manager.ProcessStatus == HPCCProcessStatus.Finished)
                     {
                         finished.Set();
@@ -313,6 +319,7 @@ namespace Axl.Tests
                 Assert.Equal(
                     new[] { HPCCProcessStatus.Starting, HPCCProcessStatus.Printing, HPCCProcessStatus.Drying, HPCCProcessStatus.Scanning, HPCCProcessStatus.Calculating, HPCCProcessStatus.Finished },
                     statuses.ToArray());
+                Assert.Equal(0, percentages[0]);
                 Assert.Equal(100, wizard.ProgressPercentage);
                 Assert.Equal(HPCCSelectStepWizard.CalibratePaperFinishedSuccessfully, wizard.SelectStepWizard);
                 Assert.Equal(HPCCCalibrationType.Ok, printer.Manager.GetPaperById("HW-COATED").CalibrationType);

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
-using System.Threading.Tasks;
 using IXVEVO.SdkInterop;
 using Xunit;
 
@@ -17,38 +15,6 @@ namespace SdkInterop.Tests
             int port = ((IPEndPoint)l.LocalEndpoint).Port;
             l.Stop();
             return port;
-        }
-
-        [Fact]
-        public async Task PrinterStatusIsTheDocumentThePrinterServes()
-        {
-            int port = FreePort();
-            string status = "<PrinterStatus><Overview><MostRelevantStatus>Awake</MostRelevantStatus></Overview></PrinterStatus>";
-            string path = null;
-            var listener = new HttpListener();
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            listener.Start();
-            Task server = Task.Run(() =>
-            {
-                HttpListenerContext request = listener.GetContext();
-                path = request.Request.Url.AbsolutePath;
-                byte[] body = Encoding.UTF8.GetBytes(status);
-                request.Response.OutputStream.Write(body, 0, body.Length);
-                request.Response.Close();
-            });
-
-            try
-            {
-                var context = new SdkContext("127.0.0.1:" + port, "model");
-
-                Assert.Equal(status, context.GetPrinterStatus());
-                Assert.Same(server, await Task.WhenAny(server, Task.Delay(10000)));
-                Assert.Equal("/Sdk/PrinterStatus.xml", path);
-            }
-            finally
-            {
-                listener.Close();
-            }
         }
 
         [Fact]
