@@ -15,6 +15,7 @@ using Com.Hp.Evraria.Lfp.Pu.Axl.Services;
 using Com.Hp.Evraria.Lfp.Pu.Axl.Utils;
 using Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel;
 using Com.Hp.Evraria.Lfp.Pu.Axl.Vm;
+using Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Interfaces;
 using Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Model;
 using Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services;
 using PrinterWebServices;
@@ -81,13 +82,14 @@ namespace Axl.Tests
 
         /// <summary>
         /// A copy of the stand-in's papers on a free port of 127.0.0.1, a Color Center manager set up
-        /// with its services, and the papers list of the drivers (medialist.xml) in the same folder.
+        /// with its services (paper management 4.7, or 4.0), and the papers list of the drivers
+        /// (medialist.xml) in the same folder.
         /// </summary>
         private sealed class Printer : IDisposable
         {
             private readonly PrinterWebServicesHost host;
 
-            public Printer()
+            public Printer(bool paperManagement40 = false)
             {
                 this.Folder = Path.Combine(Path.GetTempPath(), "axl-cc-" + Guid.NewGuid().ToString("N"));
                 string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
@@ -111,7 +113,7 @@ namespace Axl.Tests
                 this.Device = new ColorCenterPrinter(model, this.Manager) { Model = model.SKUPrinterName };
                 this.Manager.SetupColorCenter(
                     this.Device,
-                    new PaperManagementVersion47Service(this.host.BaseAddress + "PaperManagementService47", new CultureInfo("en-US")),
+                    paperManagement40 ? (IPaperManagement)new PaperManagementVersion40Service(this.host.BaseAddress + "PaperManagementService", new CultureInfo("en-US")) : new PaperManagementVersion47Service(this.host.BaseAddress + "PaperManagementService47", new CultureInfo("en-US")),
                     new RemoteManagementService(this.host.BaseAddress + "CalibrationsService"),
                     false);
             }
@@ -154,14 +156,16 @@ namespace Axl.Tests
                 HPCCPaper coated = printer.Manager.GetPaperById("HW-COATED");
                 Assert.Equal("Heavyweight Coated Paper", coated.PaperType);
                 Assert.Equal(HPCCCalibrationType.Recommended, coated.CalibrationType);
-                Assert.Equal("Heavyweight Coated.icc", coated.Profile.Single().IccName);
+                Assert.Equal(HPCCCalibrationType.Ok, printer.Manager.GetPaperById("PLAIN-PAPER").CalibrationType);
+                Assert.Equal(HPCCCalibrationType.NotSupported, printer.Manager.GetPaperById("CLEAR-FILM").CalibrationType);
+                Assert.Equal(new[] { "Heavyweight Coated.icc", "Heavyweight Coated Gloss.icc" }, coated.Profile.Select(p => p.IccName));
             }
         }
 
         [Fact]
         public void ChangedPaperPropertyIsReadBack()
         {
-            using (var printer = new Printer())
+            using (var printer = new Printer(true))
             using (var change = new ColorCenterChangePaperPropertiesVM(printer.Main, printer.Manager, HPCCViewType.ChangePaperProperties))
             {
                 ServiceLocator.AddService<ILiteralStringLocator>(new Texts());
@@ -179,23 +183,48 @@ namespace Axl.Tests
         }
 
         [Fact]
-        public void CustomPaperIsCreatedAndDeleted()
+        public void CustomPaperIsCreatedFromADonorAndDeleted()
         {
-            using (var printer = new Printer())
+            // The new paper's profiles are copied to the system's color folder, which Mono doesn't have.
+            string system = Environment.GetFolderPath(Environment.SpecialFolder.System);
+            string color = system + @"\spool\drivers\color\";
+            bool madeSpool = !Directory.Exists(system + @"\spool");
+            Directory.CreateDirectory(color);
+            try
             {
-                printer.Run(HPCCPaperServiceType.UpdatePapersList);
-                printer.Manager.NewPaperName = "My Coated";
+                using (var printer = new Printer())
+                using (var papers = new ColorCenterPaperPropertiesVM(printer.Main, HPCCViewType.CreatePaper))
+                {
+                    ServiceLocator.AddService<ILiteralStringLocator>(new Texts());
+                    papers.InitializeObject((IViewController)new YesController().GetTransparentProxy());
+                    Assert.True(SpinWait.SpinUntil(() => papers.PapersByCategory.Count > 0 || papers.IsFailed, TimeSpan.FromSeconds(10)));
+                    papers.CurrentSelectedPaperId = "HW-COATED";
+                    papers.ShowCreatePaperPresetCommand.Execute(null);
+                    ColorCenterChangePaperPropertiesVM create = papers.PaperChangePropertiesVM;
+                    create.ProfileNameInputText = "My Coated";
 
-                Assert.Equal(HPCCError.Success, printer.Run(HPCCPaperServiceType.CreateNewPaperPreset, "HW-COATED"));
-                printer.Run(HPCCPaperServiceType.UpdatePapersList);
-                HPCCPaper created = printer.Manager.GetPaperById(printer.Manager.NewMediaId);
-                Assert.Equal("My Coated", created.PaperType);
-                Assert.Equal("HW-COATED", created.OriginalPaperId);
+                    create.CreateNewPaperPresetCommand.Execute(null);
 
-                Assert.Equal(HPCCError.Success, printer.Run(HPCCPaperServiceType.RemoveSelectedPaper, created.PaperId));
-                Assert.Null(printer.Manager.GetPaperById(created.PaperId));
-                printer.Run(HPCCPaperServiceType.UpdatePapersList);
-                Assert.Null(printer.Manager.GetPaperById(created.PaperId));
+                    Assert.True(SpinWait.SpinUntil(() => create.SelectStepWizard == HPCCPPSelectChangePaperStepWizard.CreatePaperPresetStepPaperCreatedSuccessfully || create.IsFailed, TimeSpan.FromSeconds(10)));
+                    Assert.Equal(HPCCPPSelectChangePaperStepWizard.CreatePaperPresetStepPaperCreatedSuccessfully, create.SelectStepWizard);
+                    HPCCPaper created = printer.Manager.GetPaperById(printer.Manager.NewMediaId);
+                    Assert.Equal("My Coated", created.PaperType);
+                    Assert.Equal("HW-COATED", created.OriginalPaperId);
+                    Assert.Equal(File.ReadAllBytes(Path.Combine(printer.Folder, "profiles", "HW-COATED.OFF.icc")), File.ReadAllBytes(color + "Heavyweight Coated.icc.icc"));
+                    Assert.Equal(File.ReadAllBytes(Path.Combine(printer.Folder, "profiles", "HW-COATED.FULLPAGE.icc")), File.ReadAllBytes(color + "Heavyweight Coated Gloss.icc.icc"));
+
+                    Assert.Equal(HPCCError.Success, printer.Run(HPCCPaperServiceType.RemoveSelectedPaper, created.PaperId));
+                    Assert.Null(printer.Manager.GetPaperById(created.PaperId));
+                    printer.Run(HPCCPaperServiceType.UpdatePapersList);
+                    Assert.Null(printer.Manager.GetPaperById(created.PaperId));
+                }
+            }
+            finally
+            {
+                if (madeSpool)
+                {
+                    Directory.Delete(system + @"\spool", true);
+                }
             }
         }
 
@@ -264,12 +293,14 @@ namespace Axl.Tests
             {
                 printer.Run(HPCCPaperServiceType.UpdatePapersList);
                 var statuses = new List<HPCCProcessStatus>();
+                var percentages = new List<int>();
                 var finished = new ManualResetEventSlim();
                 printer.Manager.UpdateColorCenterStatusTimer.AutoReset = false;
                 printer.Manager.UpdateColorCenterStatusTimer.Interval = 20;
                 printer.Manager.ColorCenterProcessStatusChanged += (sender, e) =>
                 {
                     statuses.Add(printer.Manager.ProcessStatus);
+                    percentages.Add(printer.Manager.ProgressPercentage);
                     if (printer.Manager.ProcessStatus == HPCCProcessStatus.Finished)
                     {
                         finished.Set();
@@ -288,6 +319,7 @@ namespace Axl.Tests
                 Assert.Equal(
                     new[] { HPCCProcessStatus.Starting, HPCCProcessStatus.Printing, HPCCProcessStatus.Drying, HPCCProcessStatus.Scanning, HPCCProcessStatus.Calculating, HPCCProcessStatus.Finished },
                     statuses.ToArray());
+                Assert.Equal(0, percentages[0]);
                 Assert.Equal(100, wizard.ProgressPercentage);
                 Assert.Equal(HPCCSelectStepWizard.CalibratePaperFinishedSuccessfully, wizard.SelectStepWizard);
                 Assert.Equal(HPCCCalibrationType.Ok, printer.Manager.GetPaperById("HW-COATED").CalibrationType);
