@@ -21,7 +21,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
         RemovePrinterRemoving, 
         RemovePrinterSuccess, 
         AddNewPrintersByNetEndStep,
-        PrinterList,
-        DeleteSelectedPrinter
+        PrinterList = AddNewPrinterStep1,
+        DeleteSelectedPrinter = RemovePrinterStart
     }
 }
