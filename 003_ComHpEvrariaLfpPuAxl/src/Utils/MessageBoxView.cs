@@ -16,6 +16,6 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Utils
         /// Auto update Type. Nuance is that it does not show an image at the left size of the window.
         /// </summary>
         AutoUpdate = 1,
-        MainView = 2
+        MainView = Default
     }
 }
