@@ -85,9 +85,9 @@ namespace Axl.Tests
             return new PrinterManager(new TrinityDiscovery(), new string[0]);
         }
 
-        private DevicePrinter AddPrinter(PrinterManager manager)
+        private DevicePrinter AddPrinter(PrinterManager manager, string address = null)
         {
-            DeviceDiscoveryNetInfo found = manager.DiscoverDriverlessPrinter(this.Address);
+            DeviceDiscoveryNetInfo found = manager.DiscoverDriverlessPrinter(address ?? this.Address);
             Assert.NotNull(found);
             DevicePrinter device = TrinityDiscovery.CreateNewDevicePrinter(found.DeviceInformation, found.PrinterSKUConfiguration, true);
             manager.AddDriverlessPrinter(device);
@@ -111,6 +111,33 @@ namespace Axl.Tests
             Assert.DoesNotContain(PrinterManager.LoadPrintersFromFile(), p => p.NetworkConnection == this.Address);
 
             Assert.Null(manager.DiscoverDriverlessPrinter("127.0.0.1:" + FreePort()));
+        }
+
+        [Fact]
+        public void TwoPrintersAddedByAddressAreListedOnceEachAfterTwoDiscoveries()
+        {
+            CopyFolder(Path.Combine(this.folder, "printer"), Path.Combine(this.folder, "second"));
+            string config = Path.Combine(this.folder, "second", "DevMgmt", "ProductConfigDyn.xml");
+            File.WriteAllText(config, File.ReadAllText(config).Replace("CN00STANDIN", "CN00SECOND"));
+            int secondPort = FreePort();
+            using (var second = new PrinterServer(Path.Combine(this.folder, "second"), Path.Combine(this.folder, "uploads")))
+            {
+                second.Start(new[] { secondPort }, 0);
+                PrinterManager manager = this.NewManager();
+                DevicePrinter first = this.AddPrinter(manager);
+                DevicePrinter other = this.AddPrinter(manager, "127.0.0.1:" + secondPort);
+                try
+                {
+                    manager.DoUpdate(DeviceUpdateMode.DiscoverAndUpdate);
+                    manager.DoUpdate(DeviceUpdateMode.DiscoverAndUpdate);
+                    Assert.Equal(new[] { "CN00SECOND", "CN00STANDIN" }, manager.Printers.Select(p => p.SerialNumber).OrderBy(n => n));
+                }
+                finally
+                {
+                    manager.DeleteDriverlessPrinter(first);
+                    manager.DeleteDriverlessPrinter(other);
+                }
+            }
         }
 
         [Fact]

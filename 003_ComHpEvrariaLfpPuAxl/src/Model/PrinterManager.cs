@@ -434,7 +434,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
             get
             {
                 // Returns a new collection holding only real printers from both the main and the
-                // driverless lists; adding to or removing from it does not change the manager.
+                // driverless lists, each once (discovery puts the driverless printers in the main
+                // list too); adding to or removing from it does not change the manager.
                 ICollection<DevicePrinter> printersToReturn = new Collection<DevicePrinter>();
                 foreach (DevicePrinter printer in this.printers)
                 {
@@ -446,7 +447,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
 
                 foreach (DevicePrinter printer in this.printersDriverLess)
                 {
-                    if (printer.IsRealPrinter)
+                    if (printer.IsRealPrinter && !this.printers.Contains(printer))
                     {
                         printersToReturn.Add(printer);
                     }
