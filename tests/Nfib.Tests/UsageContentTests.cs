@@ -43,14 +43,15 @@ namespace Com.Hp.Evraria.Lfp.Pu.Nfib.Tests
         }
 
         [Fact]
-        public void ContentIsSavedWhenTheSendFails()
+        public void TheBuiltInConfigurationSchedulesTheSendAndTheContentIsSavedWhenItFails()
         {
             var printer = new Printer("p2");
             using (var scheduler = new Scheduler(this.name))
             {
+                // The printer's tasks go to the built-in configuration's destinations; the send
+                // goes through WCF, whose channel factory Mono lacks: it fails unsent.
                 scheduler.Register(printer, DateTime.Now);
-                // The send goes through WCF, whose channel factory Mono lacks: it fails unsent.
-                scheduler.Dispatch(new NFiboTask { Device = "p2", Lapse = 60, Server = new Uri("http://127.0.0.1:9/") });
+                scheduler.Fire();
             }
 
             string saved = Path.Combine(NFiboConfigurator.MakeConfigPath(this.name), "cipp2.xml").Replace('\\', Path.DirectorySeparatorChar);
@@ -64,9 +65,9 @@ namespace Com.Hp.Evraria.Lfp.Pu.Nfib.Tests
             {
             }
 
-            public void Dispatch(NFiboTask task)
+            public void Fire()
             {
-                this.DispatchTask(task);
+                this.SchedulerOnFire(this, null);
             }
         }
 

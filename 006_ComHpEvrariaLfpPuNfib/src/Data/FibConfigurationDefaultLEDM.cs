@@ -34,7 +34,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Nfib.Data
                     },
                     HttpDestinations = new List<string>()
                     {
-                     "https://upload.example/ledm/upl.ashx"
+                     "https://upload.vendor.example/ledm/upl.ashx"
                     },
                     AnonymousModeHashElements = new List<string>()
                     {
