@@ -214,9 +214,6 @@ namespace Axl.Tests
                 DevicePrinter device = manager.Printers.First();
                 try
                 {
-                    // The scan lists the printing system (the checks for no printer) among the
-                    // manager's devices; nothing in the utility adds it to them yet.
-                    manager.Devices.Add(new DevicePrinterPrintingSystem());
                     var scan = new ProactiveSupportScanRulesVM();
                     ManualResetEvent finished = RaisedTrue(scan, "IsFinished");
                     scan.InitializeObject(manager, null);
@@ -226,6 +223,10 @@ namespace Axl.Tests
                     Assert.All(scan.DevicesList, row => Assert.Equal("#45CF31", row.FillColor));
                     Assert.Contains(new BELNERELManager().Prescriptions, p => p.SolutionId == id && p.Device == null);
                     Assert.Contains(new BELNERELManager().Prescriptions, p => p.SolutionId == forThePrinter && p.Device.Id == device.GetUniqueId());
+
+                    // The prescriptions for no printer are the alerts of the printing system.
+                    manager.DoUpdate(DeviceUpdateMode.Update);
+                    Assert.Contains(manager.Devices.OfType<DevicePrinterPrintingSystem>().Single().Alerts, a => a.SolutionId == id);
                 }
                 finally
                 {

@@ -56,18 +56,17 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
 
         private void UpdateAlerts()
         {
-            // Both lists are always empty here, so each refresh clears the alerts shown for this
-            // device.
+            // The alerts of this device are the proactive support prescriptions for no printer.
             List<Alert> localAlertList = new List<Alert>();
 
             // Creates a new AlertNotification List for the printer EWS
             List<Com.Hp.Evraria.Lfp.Pu.Axl.Utils.AlertNotification> notificationsListToRadarAlertsUpdating = new List<Utils.AlertNotification>();
+            UpdateRadarAlerts(ref notificationsListToRadarAlertsUpdating, ref localAlertList);
 
             this.Alerts = notificationsListToRadarAlertsUpdating;
             this.AlertManagerInfo.Refresh(localAlertList, this);
         }
 
-        [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode", Justification = "revised")]
         private static void UpdateRadarAlerts(ref List<Com.Hp.Evraria.Lfp.Pu.Axl.Utils.AlertNotification> finalNotificationList, ref List<Alert> finalAlertList)
         {
             HPDesignjetUtilityLogger.Logger.Debug("BELNEREL - ALERTS (Printing System) DevicePrinterPrintingSystem:UpdateRadarAlerts() ----> Start");

@@ -109,6 +109,11 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         private ICollection<DevicePrinter> printersDriverLess = new Collection<DevicePrinter>();
 
         /// <summary>
+        /// The printing system: the device the proactive support checks and prescriptions for no printer belong to.
+        /// </summary>
+        private DevicePrinter printingSystem = new DevicePrinterPrintingSystem();
+
+        /// <summary>
         /// It is an Instantiation of the Fibonacci engine
         /// </summary>
         private NFibonacci fibonacci = NFibonacci.Instance;
@@ -712,6 +717,12 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
                 {
                     HPDesignjetUtilityLogger.Logger.Error("PrinterManager --> DiscoverAndUpdate exception: " + iopex.Message);
                 }
+            }
+
+            // The merge keeps only printers, so the printing system is listed again after it.
+            if (!this.printers.Contains(this.printingSystem))
+            {
+                this.printers.Add(this.printingSystem);
             }
 
             // Freshly discovered printers that did not end up in the list are disposed here, since
