@@ -178,7 +178,7 @@ namespace SolutionsServer
         {
             string fromDate = Text(section, "Parameters/FromDate") ?? string.Empty;
             List<Entry> matching = this.entries.Values.Where(e =>
-                Matches(e.Models, Values(section, "Models"), false) &&
+                Matches(e.Models.Select(Model).ToArray(), Values(section, "Models").Select(Model).ToArray(), false) &&
                 Matches(e.Languages, Values(section, "Languages"), true) &&
                 Matches(e.OperatingSystems, Values(section, "OperatingSystems"), true) &&
                 Matches(e.Targets, Values(section, "Targets"), true)).ToList();
@@ -248,6 +248,15 @@ namespace SolutionsServer
             }
 
             return this.lastStamp;
+        }
+
+        /// <summary>
+        /// A model as the library names it in its requests (its NormalizePrinterModel): trimmed, lower
+        /// case, each character other than a letter or digit made '_'; NONE and ALL stay as they are.
+        /// </summary>
+        private static string Model(string model)
+        {
+            return model == "NONE" || model == "ALL" ? model : new string(model.Trim().ToLowerInvariant().Select(c => char.IsLetterOrDigit(c) ? c : '_').ToArray());
         }
 
         private static bool Matches(string[] solutionValues, string[] requested, bool emptyMatches)

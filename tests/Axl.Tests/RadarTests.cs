@@ -284,15 +284,20 @@ namespace Axl.Tests
         }
 
         [Fact]
-        public void UpdateFromTheServerStandInCachesTheNewSolution()
+        public void UpdateFromTheServerStandInCachesTheNewSolutions()
         {
             string id = "RADAR" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            string forThePrinter = "RADAR" + Guid.NewGuid().ToString("N").Substring(0, 10);
             string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), id)).FullName;
             File.WriteAllText(Path.Combine(folder, id + ".xml"), Solution(id, Path.Combine(folder, "none.xml"), Path.Combine(folder, "copied.xml")));
+            File.WriteAllText(Path.Combine(folder, forThePrinter + ".xml"), Solution(forThePrinter, Path.Combine(folder, "none.xml"), Path.Combine(folder, "copied.xml"), "HP DesignJet T730"));
             var update = new ProactiveSupportDownloadRulesVM();
             ManualResetEvent finished = RaisedTrue(update, "IsFinished");
+            using (PrinterServer printer = NewPrinter())
             using (PreemptiveServerStandIn server = new PreemptiveServerStandIn(folder))
             {
+                // The catalogue is asked for the models of the printers found.
+                PrinterManager manager = ManagerWithThePrinter(printer);
                 server.Start(0);
                 CacheCall("SetPesUrl", server.Url);
                 try
@@ -303,11 +308,13 @@ namespace Axl.Tests
                 finally
                 {
                     CacheCall("RemovePesUrl");
+                    manager.DeleteDriverlessPrinter(manager.Printers.First());
                 }
             }
 
             Assert.False(update.Failed);
             Assert.True(new SolutionsManager(Application).GetSolutionsInCache("NONE").ContainsKey(id));
+            Assert.True(new SolutionsManager(Application).GetSolutionsInCache("HP DesignJet T730").ContainsKey(forThePrinter));
         }
     }
 }
