@@ -81,9 +81,10 @@ namespace Axl.Tests
 
         /// <summary>
         /// A signed solution for the model (none: NONE) whose rule (by default: the source file
-        /// holds "fix") prescribes an action that copies the source file to the destination.
+        /// holds "fix") prescribes an action that copies the source file to the destination, then
+        /// the given action.
         /// </summary>
-        private static string Solution(string id, string source, string destination, string model = "NONE", string rule = null)
+        private static string Solution(string id, string source, string destination, string model = "NONE", string rule = null, string action = "")
         {
             XmlDocument document = new XmlDocument { PreserveWhitespace = true };
             document.LoadXml("<XSD id=\"" + id + "\" collectionID=\"C-" + id + "\" solutionDate=\"20240101\" schemaVersion=\"2.0\">" +
@@ -92,7 +93,7 @@ namespace Axl.Tests
                 "<XID><Title>Title " + id + "</Title><Summary>Summary</Summary><Paragraph><Head>Head</Head><Body>Body</Body></Paragraph></XID>" +
                 "<XAD><onComplete><Value>NONE</Value></onComplete><Action status=\"\"><Type>CopyFile</Type>" +
                 "<Parameter><Name>Source</Name><Value>" + new Uri(source).AbsoluteUri + "</Value></Parameter>" +
-                "<Parameter><Name>Destination</Name><Value>" + new Uri(destination).AbsoluteUri + "</Value></Parameter></Action></XAD></XSD>");
+                "<Parameter><Name>Destination</Name><Value>" + new Uri(destination).AbsoluteUri + "</Value></Parameter></Action>" + action + "</XAD></XSD>");
             SignedXml signed = new SignedXml(document) { SigningKey = Key };
             Reference reference = new Reference("");
             reference.AddTransform(new XmlDsigEnvelopedSignatureTransform());
@@ -104,21 +105,21 @@ namespace Axl.Tests
         }
 
         /// <summary>A solution in the cache, whose rule holds; gives its id.</summary>
-        private static string Cache(out string destination, string model = "NONE", string rule = null)
+        private static string Cache(out string destination, string model = "NONE", string rule = null, string action = "")
         {
             string id = "RADAR" + Guid.NewGuid().ToString("N").Substring(0, 10);
             string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), id)).FullName;
             string source = Path.Combine(folder, "fix.xml");
             File.WriteAllText(source, "<a>fix</a>");
             destination = Path.Combine(folder, "copied.xml");
-            CacheCall("Set", "Windows 7", "en", model, Application, id, "C-" + id, Solution(id, source, destination, model, rule));
+            CacheCall("Set", "Windows 7", "en", model, Application, id, "C-" + id, Solution(id, source, destination, model, rule, action));
             return id;
         }
 
         /// <summary>A solution in the cache, prescribed for no device; gives its id.</summary>
-        private static string Prescribe(out string destination)
+        private static string Prescribe(out string destination, string action = "")
         {
-            string id = Cache(out destination);
+            string id = Cache(out destination, action: action);
             using (AutomatedSupportManager manager = new AutomatedSupportManager())
             {
                 manager.GetPrescriptionsInbox(Application).AddPrescription(id, null, null);
@@ -139,6 +140,16 @@ namespace Axl.Tests
                 }
             };
             return raised;
+        }
+
+        /// <summary>Runs the utility's rules update to its end.</summary>
+        private static ProactiveSupportDownloadRulesVM Update()
+        {
+            var update = new ProactiveSupportDownloadRulesVM();
+            ManualResetEvent finished = RaisedTrue(update, "IsFinished");
+            update.InitializeObject(null);
+            Assert.True(finished.WaitOne(TimeSpan.FromSeconds(60)));
+            return update;
         }
 
         /// <summary>A printer manager that has found the printer stand-in, added by its address.</summary>
@@ -269,10 +280,11 @@ namespace Axl.Tests
         }
 
         [Fact]
-        public void ApplyingTheSolutionRunsItsActionsToCompletion()
+        public void ApplyingTheSolutionRunsItsActionsAndDisablesIt()
         {
             string destination;
-            string id = Prescribe(out destination);
+            string other = Cache(out destination);
+            string id = Prescribe(out destination, "<Action status=\"\"><Type>SetTrue</Type><Parameter><Name>SolutionID</Name><Value>" + other + "</Value></Parameter></Action>");
 
             var apply = new ProactiveSupportApplySolutionVM(id);
             ManualResetEvent completed = RaisedTrue(apply, "IsCompleted");
@@ -281,18 +293,21 @@ namespace Axl.Tests
             Assert.True(completed.WaitOne(TimeSpan.FromSeconds(60)));
             Assert.False(apply.IsFailed);
             Assert.Equal("<a>fix</a>", File.ReadAllText(destination));
+            // The second action prescribes the other solution; the one applied is disabled.
+            Assert.Contains(new BELNERELManager().Prescriptions, p => p.SolutionId == other);
+            Assert.DoesNotContain(new BELNERELManager().Prescriptions, p => p.SolutionId == id);
+            Assert.Contains(new BELNERELManager().DisabledPrescriptions, p => p.SolutionId == id);
         }
 
         [Fact]
-        public void UpdateFromTheServerStandInCachesTheNewSolutions()
+        public void UpdateFromTheServerStandInCachesTheNewSolutionsAndRemovesTheObsoleteOne()
         {
             string id = "RADAR" + Guid.NewGuid().ToString("N").Substring(0, 10);
             string forThePrinter = "RADAR" + Guid.NewGuid().ToString("N").Substring(0, 10);
             string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), id)).FullName;
-            File.WriteAllText(Path.Combine(folder, id + ".xml"), Solution(id, Path.Combine(folder, "none.xml"), Path.Combine(folder, "copied.xml")));
+            string file = Path.Combine(folder, id + ".xml");
+            File.WriteAllText(file, Solution(id, Path.Combine(folder, "none.xml"), Path.Combine(folder, "copied.xml")));
             File.WriteAllText(Path.Combine(folder, forThePrinter + ".xml"), Solution(forThePrinter, Path.Combine(folder, "none.xml"), Path.Combine(folder, "copied.xml"), "HP DesignJet T730"));
-            var update = new ProactiveSupportDownloadRulesVM();
-            ManualResetEvent finished = RaisedTrue(update, "IsFinished");
             using (PrinterServer printer = NewPrinter())
             using (PreemptiveServerStandIn server = new PreemptiveServerStandIn(folder))
             {
@@ -302,8 +317,13 @@ namespace Axl.Tests
                 CacheCall("SetPesUrl", server.Url);
                 try
                 {
-                    update.InitializeObject(null);
-                    Assert.True(finished.WaitOne(TimeSpan.FromSeconds(60)));
+                    Assert.False(Update().Failed);
+                    Assert.True(new SolutionsManager(Application).GetSolutionsInCache("NONE").ContainsKey(id));
+                    Assert.True(new SolutionsManager(Application).GetSolutionsInCache("HP DesignJet T730").ContainsKey(forThePrinter));
+
+                    // A solution removed from the server is obsolete at the next update.
+                    File.Delete(file);
+                    Assert.False(Update().Failed);
                 }
                 finally
                 {
@@ -312,9 +332,7 @@ namespace Axl.Tests
                 }
             }
 
-            Assert.False(update.Failed);
-            Assert.True(new SolutionsManager(Application).GetSolutionsInCache("NONE").ContainsKey(id));
-            Assert.True(new SolutionsManager(Application).GetSolutionsInCache("HP DesignJet T730").ContainsKey(forThePrinter));
+            Assert.False(new SolutionsManager(Application).GetSolutionsInCache("NONE").ContainsKey(id));
         }
     }
 }

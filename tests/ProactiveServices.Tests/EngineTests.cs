@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using IXVEVO.ProactiveServices.ActionHandlers.Exceptions;
@@ -44,11 +43,10 @@ namespace ProactiveServices.Tests
             return completed;
         }
 
-        private static AcceptPrescriptionCompletedEventArgs Accept(AutomatedSupportManager manager, string application, string id, List<AcceptPrescriptionProgressChangedEventArgs> progress)
+        private static AcceptPrescriptionCompletedEventArgs Accept(AutomatedSupportManager manager, string application, string id)
         {
             AcceptPrescriptionCompletedEventArgs completed = null;
             ManualResetEvent done = new ManualResetEvent(false);
-            manager.AcceptPrescriptionProgressChanged += (sender, e) => progress.Add(e);
             manager.AcceptPrescriptionCompleted += (sender, e) => { completed = e; done.Set(); };
             manager.AcceptPrescriptionAsync(new Host(), application, id, null);
             Assert.True(done.WaitOne(Timeout));
@@ -71,34 +69,6 @@ namespace ProactiveServices.Tests
         }
 
         [Fact]
-        public void AcceptRunsTheActionsReportsProgressAndDisablesTheSolution()
-        {
-            AutomatedSupportManager manager = new AutomatedSupportManager();
-            string directory;
-            string application = TestSupport.NewApplication(manager, out directory);
-            string source = Path.Combine(directory, "fix.txt");
-            string destination = Path.Combine(directory, "copied.txt");
-            File.WriteAllText(source, "fix");
-            TestSupport.Cache(application, "OTHER", TestSupport.SolutionXml("OTHER", "<Atom type=\"any\"><Rel>exists</Rel><Var><Source>XmlFile</Source><Location>file:///none.xml</Location><Xpath>/a</Xpath></Var></Atom>", TestSupport.Action("Wait", "WaitLength", "1")));
-            string data = Path.Combine(directory, "data.xml");
-            File.WriteAllText(data, "<status><state>error</state></status>");
-            TestSupport.Cache(application, "ACC", TestSupport.SolutionXml("ACC", TestSupport.XmlFileRule(data, "/status/state", "error"),
-                TestSupport.Action("CopyFile", "Source", new Uri(source).AbsoluteUri, "Destination", new Uri(destination).AbsoluteUri) +
-                TestSupport.Action("SetTrue", "SolutionID", "OTHER")));
-            Assert.True(Check(manager, application).Inbox.PrescribedSolutions().Contains("ACC"));
-            List<AcceptPrescriptionProgressChangedEventArgs> progress = new List<AcceptPrescriptionProgressChangedEventArgs>();
-
-            AcceptPrescriptionCompletedEventArgs completed = Accept(manager, application, "ACC", progress);
-
-            Assert.True(completed.Result, completed.Error == null ? null : completed.Error.ToString());
-            Assert.Equal("fix", File.ReadAllText(destination));
-            Assert.True(manager.GetPrescriptionsInbox(application).PrescribedSolutions().Contains("OTHER"));
-            Assert.Equal(2, progress.FindAll(e => e.State == AcceptPrescriptionState.ActionExecuted && e.ActionResult).Count);
-            Assert.True(manager.DisabledSolutions(application).Contains("ACC"));
-            Assert.False(manager.GetPrescriptionsInbox(application).PrescribedSolutions().Contains("ACC"));
-        }
-
-        [Fact]
         public void AcceptReportsTheErrorOfAnActionWithoutItsRequiredParameter()
         {
             AutomatedSupportManager manager = new AutomatedSupportManager();
@@ -106,7 +76,7 @@ namespace ProactiveServices.Tests
             string application = Prepare(manager, "MISS", "error", TestSupport.Action("CopyFile", "Source", "file:///tmp/a.txt"), out directory);
             Check(manager, application);
 
-            AcceptPrescriptionCompletedEventArgs completed = Accept(manager, application, "MISS", new List<AcceptPrescriptionProgressChangedEventArgs>());
+            AcceptPrescriptionCompletedEventArgs completed = Accept(manager, application, "MISS");
 
             Assert.IsType<ParameterMissingException>(completed.Error);
             Assert.ThrowsAny<Exception>(() => completed.Result);

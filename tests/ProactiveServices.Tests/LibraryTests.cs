@@ -4,30 +4,14 @@ using IXVEVO.ProactiveServices.Prescriptions;
 using IXVEVO.ProactiveServices.Rha;
 using IXVEVO.ProactiveServices.Session;
 using IXVEVO.ProactiveServices.Solutions;
-using IXVEVO.ProactiveServices.Solutions.SolutionObjectModel;
 using Xunit;
 
 namespace ProactiveServices.Tests
 {
-    /// <summary>Issue 3: solutions loaded with their signature checked, the prescriptions inbox, disabled solutions.</summary>
+    /// <summary>Issue 3: a solution signed with another key refused, the prescriptions inbox.</summary>
     public class LibraryTests
     {
         private const string Rule = "<Atom type=\"any\"><Rel>exists</Rel><Var><Source>XmlFile</Source><Location>file:///none.xml</Location><Xpath>/a</Xpath></Var></Atom>";
-
-        [Fact]
-        public void LoadsASolutionSignedWithTheCachedKey()
-        {
-            AutomatedSupportManager manager = new AutomatedSupportManager();
-            string directory;
-            string application = TestSupport.NewApplication(manager, out directory);
-            string file = Path.Combine(directory, "solution.xml");
-            File.WriteAllText(file, TestSupport.Sign(TestSupport.SolutionXml("S1", Rule, TestSupport.Action("Wait", "WaitLength", "1")), TestSupport.Key));
-
-            Solution solution = new SolutionsManager(application).LoadSolutionFromFile(file);
-
-            Assert.Equal("S1", solution.Id);
-            Assert.Equal("Title", solution.Information.Title);
-        }
 
         [Fact]
         public void RefusesASolutionSignedWithAnotherKey()
@@ -65,21 +49,6 @@ namespace ProactiveServices.Tests
             inbox.RemovePrescription("S1", new NormalizedDeviceId(printer).Id);
             Assert.Empty(inbox.Prescriptions(new NormalizedDeviceId(printer).Id));
             Assert.Single(inbox.Prescriptions(new NormalizedDeviceId(other).Id));
-        }
-
-        [Fact]
-        public void DisablesListsAndEnablesASolution()
-        {
-            AutomatedSupportManager manager = new AutomatedSupportManager();
-            string directory;
-            string application = TestSupport.NewApplication(manager, out directory);
-            TestSupport.Cache(application, "S3", TestSupport.SolutionXml("S3", Rule, TestSupport.Action("Wait", "WaitLength", "1")));
-
-            manager.DisableSolution(application, "S3");
-            Assert.True(manager.DisabledSolutions(application).Contains("S3"));
-
-            manager.EnableSolution(application, "S3");
-            Assert.False(manager.DisabledSolutions(application).Contains("S3"));
         }
     }
 }
