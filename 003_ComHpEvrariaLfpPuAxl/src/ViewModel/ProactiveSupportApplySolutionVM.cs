@@ -700,6 +700,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
                             AdvancedWindowSeverity = WindowSeverity.Info;
                         }
 
+                        OnPropertyChanged("TextFinishProcess");
                         break;
                     default:
                         break;
