@@ -1,29 +1,25 @@
 namespace Com.Hp.Evraria.Lfp.Pu.Axl.View
 {
     using System;
-    using System.ComponentModel;
-    using System.Threading;
+    using System.Windows.Controls;
     using System.Windows.Input;
-    using System.Windows.Threading;
-    using TorleTec.Controls.BaseWindow;
     using Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel;
     using System.Windows;
     using System.Text.RegularExpressions;
 
 
-    public partial class ColorCenterChangePaperPropertiesView : BaseWindow
+    /// <summary>
+    /// The change-properties steps of the paper properties window: ColorCenterPaperPropertiesView
+    /// shows this view in its content area, on the PaperChangePropertiesVM of its view model. That
+    /// window's close also ends these steps (App closes it through CloseFatherDelegate).
+    /// </summary>
+    public partial class ColorCenterChangePaperPropertiesView : UserControl
     {
-        public ColorCenterChangePaperPropertiesView(ColorCenterChangePaperPropertiesVM viewModel)
+        public ColorCenterChangePaperPropertiesView()
         {
             InitializeComponent();
 
-            this.Closing += new CancelEventHandler(this.ColorCenterChangePapePropertiesView_Closing);
-
-            // The view model may close it from another thread, so CloseForm marshals to the
-            // dispatcher.
-            viewModel.CloseFatherDelegate += this.CloseForm;
-
-            this.DataContext = viewModel;
+            this.Unloaded += this.ColorCenterChangePapePropertiesView_Unloaded;
         }
 
         /// <summary>
@@ -91,7 +87,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.View
             }
         }
 
-        private void ColorCenterChangePapePropertiesView_Closing(object sender, CancelEventArgs e)
+        private void ColorCenterChangePapePropertiesView_Unloaded(object sender, RoutedEventArgs e)
         {
             ColorCenterChangePaperPropertiesVM viewModel = this.DataContext as ColorCenterChangePaperPropertiesVM;
 
@@ -103,20 +99,13 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.View
         }
 
 
-        private void CloseForm()
+        /// <summary>
+        /// Closes the paper properties window that shows this view; its Closing handler goes back to
+        /// the paper list instead when the steps allow it.
+        /// </summary>
+        private void OnClickClose(object sender, RoutedEventArgs e)
         {
-            // Close must run on the window's UI thread. Calls from other threads are queued at
-            // Input priority.
-            if (this.Dispatcher.CheckAccess())
-            {
-                this.Close();
-            }
-            else
-            {
-                this.Dispatcher.BeginInvoke(DispatcherPriority.Input,
-                    new ThreadStart(() => this.Close()));
-            }
+            Window.GetWindow(this).Close();
         }
-
     }
 }
