@@ -83,5 +83,23 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.View
             this.Close();
         }
 
+        /// <summary>
+        /// Handles the click on the select file button: an export asks where to write the ICC file,
+        /// an import which file to read. The path goes to the view model through the text box.
+        /// </summary>
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">The <see cref="RoutedEventArgs"/> instance containing the event data.</param>
+        private void OnClickSelectFile(object sender, RoutedEventArgs e)
+        {
+            var viewModel = (ColorCenterWizardVM)this.DataContext;
+            Microsoft.Win32.FileDialog dialog = viewModel.SelectStepWizard == HPCCSelectStepWizard.ExportIccProfilePropertiesChoosePath
+                ? (Microsoft.Win32.FileDialog)new Microsoft.Win32.SaveFileDialog()
+                : new Microsoft.Win32.OpenFileDialog();
+            if (dialog.ShowDialog(this) == true)
+            {
+                this.InputIccProfileWizardColorCenterTextBoxName.Text = dialog.FileName;
+            }
+        }
+
     }
 }
