@@ -719,4 +719,61 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Converters
             return Enum.ToObject(targetType, value);
         }
     }
+
+    /// <summary>
+    /// Converts a printer web page name (a LinksEWSType name, as the main view model's link
+    /// parameters give it) and the printer's address into the page's address.
+    /// </summary>
+    public class LinksEWSTypeToUrlConverter : IMultiValueConverter
+    {
+        /// <summary>
+        /// Gives "http://" + the printer's address + the page's path in Constants.
+        /// </summary>
+        /// <param name="values">The page name and the printer's address.</param>
+        /// <param name="targetType">The type of the target property.</param>
+        /// <param name="parameter">Not used.</param>
+        /// <param name="culture">The culture to use in the converter.</param>
+        /// <returns>The page's address; null while the name or the address is missing.</returns>
+        public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
+        {
+            LinksEWSType link;
+            if (values.Length < 2 || !(values[1] is string) || !Enum.TryParse(values[0] as string, out link))
+            {
+                return null;
+            }
+
+            string path;
+            switch (link)
+            {
+                case LinksEWSType.NetworkSettings: path = Constants.UrlEWSNetworkSettings; break;
+                case LinksEWSType.NetworkSettingsJuno: path = Constants.UrlEWSNetworkSettingsJuno; break;
+                case LinksEWSType.AdvancedPrinterSettings: path = Constants.UrlEWSAdvancedPrinterSettings; break;
+                case LinksEWSType.SecuritySettingsJuno: path = Constants.UrlEWSSecuritySettingsJuno; break;
+                case LinksEWSType.JobCenter: path = Constants.UrlEWSJobCenter; break;
+                case LinksEWSType.JobCenterJuno: path = Constants.UrlEWSJobCenterJuno; break;
+                case LinksEWSType.PaperManagement: path = Constants.UrlEWSPaperManagement; break;
+                case LinksEWSType.PaperManagementJuno: path = Constants.UrlEWSPaperManagementJuno; break;
+                case LinksEWSType.PantoneEmulation: path = Constants.UrlEWSPantoneEmulation; break;
+                case LinksEWSType.PantoneEmulationJaguar: path = Constants.UrlEWSPantoneEmulationJaguar; break;
+                case LinksEWSType.FWUpdate: path = Constants.UrlEWSFirmwareUpdate; break;
+                case LinksEWSType.FWUpdateJuno: path = Constants.UrlEWSFirmwareUpdateJuno; break;
+                default: path = string.Empty; break;
+            }
+
+            return "http://" + values[1] + path;
+        }
+
+        /// <summary>
+        /// Not used.
+        /// </summary>
+        /// <param name="value">The value.</param>
+        /// <param name="targetTypes">The target types.</param>
+        /// <param name="parameter">The converter parameter.</param>
+        /// <param name="culture">The culture.</param>
+        /// <returns>Nothing: it throws.</returns>
+        public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
+        {
+            throw new NotImplementedException();
+        }
+    }
 }
