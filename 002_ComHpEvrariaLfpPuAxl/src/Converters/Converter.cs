@@ -757,6 +757,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Converters
                 case LinksEWSType.PantoneEmulationJaguar: path = Constants.UrlEWSPantoneEmulationJaguar; break;
                 case LinksEWSType.FWUpdate: path = Constants.UrlEWSFirmwareUpdate; break;
                 case LinksEWSType.FWUpdateJuno: path = Constants.UrlEWSFirmwareUpdateJuno; break;
+                case LinksEWSType.ExportPaperPreset: path = Constants.UrlEWSExportPaperPreset; break;
+                case LinksEWSType.ExportPaperPresetJaguar: path = Constants.UrlEWSExportPaperPresetJaguar; break;
                 default: path = string.Empty; break;
             }
 

@@ -120,16 +120,5 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.View
         {
             Close();
         }
-
-        /// <summary>
-        /// Opens the printer's web page that exports paper presets: ExportPaperPresetParameter
-        /// names the page (Constants.UrlEWS + its value) on the printer's address.
-        /// </summary>
-        private void OnClickExport(object sender, RoutedEventArgs e)
-        {
-            ColorCenterPaperPropertiesVM paperPropertiesVM = (ColorCenterPaperPropertiesVM)DataContext;
-            string page = paperPropertiesVM.ExportPaperPresetParameter == "ExportPaperPresetJaguar" ? Constants.UrlEWSExportPaperPresetJaguar : Constants.UrlEWSExportPaperPreset;
-            paperPropertiesVM.OpenNavigationCommand.Execute("http://" + paperPropertiesVM.NetworkConnection + page);
-        }
     }
 }
