@@ -341,6 +341,7 @@ namespace Axl.Tests
                         ended.Set();
                     }
                 };
+                File.Delete(Path.Combine(printer.Folder, "profiles", "PLAIN-PAPER.OFF.icc"));
                 wizard.InitializeObject(null, HPCCSelectStepWizard.ExportIccProfilePropertiesSelectGlossEnhancer, "PLAIN-PAPER", printer.Device.Model);
                 Assert.Equal(HPCCSelectStepWizard.ExportIccProfilePropertiesChoosePath, wizard.SelectStepWizard);
                 wizard.IccProfilePath = Path.Combine(printer.Folder, "plain.icc");
