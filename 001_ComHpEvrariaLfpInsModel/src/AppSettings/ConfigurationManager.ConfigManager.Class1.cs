@@ -101,7 +101,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Model.AppSettings
                 HPDIntegratedInstallerLogger.Logger.Debug("ConfigurationManager:DeserializeXML<T>() - Create a new file stream." + filePath);
                 // FileMode.Open throws FileNotFoundException when the file is absent, which the
                 // first catch handles.
-                fileStream = new FileStream(filePath, FileMode.Open);
+                fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read);
 
                 HPDIntegratedInstallerLogger.Logger.Debug("ConfigurationManager:DeserializeXML<T>() - Create a new file XmlTextReader.");
                 XmlTextReader xmlReader = new XmlTextReader(fileStream);
