@@ -58,7 +58,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Controllers
             if (expandedContent.ActualHeight + headerHeight > targetScrollViewer.ViewportHeight)
             {
                 //If the expanded panel is too big for the whole view port, just show the whole expanded panel.
-                targetScrollViewer.ScrollToVerticalOffset(relativePoint.Y);
+                targetScrollViewer.ScrollToVerticalOffset(targetScrollViewer.VerticalOffset + relativePoint.Y);
             }
             else if (exactlyExpandedContentAndHeaderHeight > targetScrollViewer.ViewportHeight)
             {
