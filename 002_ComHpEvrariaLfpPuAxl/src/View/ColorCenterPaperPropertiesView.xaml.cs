@@ -44,6 +44,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.View
         private void ColorCenterPaperPropertiesView_Closing(object sender, CancelEventArgs e)
         {
             ColorCenterPaperPropertiesVM paperPropertiesVMC = DataContext as ColorCenterPaperPropertiesVM;
+            if (paperPropertiesVMC == null) { return; }
             // While papers are updating, closing either cancels the update or, if the view model
             // refuses, keeps the window open.
             if (paperPropertiesVMC.IsProcessing)
