@@ -54,7 +54,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.View
             var viewModel = sender as ColorCenterWizardVM;
             if(viewModel != null)
             {
-                viewModel.CloseColorCenterWizardForm -= UnsubscribeAndClose;   
+                viewModel.ClosePaperListProfilingFromChild -= UnsubscribeAndClose;   
             }
 
             // Detaching from the management view model stops it from reaching this window again
