@@ -87,7 +87,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Mocks
                 return null;
             }
 
-            Model.DeviceDiscoveryNetInfo deviceDiscoveryNetInfo = null;
+            Model.DeviceDiscoveryNetInfo deviceDiscoveryNetInfo = new Model.DeviceDiscoveryNetInfo();
             HostIo.Address address = new HostIo.Address();
             address.Name = printerId;
             address.Type = HostIo.AddressType.Lan;
