@@ -94,9 +94,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Mocks
         {
             get
             {
-                printerDevice.Inks.Any(item => item.Label == SuppliesColors.GlossEnhancer);
-                // Support is always reported, whatever inks the printer device holds.
-                return true;
+                // Support is reported only when the printer device holds a gloss enhancer ink.
+                return printerDevice.Inks.Any(item => item.Label == SuppliesColors.GlossEnhancer);
             }
         }
 
@@ -773,8 +772,9 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Mocks
             // the events below therefore run off the WPF dispatcher thread, and UI subscribers
             // must marshal back to it themselves.
             this.updateColorCenterStatusTimer.Interval = BackgroundColorCenterUpdateInterval;
-            // Each call adds another Elapsed handler and never removes one. After two calls every
-            // tick advances the status twice and raises the event twice.
+            // The Elapsed handler is removed before being added, so repeated calls keep a single
+            // handler and every tick advances the status once.
+            this.updateColorCenterStatusTimer.Elapsed -= new ElapsedEventHandler(this.UpdateColorCenterStatusTimedEvent);
             this.updateColorCenterStatusTimer.Elapsed += new ElapsedEventHandler(this.UpdateColorCenterStatusTimedEvent);
             this.updateColorCenterStatusTimer.Start();
         }
@@ -798,7 +798,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Mocks
         /// </summary>
         public void StopUpdateColorCenterStatusTimer()
         {
-            // Stopping leaves the handlers attached, so a later start adds more alongside them.
+            // Stopping leaves the handler attached, and a later start keeps it as the only one.
             this.updateColorCenterStatusTimer.Stop();
         }
 
