@@ -144,7 +144,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Mocks
                             ICollection<DevicePrinter> printersLive = this.discovery.RunQueuesDiscovery(this.modelsToDiscover, FuturamaConfiguration.GenericDriverModelsSupported);
                             if (this.printers == null || this.printers.Count == 0)
                             {
-                                this.printers = printersLive;
+                                this.printers = printersLive ?? new Collection<DevicePrinter>();
                             }
                             else
                             {
@@ -216,8 +216,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Mocks
 
                 workManager.Run();
 
-                // Polls every 400 ms until each worker has set Completed. If a refresh throws,
-                // that worker never completes and this loop does not end.
+                // Polls every 400 ms until each worker has set Completed. A worker whose refresh
+                // throws is still marked as completed.
                 while (!workManager.IsCompleted)
                 {
                     Thread.Sleep(TimeSpan.FromMilliseconds(400));
@@ -340,9 +340,15 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Mocks
 
             private void InternalDoWork(object sender, DoWorkEventArgs e)
             {
-                this.printerObject.Refresh(RefreshMode.RefreshAll);
-                // Completed is set only after a successful refresh. An exception leaves it false.
-                this.Completed = true;
+                try
+                {
+                    this.printerObject.Refresh(RefreshMode.RefreshAll);
+                }
+                finally
+                {
+                    // Completed is set whether the refresh succeeds or throws.
+                    this.Completed = true;
+                }
             }
         }
 
