@@ -116,7 +116,14 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         /// </summary>
         ~ConfigurationManager()
         {
-            SaveToDisk(FormatFile.Binary);
+            try
+            {
+                SaveToDisk(FormatFile.Binary);
+            }
+            catch (Exception ex)
+            {
+                logger.Error("ConfigurationManager:~ConfigurationManager() - " + ex.Message);
+            }
         }
 
         /// <summary>
