@@ -683,18 +683,19 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         [SuppressMessage("StyleCop.CSharp.DocumentationRules", "SA1650:ElementDocumentationMustBeSpelledCorrectly", Justification = "Dyn and Mgmt, reviewed. It is OK")]
         public override bool Refresh(RefreshMode mode)
         {
-            ConnectionStatus currentConnectionStatus = ConnectionStatus.NotReady;
+            ConnectionStatus currentConnectionStatus = this.CurrentConnectionStatus;
 
             bool status_error = false;
 
             DateTime startTime = DateTime.Now; // Start recording time here
 
             // A context whose device is null counts the same as a missing one. No SDK query is
-            // made and Refresh returns false. currentConnectionStatus stays NotReady, so the
+            // made and Refresh returns false. currentConnectionStatus is set to NotReady, so the
             // switch below reports the printer as not available.
             if (this.sdkContext == null || (this.sdkContext != null && this.sdkContext.IsDeviceNull()))
             {
                 status_error = true;
+                currentConnectionStatus = ConnectionStatus.NotReady;
                 HPDesignjetUtilityLogger.Logger.Error("<****> Creating Context in Refresh for " + this.DriverName);
             }
             else if ((mode & RefreshMode.RefreshStatus) != 0)
