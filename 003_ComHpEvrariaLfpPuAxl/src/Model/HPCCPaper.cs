@@ -1,6 +1,7 @@
 namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
 {
     using System;
+    using System.Collections.Generic;
     using System.Collections.ObjectModel;
     using System.Diagnostics.CodeAnalysis;
 
@@ -210,7 +211,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
                 this.dryingSeconds = paper.dryingSeconds;
                 this.dryTimePreset = paper.dryTimePreset;
                 this.version = paper.version;
-                this.profile = paper.profile;
+                this.profile = paper.profile == null ? null : new Collection<HPCCProfile>(new List<HPCCProfile>(paper.profile));
                 this.originalPaperId = paper.originalPaperId;
                 this.glossEnhancerSupported = paper.glossEnhancerSupported;
                 this.paperThickness = paper.paperThickness;
