@@ -49,7 +49,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
 
                 // FileMode.Open throws if the file is missing, and that exception is not caught
                 // here, so it reaches the caller.
-                fsOpen = new FileStream(xmlFile, FileMode.Open);
+                fsOpen = new FileStream(xmlFile, FileMode.Open, FileAccess.Read);
                 if (fsOpen != null)
                 {
                     readerXmlFile = new StreamReader(fsOpen);
