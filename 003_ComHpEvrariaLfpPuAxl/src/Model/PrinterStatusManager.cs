@@ -195,6 +195,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         {           
             XNamespace psCat = "http://www.hp.com/schemas/imaging/con/ledm/productstatuscategories/2007/10/31";
             XNamespace psDyn = "http://www.hp.com/schemas/imaging/con/ledm/productstatusdyn/2007/10/31";
+            this.printerStatusList = new Collection<HostIO.PrinterStatus>();
             try
             {
                 XDocument xdoc = XDocument.Parse(xmlBuffer);
