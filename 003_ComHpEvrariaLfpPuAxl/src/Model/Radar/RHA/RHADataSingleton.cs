@@ -56,11 +56,11 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model.Radar.RHA
   }
 
   /// <summary>
-  /// Unlike the other accessors, this does not load persisted data first; if appData is still null,
-  /// the assignment throws.
+  /// Like the other accessors, this loads persisted data first so that appData is never null here.
   /// </summary>
   public void SaveConfigInfo(BELNERELConfigInfo value)
   {
+   this.EnsurePersistentDataLoaded();
    this.appData.ConfigInfo = value;
    this.Serialize();
   }
