@@ -771,6 +771,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model.Radar.RHA
         {
             RHADataSingleton settings = RHADataSingleton.Instance;
             BELNERELError ret = this.SetCheck(eventDelegate);
+            bool checkSet = ret == BELNERELError.Success;
 
             // A null eventDelegate passes SetCheck with Success but leaves checkCallback null.
             // That case is reported as InvalidEngineStatus, and the engine is not started.
@@ -818,7 +819,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model.Radar.RHA
                 }
             }
 
-            if (ret != BELNERELError.Success)
+            if (ret != BELNERELError.Success && checkSet)
             {
                 this.checkCallback = null;
             }
@@ -921,6 +922,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model.Radar.RHA
         {
             RHADataSingleton settings = RHADataSingleton.Instance;
             BELNERELError ret = this.SetUpdate(eventDelegate);
+            bool updateSet = ret == BELNERELError.Success;
 
             // A null eventDelegate leaves updateCallback null after SetUpdate. It is reported as
             // InvalidEngineStatus so that no update starts without a receiver for its events.
@@ -968,7 +970,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model.Radar.RHA
                 }
             }
 
-            if (ret != BELNERELError.Success)
+            if (ret != BELNERELError.Success && updateSet)
             {
                 this.updateCallback = null;
             }
@@ -1083,6 +1085,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model.Radar.RHA
         private BELNERELError AcceptPrescription(IHPPSAcceptPrescriptionCallback eventDelegate, string prescriptionId, IXVEVO.ProactiveServices.Rha.Device device)
         {
             BELNERELError error = this.SetAccept(eventDelegate);
+            bool acceptSet = error == BELNERELError.Success;
 
             // A null eventDelegate leaves acceptCallback null after SetAccept, and it is reported
             // as InvalidEngineStatus before the engine is called.
@@ -1145,7 +1148,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model.Radar.RHA
                 }
             }
 
-            if (error != BELNERELError.Success)
+            if (error != BELNERELError.Success && acceptSet)
             {
                 this.acceptCallback = null;
             }
