@@ -287,7 +287,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Utils
                             
                             //Some alert details need to be splitted, so the printer can access the alert in the alert dictionary.
 			                //Sometimes we have two negotiation in the same alert details, and this is the way to access correctly in the dictionary.
-			                string[] alertDetailSplitted = SplitAlertDetails(alertDetailsId);
+			                string[] alertDetailSplitted = SplitAlertDetails(alertDetailsId ?? string.Empty);
 
 											// For a model whose SKU driver name starts with "HP
 											// Designjet T920", a "roll1Cover" or "roll2Cover"
