@@ -196,11 +196,11 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Utils
             {
                 while (slct.MoveNext())
                 {
-                    // The selector returns idRef attribute nodes, so Current is an attribute;
-                    // GetAttribute is read from that attribute node itself, and when it finds
-                    // nothing it gives an empty string, whose split yields one empty id that
+                    // The selector returns idRef attribute nodes, so Current is an attribute and
+                    // its value holds the ids; for an element node the idRef attribute is read,
+                    // and when it is missing the empty string splits into one empty id that
                     // matches no component.
-                    string[] phid_list = slct.Current.GetAttribute("idRef", string.Empty).Split(' ');
+                    string[] phid_list = (slct.Current.NodeType == XPathNodeType.Attribute ? slct.Current.Value : slct.Current.GetAttribute("idRef", string.Empty)).Split(' ');
                     string tmp = string.Empty;
 
                     // Each id is looked up as a consumable component, and the label codes are
