@@ -220,9 +220,9 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Utils
 
             foreach (string item in extensions)
             {
-                // Only the first three characters are compared, case-sensitively, as a prefix.
+                // Only the first three characters are compared, ignoring case, as a prefix.
                 // Example: "tiff" accepts ".tif" and ".tiffx".
-                if (chosenExtension.StartsWith(item.Substring(0, 3), StringComparison.CurrentCulture))
+                if (chosenExtension.StartsWith(item.Substring(0, 3), StringComparison.OrdinalIgnoreCase))
                 {
                     result = true;
                     break;
