@@ -293,7 +293,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Utils
                         }
 
                         // VERIFY IF THE KEY HAS BEEN CREATED.
-                        if ((ReadRegisterEntry(entryName, keyPath, baseKey) != null) && ReadRegisterEntry(entryName, keyPath, baseKey).Equals(entryValue))
+                        if (System.Collections.StructuralComparisons.StructuralEqualityComparer.Equals(ReadRegisterEntry(entryName, keyPath, baseKey, Microsoft.Win32.RegistryView.Default), entryValue))
                         {
                             registerCreated = true;
                         }
@@ -387,9 +387,9 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Utils
             }
             else
             {
-                // The existence check uses the 32-bit view while the delete uses Registry.*, so
-                // the key must exist in the 32-bit view for the delete to be tried.
-                if (ExistKeyRegister(keyPath + @"\" + keyName, Microsoft.Win32.RegistryView.Registry32, baseKey))
+                // The existence check uses the process's own view, as the delete through
+                // Registry.* does, so the key must exist in that view for the delete to be tried.
+                if (ExistKeyRegister(keyPath + @"\" + keyName, Microsoft.Win32.RegistryView.Default, baseKey))
                 {
                     try
                     {
@@ -434,9 +434,9 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Utils
             }
             else
             {
-                // The same 32-bit view check as in DeleteKeyRegister applies before deleting the
+                // The same view check as in DeleteKeyRegister applies before deleting the
                 // whole tree.
-                if (ExistKeyRegister(keyPath + @"\" + keyName, Microsoft.Win32.RegistryView.Registry32, baseKey))
+                if (ExistKeyRegister(keyPath + @"\" + keyName, Microsoft.Win32.RegistryView.Default, baseKey))
                 {
                     try
                     {
