@@ -42,9 +42,9 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Utils
                 HPDesignjetUtilityLogger.Logger.Debug("<****_***> Reading SDK2GetInputDevicesParser.GetPrinterDevicesStatusFromXml (SDK2)");
                 if (!string.IsNullOrEmpty(sdkXmlInfo))
                 {
-                    // A missing InputDevices root makes Element return null, and the
-                    // NullReferenceException that follows is not one of the caught types.
-                    if (rootxElement.Element("InputDevices").Elements("InputDevice").Any())
+                    // A missing InputDevices root makes Element return null, so that case is
+                    // skipped and the collection stays empty.
+                    if (rootxElement.Element("InputDevices") != null && rootxElement.Element("InputDevices").Elements("InputDevice").Any())
                     {
                         foreach (var item in rootxElement.Element("InputDevices").Elements("InputDevice").ToList())
                         {
