@@ -35,10 +35,10 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Utils
             { 
                 var rootxElement = XDocument.Parse(xmlDoc);
                 // Only the first Medium's first CategoryId is checked. If there is no MediumList
-                // or CategoryId, FirstOrDefault returns null and .Value throws
-                // NullReferenceException, which the catches below do not handle.
-                if (rootxElement.Descendants(ns + "MediumList")
-                    .Select(x => x.Elements(ns + "Medium").Elements(ns + "CategoryId").FirstOrDefault()).FirstOrDefault().Value
+                // or CategoryId, FirstOrDefault returns null, the string cast yields null and
+                // the check fails.
+                if ((string)rootxElement.Descendants(ns + "MediumList")
+                    .Select(x => x.Elements(ns + "Medium").Elements(ns + "CategoryId").FirstOrDefault()).FirstOrDefault()
                     == "CUSTOM")
                 {
                     // The name is taken only for CUSTOM media; every other category returns an
