@@ -141,18 +141,17 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Utils
                         {
                             var warrantyExpirationText = printhead.Elements(PrintheadPWarrantyExpirationDateXmlElement).FirstOrDefault().Value;
                             DateTime expirationDateTime;
-                            // TryParse uses the current culture while the assignment parses with
-                            // the invariant culture, so a date accepted by one can still throw
-                            // FormatException in the other, which is not caught here.
-                            if (DateTime.TryParse(warrantyExpirationText, out expirationDateTime))
+                            // TryParse and the assignment both use the invariant culture, so a
+                            // date accepted by one is accepted by the other.
+                            if (DateTime.TryParse(warrantyExpirationText, CultureInfo.InvariantCulture, DateTimeStyles.None, out expirationDateTime))
                             {
                                 // If parsing fails, the default far-past date is kept.
                                 sdkPrinthead.WarrantyExpirationDate = DateTime.Parse(warrantyExpirationText, CultureInfo.InvariantCulture);
                             }
                             
                             // If the isInWarranty attribute is missing, Attribute returns null and
-                            // this line throws NullReferenceException, which is not caught here.
-                            sdkPrinthead.IsInWarranty = printhead.Elements(PrintheadPWarrantyExpirationDateXmlElement).FirstOrDefault().Attribute(WarrantyExpirationDateXmlAttribute).Value;
+                            // IsInWarranty is set to null.
+                            sdkPrinthead.IsInWarranty = (string)printhead.Elements(PrintheadPWarrantyExpirationDateXmlElement).FirstOrDefault().Attribute(WarrantyExpirationDateXmlAttribute);
                         }
 
                         if (printhead.Elements(NonHpInkUsedXmlElement).Any())
