@@ -201,9 +201,9 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Utils
                 XDocument printerSupplies = XDocument.Parse(xmlDoc);
 
                 int alertCount = 0;
-                // A missing AlertCollection or count attribute throws NullReferenceException,
-                // which none of the catches below handle. A non-numeric count falls back to 0.
-                if (!int.TryParse(printerSupplies.Descendants("AlertCollection").FirstOrDefault().Attribute("count").Value, out alertCount))
+                // A missing AlertCollection or count attribute, or a non-numeric count, falls
+                // back to 0.
+                if (!int.TryParse(printerSupplies.Descendants("AlertCollection").FirstOrDefault()?.Attribute("count")?.Value, out alertCount))
                 {
                     alertCount = 0;
                 }
