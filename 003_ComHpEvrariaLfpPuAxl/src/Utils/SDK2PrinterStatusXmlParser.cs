@@ -77,6 +77,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Utils
                             break;
                         // Awake and busy printers both count as Ready so that jobs can still be
                         // sent to them.
+                        case "Ready":
                         case "Awake":
                         case "Busy with activities":
                             printerStatus = ConnectionStatus.Ready;
