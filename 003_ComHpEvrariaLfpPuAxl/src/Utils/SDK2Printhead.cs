@@ -99,13 +99,14 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Utils
                 return false;
             }
 
-            // PartNumber is not included, so two printheads that differ only by part number
-            // compare equal.
+            // PartNumber is included, so two printheads that differ only by part number
+            // compare unequal.
             return
                 this.Colors.SequenceEqual(other.Colors)
                 && this.Status == other.Status
                 && this.IsPresent == other.IsPresent
                 && this.OrderNumber == other.OrderNumber
+                && this.PartNumber == other.PartNumber
                 && this.WarrantyExpirationDate == other.WarrantyExpirationDate
                 && this.IsInWarranty == other.IsInWarranty
                 && this.NonHpInkUsed == other.NonHpInkUsed
