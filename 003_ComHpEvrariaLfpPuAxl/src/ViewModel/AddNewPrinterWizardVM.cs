@@ -851,7 +851,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
                     }
                 }
             }
-            else if ((HPDiscoveryError)e.Result == HPDiscoveryError.Error)
+            else if (e.Error != null || (HPDiscoveryError)e.Result == HPDiscoveryError.Error)
             {
                 this.mainVM.UpdatePrinterListCompleted -= this.OnUpdatePrinterListProcessEnded;
                 this.CloseForm();
