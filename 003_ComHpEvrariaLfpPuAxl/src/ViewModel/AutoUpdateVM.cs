@@ -306,6 +306,12 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
                 new RunWorkerCompletedEventHandler(
                     (s, e) =>
                     {
+                        if (e.Error != null)
+                        {
+                            HPDesignjetUtilityLogger.Logger.Error("Error occurred when trying to start the download of a new version");
+                            this.CloseForm();
+                        }
+
                         worker.Dispose();
                     });
             worker.RunWorkerAsync();
@@ -397,14 +403,21 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
             {
                 if (!eventArgs.Cancelled)
                 {
-                    try
+                    if (eventArgs.Error != null)
                     {
-                        Process.Start(this.downloadMgr.FileDownloadedPath);
-                        this.ApplicationShouldShutdown = true;
+                        HPDesignjetUtilityLogger.Logger.Error("Error occurred when downloading the installer of a new version");
                     }
-                    catch (Exception)
+                    else
                     {
-                        HPDesignjetUtilityLogger.Logger.Error("Error occurred when trying to execute the installer of a new version");
+                        try
+                        {
+                            Process.Start(this.downloadMgr.FileDownloadedPath);
+                            this.ApplicationShouldShutdown = true;
+                        }
+                        catch (Exception)
+                        {
+                            HPDesignjetUtilityLogger.Logger.Error("Error occurred when trying to execute the installer of a new version");
+                        }
                     }
 
                     this.CloseForm();
