@@ -1718,16 +1718,19 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
 			{
 				this.PaperToSave.XCutter = !Convert.ToBoolean(this.CutterXIndex, CultureInfo.InvariantCulture);
 			}
-			// GlobalInkLimit must have a value, because .Value throws on null. Decimals are
+			// An empty GlobalInkLimit keeps the paper's current value. Decimals are
 			// rounded to the nearest integer, with halves going to the even integer (e.g. 80.5
 			// becomes 80).
-			this.PaperToSave.GlobalInkLimit = Convert.ToInt32(this.GlobalInkLimit.Value, CultureInfo.InvariantCulture);
+			if (this.GlobalInkLimit.HasValue)
+			{
+				this.PaperToSave.GlobalInkLimit = Convert.ToInt32(this.GlobalInkLimit.Value, CultureInfo.InvariantCulture);
+			}
 
-			if (this.IsSdkModelsSupported)
+			if (this.IsSdkModelsSupported && this.PaperAdvance.HasValue)
 			{
 				this.PaperToSave.PaperAdvance = Convert.ToInt32(this.PaperAdvance.Value, CultureInfo.InvariantCulture);
 			}
-			else
+			else if (this.PaperAdvance.HasValue)
 			{
 				// The screen shows the advance in units ten times larger than the stored value.
 				// For example, an entered 2.5 is stored as 25.
@@ -2284,6 +2287,10 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
 			catch (FormatException)
 			{
 				this.DryingSeconds = "0";
+			}
+			catch (OverflowException)
+			{
+				this.DryingSeconds = "9999";
 			}
 		}
 
