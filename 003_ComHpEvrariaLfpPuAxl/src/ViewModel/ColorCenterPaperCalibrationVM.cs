@@ -689,9 +689,9 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
 
                 if (papersByCategory.Count > 0)
                 {
-                    // The using block disposes each group right after it is added, so the groups
-                    // in the returned collection are already disposed when the view gets them.
-                    using (var newColorCenterPaper = new ColorCenterPapersVM(new Collection<HPCCPaper>(papersByCategory)))
+                    // Each group stays alive in the returned collection, so the view can bind to
+                    // it.
+                    var newColorCenterPaper = new ColorCenterPapersVM(new Collection<HPCCPaper>(papersByCategory));
                     {
                         HPDesignjetUtilityLogger.Logger.Debug("Event Subscription - ColorCenterPaperCalibrationVM.ColorCenterPapersVM.NewPaperSelected");
                         // Every group raises NewPaperSelected into OnClickPaperSelected, which
