@@ -298,8 +298,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
             if (!string.IsNullOrEmpty(sn) && Regex.IsMatch(sn, regexForStart, RegexOptions.IgnoreCase) && Regex.IsMatch(sn, regexForEnd, RegexOptions.IgnoreCase))
             {
                 //split xxxyyyM, get yyy
-                string[] strs = Regex.Split(sn, regexForStart);
-                string[] strs1 = Regex.Split(strs[1], regexForEnd);
+                string[] strs = Regex.Split(sn, regexForStart, RegexOptions.IgnoreCase);
+                string[] strs1 = Regex.Split(strs[1], regexForEnd, RegexOptions.IgnoreCase);
                 string midStr = strs1[0];
                 // True when the middle contains a "9" or any letter. "12X" gives true, while "123"
                 // gives false.
