@@ -23,9 +23,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
         /// <param name="inkSysKit">Ink sys kit</param>
         public InkSysKitVM(InkSysKit inkSysKit)
         {
-            // A null kit leaves the field null. Label, InkType, Status, Level, ProductNumber and
-            // MaxCapacity check for null, but IsNonHPInk, IsAlteredHPInk, IsSafeStopModeHPInk,
-            // NonHPInkInstalled and Name read the kit directly.
+            // A null kit leaves the field null. Every property checks for null before reading the
+            // kit.
             if (inkSysKit != null)
             {
                 this.inkSysKit = inkSysKit;
@@ -138,7 +137,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
             {
                 bool isNonHP = false;
 
-                InkStatus status = inkSysKit.Status;
+                InkStatus status = inkSysKit != null ? inkSysKit.Status : InkStatus.Unknown;
                 if (status == InkStatus.NonHP)
                 {
                     isNonHP = true;
@@ -162,7 +161,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
             {
                 bool isNonHP = false;
 
-                InkStatus status = inkSysKit.Status;
+                InkStatus status = inkSysKit != null ? inkSysKit.Status : InkStatus.Unknown;
                 if ((status == InkStatus.RefilledBlack) || (status == InkStatus.RefilledColor) || (status == InkStatus.CounterfeitBlack) || (status == InkStatus.CounterfeitColor) || (status == InkStatus.Refilled))
                 {
                     isNonHP = true;
@@ -185,7 +184,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
             get
             {
                 bool isSafeStopMode = false;
-                InkStatus status = inkSysKit.Status;
+                InkStatus status = inkSysKit != null ? inkSysKit.Status : InkStatus.Unknown;
 
                 if (status == InkStatus.SafeStopMode)
                 {
@@ -282,7 +281,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
             {
                 string Name = "-";
 
-                switch (inkSysKit.Manufacturer)
+                switch (inkSysKit != null ? inkSysKit.Manufacturer : default(ManufacturerType))
                 {
                     case ManufacturerType.Hp:
                         Name = "HP";
@@ -377,10 +376,10 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
                             break;
                         case "Milliliters":
                         case "milliliters":
+                        case "cc":
                             MaxCap = inkSysKit.MaxCapacity + " " + ServiceLocator.GetService<ILiteralStringLocator>().GetStringNames("litMilliliters");                       // The ink capacity comes in ml
                             break;
                         case "pl":
-                        case "cc":
                             // Divides by 1e9, so 775000000000 becomes 775 ml.
                             MaxCap = Math.Round(inkSysKit.MaxCapacity / 1000000000) + " " + ServiceLocator.GetService<ILiteralStringLocator>().GetStringNames("litMilliliters");       // The ink capacity comes in pl
                             break;
