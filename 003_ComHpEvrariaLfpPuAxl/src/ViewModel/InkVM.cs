@@ -337,7 +337,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
 
                 // With UsesBrand the manufacturer decides. An empty slot is excluded so that a
                 // missing cartridge with no brand is not reported as third-party.
-                if (this.suppliesViewConf.UsesBrand)
+                if (this.suppliesViewConf != null && this.suppliesViewConf.UsesBrand)
                 {
                     if (this.ink.Brand != ManufacturerType.Hp && this.ink.Status != InkStatus.NotPresent)
                     {
@@ -374,7 +374,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
 
                 // With UsesIsRefilled the IsRefilled flag alone decides, and the refilled or
                 // counterfeit statuses are ignored.
-                if (this.suppliesViewConf.UsesIsRefilled)
+                if (this.suppliesViewConf != null && this.suppliesViewConf.UsesIsRefilled)
                 {
                     if (this.ink.IsRefilled)
                     {
@@ -602,11 +602,11 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
                     // Reading this property writes ink.Status. Refilled takes precedence over the
                     // brand check, and afterwards IsNonHPInk, IsAlteredHPInk and InkStatusVM see
                     // the rewritten status.
-                    if (this.ink.IsRefilled && this.suppliesViewConf.UsesIsRefilled)
+                    if (this.ink.IsRefilled && this.suppliesViewConf != null && this.suppliesViewConf.UsesIsRefilled)
                     {
                         this.ink.Status = InkStatus.Refilled;
                     }
-                    else if (this.ink.Brand != ManufacturerType.Hp && this.suppliesViewConf.UsesBrand && this.ink.Status != InkStatus.NotPresent)
+                    else if (this.ink.Brand != ManufacturerType.Hp && this.suppliesViewConf != null && this.suppliesViewConf.UsesBrand && this.ink.Status != InkStatus.NotPresent)
                     {
                         this.ink.Status = InkStatus.NonHP;
                     }
@@ -701,9 +701,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
             {
                 int level = 0;
 
-                // Altered and safe-stop cartridges are forced to 0. These properties are evaluated
-                // before the null check, so they require a non-null ink.
-                if (this.IsAlteredHPInk || this.IsSafeStopModeHPInk)
+                // Altered and safe-stop cartridges are forced to 0. A null ink also gives 0.
+                if (this.ink != null && (this.IsAlteredHPInk || this.IsSafeStopModeHPInk))
                 {
                     level = 0;
                 }
