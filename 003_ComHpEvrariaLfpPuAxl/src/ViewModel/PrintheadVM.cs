@@ -98,7 +98,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
 		{
 			get
 			{
-				if (String.Compare(Status.Info, "-", StringComparison.OrdinalIgnoreCase) != 0)
+				if (String.Compare(Status.Info, "-", StringComparison.OrdinalIgnoreCase) == 0)
 				{
 					return true;
 				}
