@@ -144,9 +144,9 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
             get
             {
                 // Integer division turns the stored tenths into whole percent and truncates toward
-                // zero: 455 gives 45 and -15 gives -1. The odd format string is passed to ToString
-                // exactly as it stands.
-                return (percentage/10).ToString("   ", CultureInfo.InvariantCulture) + " %";
+                // zero: 455 gives 45 and -15 gives -1. The number is formatted with the invariant
+                // culture.
+                return (percentage/10).ToString(CultureInfo.InvariantCulture) + " %";
             }
         }
 
@@ -697,9 +697,9 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
                     IsVisibleCloseButton = false;
                     IsVisibleOkButton = false;
                     // After level 1, Done and Next Level 2 are offered. The enabled state is
-                    // written to the field directly, so no change event is raised for it here.
+                    // set through its property, so its change event is raised here.
                     IsVisibleNextLevel2Button = true;
-                    isEnabledNextLevel2Button = true;  
+                    IsEnabledNextLevel2Button = true;  
                     IsVisibleNextLevel3Button = false;               
                     IsVisibleDoneButton = true;
                     IsVisibleCancelButton = false;
@@ -713,7 +713,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
                     IsVisibleNextLevel2Button = false;
                     // After level 2, Next Level 3 replaces Next Level 2.
                     IsVisibleNextLevel3Button = true;
-                    isEnabledNextLevel3Button = true;
+                    IsEnabledNextLevel3Button = true;
                     IsVisibleDoneButton = true;
                     IsVisibleCancelButton = false;
                     IsVisibleCleanAgainButton = false;
