@@ -340,6 +340,18 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
                 return;
             }        
         }
+
+        /// <summary>
+        /// Stops the status polling when the wake-up window is closed, so a cancelled wake-up does
+        /// not open the next window later.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (this.backgroundUpdateTimer != null)
+            {
+                this.backgroundUpdateTimer.Stop();
+            }
+        }
            
         
     }
