@@ -742,7 +742,10 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Vm
         /// </summary>
         public virtual void ShowSupportTab()
         {
-            PrivoNia.MetricService.Instance.AddButtonClick("GoToSupportTab", this.SelectedTab, "Support", 1, this.currentPrinter.MD5Id);
+            if (this.currentPrinter != null)
+            {
+                PrivoNia.MetricService.Instance.AddButtonClick("GoToSupportTab", this.SelectedTab, "Support", 1, this.currentPrinter.MD5Id);
+            }
             this.SelectedTab = "Support"; // It is not need controle.
         }
 
@@ -1854,7 +1857,10 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Vm
 
             string navigationLink = url.ToString();
 
-            PrivoNia.MetricService.Instance.AddButtonClick("Navigate to " + navigationLink, this.SelectedTab, navigationLink, 1, this.CurrentPrinter.MD5Id);
+            if (this.CurrentPrinter != null)
+            {
+                PrivoNia.MetricService.Instance.AddButtonClick("Navigate to " + navigationLink, this.SelectedTab, navigationLink, 1, this.CurrentPrinter.MD5Id);
+            }
             new OpenNavigationCommand().DoDisplayUrl(url);
         }
 
