@@ -146,9 +146,9 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Controllers
         {
             if (this.wizardFirstInstallationView == null)
             {
-                // The view model is disposed when this block exits, yet the pages and the window
-                // keep it as DataContext after that.
-                using (WizardInstallationBase wizardInstallation = new WizardFirstInstallationVM(installationDirectory))
+                // The view model is disposed when the window closes; the pages and the window
+                // keep it as DataContext until then.
+                WizardInstallationBase wizardInstallation = new WizardFirstInstallationVM(installationDirectory);
                 {
                     HPDIntegratedInstallerLogger.Logger.Debug("NavigationControler:ShowWizardFirstInstallationView --->  BEGIN.");
 
@@ -188,6 +188,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Controllers
 
                     wizardFirstInstallationView = new WizardFirstInstallationView(wizardInstallation);
                     wizardFirstInstallationView.DataContext = wizardInstallation;
+                    wizardFirstInstallationView.Closed += delegate { wizardInstallation.Dispose(); };
 
                     HPDIntegratedInstallerLogger.Logger.Debug("NavigationControler:ShowWizardFirstInstallationView --->  Show Wizard First Installation");
 
@@ -217,7 +218,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Controllers
         {
             if (this.wizardMaintenanceInstallationView == null)
             {
-                using (WizardInstallationBase wizardInstallation = new WizardMaintenanceInstallationVM())
+                WizardInstallationBase wizardInstallation = new WizardMaintenanceInstallationVM();
                 {
                     #region Page Creation
                     maintenanceSelectionPage = new MaintenanceSelectionPage();
@@ -252,6 +253,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Controllers
 
                     wizardMaintenanceInstallationView = new WizardMaintenanceInstallationView(wizardInstallation);
                     wizardMaintenanceInstallationView.DataContext = wizardInstallation;
+                    wizardMaintenanceInstallationView.Closed += delegate { wizardInstallation.Dispose(); };
                     wizardMaintenanceInstallationView.Topmost = true;
                     wizardMaintenanceInstallationView.Show();
                     wizardMaintenanceInstallationView.Topmost = false;
@@ -271,7 +273,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Controllers
         {
             if (this.wizardUpgradeInstallationView == null)
             {
-                using (WizardInstallationBase wizardInstallation = new WizardUpgradeInstallationVM())
+                WizardInstallationBase wizardInstallation = new WizardUpgradeInstallationVM();
                 {
                     #region Page Creation
 
@@ -297,6 +299,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Controllers
 
                     wizardUpgradeInstallationView = new WizardUpgradeInstallationView(wizardInstallation);
                     wizardUpgradeInstallationView.DataContext = wizardInstallation;
+                    wizardUpgradeInstallationView.Closed += delegate { wizardInstallation.Dispose(); };
                     wizardUpgradeInstallationView.Topmost = true;
                     wizardUpgradeInstallationView.Show();
                     wizardUpgradeInstallationView.Topmost = false;
