@@ -211,17 +211,23 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
                                 // product code argument, for example abc... becomes "{abc...}".
                                 string appName = '"' + "{" + productId + "}" + '"';
                                 string command = "  /x  " + appName + " /quiet";
-                                // msiexec is started without waiting for it to finish; the
-                                // uninstall result reported here is NoError once the command has
-                                // been launched, whatever msiexec later returns.
+                                // msiexec is started and waited for; the uninstall result reported
+                                // here is NoError only when msiexec exits successfully.
                                 Process proc = Process.Start(new ProcessStartInfo("msiexec", command));
-                                // A fixed three second pause before the registry record is
-                                // removed, giving msiexec time to begin; the registry entry is
-                                // deleted even if the removal is still running or fails.
-                                Thread.Sleep(3000);
-                                UnRegisterAppUnInstalled(appUuidKey);
-                                resultInstall = HPDIIProcessError.NoError;
-                                HPDIntegratedInstallerLogger.Logger.Info("InstallAppConfigurationVM:StartAppUninstallation()  --->  " + appUuidKey + "Has been uninstalled");
+                                // The registry record is removed only after msiexec has finished
+                                // and reported success.
+                                proc.WaitForExit();
+                                if (proc.ExitCode == 0)
+                                {
+                                    UnRegisterAppUnInstalled(appUuidKey);
+                                    resultInstall = HPDIIProcessError.NoError;
+                                    HPDIntegratedInstallerLogger.Logger.Info("InstallAppConfigurationVM:StartAppUninstallation()  --->  " + appUuidKey + "Has been uninstalled");
+                                }
+                                else
+                                {
+                                    resultInstall = HPDIIProcessError.ErrorOnInstallation;
+                                    HPDIntegratedInstallerLogger.Logger.Error("InstallAppConfigurationVM:StartAppUninstallation()  ---> msiexec failed for " + appUuidKey + " with exit code " + proc.ExitCode);
+                                }
                             }
                             else
                             {
