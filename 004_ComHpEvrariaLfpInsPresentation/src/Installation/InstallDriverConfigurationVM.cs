@@ -187,7 +187,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
                     {
                         if (File.Exists(installerPath))
                         {
-                            var existsError = string.Empty;
+                            string existsError = null;
 
                             // A port type other than TcpIpPort or File adds nothing, leaves the
                             // return null, and so ends as ErrorInstallation.
