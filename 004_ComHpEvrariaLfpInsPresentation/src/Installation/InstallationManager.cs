@@ -399,8 +399,12 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
       {
         string originalDriver = GetInfoRequired(registerObject, HPDIIMaintenanceComponentsToInstall.Drivers);
         OsIdDriver osDriver = SelectAnyDriverIdFromConfigFile(originalDriver);
+        if (osDriver == null)
+        {
+          continue;
+        }
 
-        // Falls back to the 32-bit view when the configuration has no matching driver entry.
+        // Defaults to the 32-bit view until the machine architecture is checked below.
         RegistryView architecture = RegistryView.Registry32;
 
         if (osDriver != null)
@@ -420,6 +424,10 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
       foreach (string componentId in GetAppsIdsToInstall())
       {
         OsIdApp osApp = SelectAnyAppIdFromConfigFile(componentId);
+        if (osApp == null)
+        {
+          continue;
+        }
 
         RegistryView architecture = RegistryView.Registry32;
 
@@ -503,7 +511,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
     /// </summary>
     /// <param name="elementType">Type of the element: App or Driver.</param>
     /// <param name="id">Driver name or AppID</param>
-    /// <returns>Version of the Driver or App.</returns>
+    /// <returns>Version of the Driver or App; empty when the configuration has no entry for it.</returns>
     public string GetVersionFromConfigFile(ElementType elementType, string id)
     {
       string version = string.Empty;
@@ -513,12 +521,12 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
         // The driver name is first mapped to its configuration Id through the SKU lists.
         string originalDriver = this.GetInfoRequired(id, HPDIIMaintenanceComponentsToInstall.Drivers);
         OsIdDriver osDriver = SelectAnyDriverIdFromConfigFile(originalDriver);
-        version = osDriver.VersionNumber;
+        version = osDriver == null ? string.Empty : osDriver.VersionNumber;
       }
       else
       {
         OsIdApp osApp = SelectAnyAppIdFromConfigFile(id);
-        version = osApp.VersionNumber;
+        version = osApp == null ? string.Empty : osApp.VersionNumber;
       }
 
       return version;
