@@ -626,27 +626,51 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels
             {
                 //// in this process the error is setting from a worker thread and assigning into a return value
                 HPDIIProcessError error = (HPDIIProcessError)e.Result;
+                HPDIIStepWizard currentWizard = this.SelectWizard;
 
                 HPDIntegratedInstallerLogger.Logger.Info("WizardFirstInstallationVM:DoWorkFirstInstallation() ---> The process has been finished unsuccessfully.");
                 this.IsProcessing = false;
                 switch (this.InstallationProcess)
                 {
                     case HPDIIInstallationProcess.LaunchDiscoverPrinters:
-                        // Only "no printer found" during discovery redirects to the connection
-                        // type page; any other failure re-enters the step already selected, and
-                        // for a discovery step that runs discovery again.
-                        if (error == HPDIIProcessError.PrinterCommunicationHasNotFoundPrinter)
+                        // A failed or empty discovery redirects to the connection type page; a
+                        // finished installation goes to the summary page whatever its result; any
+                        // other failure stays on the step already selected.
+                        if (error == HPDIIProcessError.PrinterCommunicationHasNotFoundPrinter || error == HPDIIProcessError.PrinterCommunicationHasFailed)
                         {
                             this.SelectWizard = HPDIIStepWizard.SelectConnectionTypeView;
                             HPDIntegratedInstallerLogger.Logger.Info("WizardFirstInstallationVM:DoWorkFirstInstallation() ---> The discovering process has not found printers.");
                         }
 
                         break;
+                    case HPDIIInstallationProcess.LaunchInstallation:
+                        this.SelectWizard = HPDIIStepWizard.FinishFirstView;
+                        break;
                     default:
                         break;
                 }
 
-                this.NavigateTo(this.SelectWizard);
+                if (this.SelectWizard != currentWizard)
+                {
+                    this.NavigateTo(this.SelectWizard);
+                }
+            }
+            else
+            {
+                HPDIntegratedInstallerLogger.Logger.Error("WizardFirstInstallationVM:RunWorkerFirstInstallationCompleted() ---> The process has failed: " + e.Error.Message);
+                this.IsProcessing = false;
+                this.IsProcessingError = true;
+                switch (this.InstallationProcess)
+                {
+                    case HPDIIInstallationProcess.LaunchDiscoverPrinters:
+                        this.NavigateTo(HPDIIStepWizard.SelectConnectionTypeView);
+                        break;
+                    case HPDIIInstallationProcess.LaunchInstallation:
+                        this.NavigateTo(HPDIIStepWizard.FinishFirstView);
+                        break;
+                    default:
+                        break;
+                }
             }
         }
 
