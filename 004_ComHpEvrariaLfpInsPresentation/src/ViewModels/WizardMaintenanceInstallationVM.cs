@@ -818,6 +818,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels
             else if (e.Error == null)
             {
                 HPDIIProcessError processResult = (HPDIIProcessError)e.Result;
+                HPDIIStepWizard currentWizard = SelectWizard;
 
                 // The process has been finished unsuccessfully
                 HPDIntegratedInstallerLogger.Logger.Info("WizardMaintenanceInstallationVM:DoWorkMaintenanceInstallation() ---> The process has been finished unsuccessfully.");
@@ -839,7 +840,10 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels
                 }
 
                 // Run again navigation on the user interface
-                NavigateTo(SelectWizard);
+                if (SelectWizard != currentWizard)
+                {
+                    NavigateTo(SelectWizard);
+                }
             }
         }
         
@@ -924,7 +928,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels
                     if (driverXML == null)
                     {
                         driverXML =
-                            (from x in ConfigManager.ConfigData.DriverListV4 where x.Id == driverRequired select x).Single();
+                            (from x in ConfigManager.ConfigData.DriverListV4 where x.Id == driverRequired select x).SingleOrDefault();
                     }
                     
                     // Do the mapping to get the correct OS information for file path for Driver, IO and OS info
