@@ -472,9 +472,13 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Model
 
         public void SetProfile(Collection<PaperProfile> collection)
         {
-            // This empties the previous collection object before the field is replaced, so any
-            // caller still holding it, for example from the Profile getter, will find it empty.
-            profile.Clear();
+            // This empties the previous collection object, if any and if it is not the one passed in,
+            // before the field is replaced, so any caller still holding it, for example from the
+            // Profile getter, will find it empty.
+            if (profile != null && !ReferenceEquals(profile, collection))
+            {
+                profile.Clear();
+            }
             // The new collection is stored by reference; passing null leaves Profile returning
             // null.
             profile = collection;
