@@ -1086,8 +1086,9 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                     {
                         mediumId = paper.PaperId;
                         profKey.Quality = "BEST";
-                        profKey.GlossEnhancer = "BEST";
+                        profKey.GlossEnhancer = "OFF";
                         profKey.MaximumDetail = "OFF";
+                        profKey.ColorSpaceSpecified = true;
                         profKey.ColorSpace = ColorSpacesEnum.PRINTER_RGB;
 
                         switch (this.service.deleteProfile(mediumId, profKey, ref incookie, ref outercookie))
