@@ -991,6 +991,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                         key.Quality = "BEST";
                         key.GlossEnhancer = glossEnhancer ? "FULLPAGE" : "OFF";
                         key.MaximumDetail = "OFF";
+                        key.ColorSpaceSpecified = true;
                         key.ColorSpace = ColorSpacesEnum.PRINTER_RGB;
 
                         // The outcome is the return value here, not an out parameter as in
