@@ -329,6 +329,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                                 // that is about 200 × 10 mm (4724 / 600 × 25.4 ≈ 200, 236 / 600 ×
                                 // 25.4 ≈ 10).
                                 temp = new Bitmap(originalImg, new System.Drawing.Size(4724, 236));
+                                temp.SetResolution(600, 600);
                                 // The footer is encoded as TIFF into memory, and nothing is
                                 // written to disk.
                                 temp.Save(ms, System.Drawing.Imaging.ImageFormat.Tiff);
