@@ -1263,7 +1263,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Nfib.Configurator
                     this.FilePath = Path.GetFullPath(Path.Combine(this.FilePath, jsonFileName));
 
                     // We want the file to be created
-                    this.IsJsonLoaded = this.OpenJsonFile(this.JsonConfigurationSettings.GetType(), this.FilePath);
+                    this.IsJsonLoaded = this.OpenJsonFile(typeof(FibConfiguration), this.FilePath);
 
                     if (this.IsJsonLoaded == true)
                     {
@@ -1342,10 +1342,10 @@ namespace Com.Hp.Evraria.Lfp.Pu.Nfib.Configurator
             HPFiboError returnValue = HPFiboError.Unknown;
 
             // Get the app path where the application json configuration file is supposed to be
-            this.FilePath = ConfigurationCipFilesPath(name, this.WhitelistSettings.GetType(), string.Empty);
+            this.FilePath = ConfigurationCipFilesPath(name, typeof(FibWhitelist), string.Empty);
             
             // Open json file
-            this.IsJsonLoaded = this.OpenJsonFile(this.WhitelistSettings.GetType(), this.FilePath);
+            this.IsJsonLoaded = this.OpenJsonFile(typeof(FibWhitelist), this.FilePath);
 
             if (this.IsJsonLoaded == true)
             {
