@@ -10,10 +10,14 @@ namespace Com.Hp.Evraria.Lfp.Pu.Nfib.Configurator
     [System.Xml.Serialization.XmlRootAttribute("NCipCfg", Namespace = "", IsNullable = false)]
     public class NFiboConfiguratorInfo
     {
+        /// <summary>
+        /// Settings written from memory carry the current version; a file without the element
+        /// leaves the field null, so CheckNewVersionFile upgrades it.
+        /// </summary>
         [XmlElement("Version")]
         public NFiboConfiguratorInfoItemVersion Version
         {
-            get { return this.version; }
+            get { return this.version ?? (this.version = new NFiboConfiguratorInfoItemVersion()); }
             set { this.version = value; }
         }
 
@@ -111,10 +115,10 @@ namespace Com.Hp.Evraria.Lfp.Pu.Nfib.Configurator
         }
 
         /// <summary>
-        /// Each field starts with its defaults; XmlSerializer overwrites only the elements present
-        /// in the file.
+        /// Each field except version starts with its defaults; version stays null until read from
+        /// the file or written. XmlSerializer overwrites only the elements present in the file.
         /// </summary>
-        private NFiboConfiguratorInfoItemVersion version = new NFiboConfiguratorInfoItemVersion();
+        private NFiboConfiguratorInfoItemVersion version = null;
         private NFiboConfiguratorInfoItemUUID uuid = new NFiboConfiguratorInfoItemUUID();
         private NFiboConfiguratorInfoItemBusiness business = new NFiboConfiguratorInfoItemBusiness();
         private NFiboConfiguratorInfoItemSender sender = new NFiboConfiguratorInfoItemSender();
