@@ -25,7 +25,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Nfib.Configurator
 
         /// <summary>
         /// Get-only collections are still filled by XmlSerializer, which adds the read items to the
-        /// existing instance.
+        /// existing instance. The first item added after construction replaces the default entries.
         /// </summary>
         [XmlArrayItem("lapse", typeof(FiboAttributeConfig))]
         [XmlArray("Lapses")]
@@ -72,25 +72,42 @@ namespace Com.Hp.Evraria.Lfp.Pu.Nfib.Configurator
         /// <summary>
         /// 10080 minutes is one week for the Main lapse; Error retries after 60 minutes.
         /// </summary>
-        private System.Collections.ObjectModel.Collection<FiboAttributeConfig> lapses = new System.Collections.ObjectModel.Collection<FiboAttributeConfig>()
-        { 
+        private System.Collections.ObjectModel.Collection<FiboAttributeConfig> lapses = new DefaultedCollection(
             new FiboAttributeConfig("Main", "10080"),
             new FiboAttributeConfig("Error", "60")
-        };
-        private System.Collections.ObjectModel.Collection<FiboAttributeConfig> caducities = new System.Collections.ObjectModel.Collection<FiboAttributeConfig>()
-        { 
+        );
+        private System.Collections.ObjectModel.Collection<FiboAttributeConfig> caducities = new DefaultedCollection(
             new FiboAttributeConfig("Main", "0"),
             new FiboAttributeConfig("Error", "1")
-        };
-        private System.Collections.ObjectModel.Collection<FiboAttributeConfig> retries = new System.Collections.ObjectModel.Collection<FiboAttributeConfig>()
-        { 
+        );
+        private System.Collections.ObjectModel.Collection<FiboAttributeConfig> retries = new DefaultedCollection(
            new FiboAttributeConfig("Main", "-1"),
            new FiboAttributeConfig("Error", "24")
-        };
-        private System.Collections.ObjectModel.Collection<FiboAttributeConfig> urls = new System.Collections.ObjectModel.Collection<FiboAttributeConfig>() 
-        {
+        );
+        private System.Collections.ObjectModel.Collection<FiboAttributeConfig> urls = new DefaultedCollection(
             new FiboAttributeConfig("1", "https://upload.example/ledm/upl.ashx"),
             new FiboAttributeConfig("2", "https://post.example/post-embed/ewspost")
-        };
+        );
+
+        private sealed class DefaultedCollection : System.Collections.ObjectModel.Collection<FiboAttributeConfig>
+        {
+            private bool holdsDefaults = true;
+
+            public DefaultedCollection(params FiboAttributeConfig[] defaults)
+                : base(new System.Collections.Generic.List<FiboAttributeConfig>(defaults))
+            {
+            }
+
+            protected override void InsertItem(int index, FiboAttributeConfig item)
+            {
+                if (this.holdsDefaults)
+                {
+                    this.holdsDefaults = false;
+                    this.Clear();
+                    index = 0;
+                }
+                base.InsertItem(index, item);
+            }
+        }
     }
 }
