@@ -32,6 +32,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Nfib.Scheduler
         private static readonly object dispatchSync = new object();
         private static readonly object addSync = new object();
         private const int MaxHoursNextSendingDefaultValue = 168;
+        private static int lastTaskId;
         private bool isStarted;
         private bool forceDispatch;
         private NFiboSchedulerConfigurator configurator = new NFiboSchedulerConfigurator();
@@ -582,9 +583,14 @@ namespace Com.Hp.Evraria.Lfp.Pu.Nfib.Scheduler
             if (task != null)
             {
                 bool success = false;
-                // The lookup is outside the try, so a missing device raises KeyNotFoundException
-                // without saving content or rescheduling.
-                IFiboDevice device = this.devicesRegistered[task.Device];
+                // The lookup is outside the try, so a task whose device is not registered is
+                // skipped without saving content or rescheduling.
+                IFiboDevice device;
+                if (!this.devicesRegistered.TryGetValue(task.Device, out device))
+                {
+                    logger.ErrorFormat("NFiboScheduler.DispatchTask() - Task: {0} skipped, the device {1} is not registered.", task.TaskId, task.Device);
+                    return;
+                }
 
                 try
                 {
@@ -762,7 +768,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Nfib.Scheduler
                 {
                     logger.Info("Creating new task with the next information: ");
                     task = new NFiboTask();
-                    task.TaskId = DateTime.Now.Millisecond;
+                    task.TaskId = this.NextTaskId();
                     logger.Info("--TaskId: " + task.TaskId.ToString(CultureInfo.InvariantCulture));
                     task.Device = deviceId;
                     logger.Info("--Device: " + task.Device);
@@ -818,6 +824,33 @@ namespace Com.Hp.Evraria.Lfp.Pu.Nfib.Scheduler
             }
 
             return task;
+        }
+
+        /// <summary>
+        /// Returns a task identifier not used by any task in the list.
+        /// </summary>
+        /// <returns>The task identifier.</returns>
+        private int NextTaskId()
+        {
+            lock (addSync)
+            {
+                bool inUse = true;
+                while (inUse)
+                {
+                    lastTaskId++;
+                    inUse = false;
+                    foreach (NFiboTask item in this.taskManager.TaskList)
+                    {
+                        if (item.TaskId == lastTaskId)
+                        {
+                            inUse = true;
+                            break;
+                        }
+                    }
+                }
+
+                return lastTaskId;
+            }
         }
 
         /// <summary>
