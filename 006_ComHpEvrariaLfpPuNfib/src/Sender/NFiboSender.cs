@@ -97,7 +97,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Nfib.Sender
                 data = "XML_String=" + data.ToString();
 
                 // convert data string into bytes
-                packet = Encoding.ASCII.GetBytes(data);
+                packet = Encoding.UTF8.GetBytes(data);
                 string logMessage = "Fibo packet created: \n" + data;
                 logger.Info(logMessage);                
             }
