@@ -73,11 +73,11 @@ namespace Com.Hp.Evraria.Lfp.Pu.Nfib.Services
         /// <param name="disposing">Status</param>
         private void Dispose(bool disposing)
         {
-            if (disposing)
+            if (disposing && this.factory != null)
             {
                 this.factory.Close();
-                // After this the instance cannot create channels, and Dispose must not be called
-                // again because Close would run on null.
+                // After this the instance cannot create channels, and a further Dispose call
+                // does nothing.
                 this.factory = null;
             }
         }
