@@ -165,7 +165,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Nfib.Utils
         private static IList<string> ValidateHttpDestinations(IList<string> urls)
         {
             IList<String> destinationValidUrls = new List<String>();
-            string destinationRegex = @"^http(s)?\:\/\/[^\/]+\.(vendor\.example|partner\.example)\/.*$";
+            string destinationRegex = @"^http(s)?\:\/\/[^\/?#]+\.(vendor\.example|partner\.example)\/.*$";
             foreach (String url in urls)
             {
                 if (Regex.Match(url, destinationRegex).Success)
