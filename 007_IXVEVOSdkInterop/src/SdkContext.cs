@@ -341,11 +341,15 @@ namespace IXVEVO.SdkInterop
 
 
         /// <summary>
-        /// Releases nothing; the native device is freed only through DiscardPrinter, which Dispose
-        /// never calls.
+        /// Releases the native device through DiscardPrinter when it has not already been
+        /// discarded.
         /// </summary>
-        protected virtual void Dispose(bool disposing)
+        protected virtual unsafe void Dispose(bool disposing)
         {
+            if (disposing && m_device != null)
+            {
+                DiscardPrinter();
+            }
             return;
         }
 
