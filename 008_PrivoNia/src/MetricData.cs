@@ -342,7 +342,7 @@ namespace PrivoNia
                 {
                     foreach (var managementObject in videoCardDescriptionSearcher.Get())
                     {
-                        this.SystemInfo.VideoCardDescription = managementObject["Description"].ToString();
+                        this.SystemInfo.VideoCardDescription = Convert.ToString(managementObject["Description"], CultureInfo.InvariantCulture);
                     }
                 }
 
