@@ -155,9 +155,11 @@ namespace PrivoNia
                 if (_timer.ContainsKey(id))
                 {
                     Timer existingTimer = _timer.First(timer => timer.Key == ts.Id).Value;
+                    bool wasEnabled = existingTimer.Enabled;
                     existingTimer.BeginInit();
                     existingTimer.Interval = (int)ts.Laps.TotalMilliseconds;
                     existingTimer.EndInit();
+                    if (wasEnabled) { existingTimer.Start(); }
                 }
             }
             else { return false; }
@@ -215,7 +217,14 @@ namespace PrivoNia
         {
             // Each tick runs the action on the thread pool without waiting for the last run, so
             // slow actions can overlap.
-            await Task.Run(() => action.Invoke());
+            try
+            {
+                await Task.Run(() => action.Invoke());
+            }
+            catch (Exception ex)
+            {
+                System.Diagnostics.Debug.WriteLine(ex);
+            }
         }
     }
 }
