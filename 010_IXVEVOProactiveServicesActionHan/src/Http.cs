@@ -124,7 +124,7 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
                     {
                         request.Append("&");
                     }
-                    request.Append(String.Format("{0}={1}", parameterName, (enumerator.Value as IXVEVO.ProactiveServices.Solutions.SolutionObjectModel.Parameter).Values[0]));
+                    request.Append(String.Format("{0}={1}", parameterName, Uri.EscapeDataString((enumerator.Value as IXVEVO.ProactiveServices.Solutions.SolutionObjectModel.Parameter).Values[0] ?? String.Empty)));
                     condition = false;
                 }
             }
