@@ -136,7 +136,8 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
                 myRequest.BeginGetResponse(ResponseCallback, state);
                 
                 // This wait is released only by the callbacks. An exception in the callbacks other
-                // than WebException never sets the event, and the wait never returns.
+                // than WebException, or IOException while reading, never sets the event, and the
+                // wait never returns.
                 allDone.WaitOne();
 
                 if (state.Response != null)
@@ -167,6 +168,10 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
             catch (WebException webEx)
             {
                 throw new ActionExecutionFailedException(webEx.Message, webEx);
+            }
+            finally
+            {
+                state.SaveStream.Close();
             }
         }
 
@@ -270,6 +275,12 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
             {
                 state.Error = webEx;
                 // ResponseStream is always set once reading has started, so it is not null here.
+                state.ResponseStream.Close();
+                allDone.Set();
+            }
+            catch (IOException ioEx)
+            {
+                state.Error = ioEx;
                 state.ResponseStream.Close();
                 allDone.Set();
             }
