@@ -131,8 +131,11 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
             {
                 if (c == '&')
                 {
-                    flag = "0";
-                    if (!string.IsNullOrEmpty(tmp))
+                    if (flag == "0")
+                    {
+                        outputString += '&';
+                    }
+                    if (flag == "1")
                     {
 
                         // A new "&" while a partial "&#digits" is pending flushes the partial as
@@ -142,6 +145,7 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
                         tmp = string.Empty;
 
                     }
+                    flag = "0";
                 }
 
                 else if (flag == "0" && c == '#')
@@ -194,8 +198,15 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
 
 
 
-            // A trailing "&" or an unterminated "&#digits" at end of input is dropped, because
-            // nothing flushes it after the loop.
+            // A trailing "&" or an unterminated "&#digits" at end of input is kept literally.
+            if (flag == "0")
+            {
+                outputString += '&';
+            }
+            else if (flag == "1")
+            {
+                outputString += "&#" + tmp;
+            }
             return outputString;
 
         }
