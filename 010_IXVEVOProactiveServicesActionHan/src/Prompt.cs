@@ -259,9 +259,13 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
 
             if (solution.MetaData.Languages.Count > 0)
             {
-                // This is the solution's own collection, so the "(default)" added below is
-                // appended to the solution's language list on every call.
-                languages = solution.MetaData.Languages;
+                // A copy of the solution's collection is used, so the "(default)" added below
+                // stays out of the solution's language list.
+                languages = new StringCollection();
+                foreach (string declaredLanguage in solution.MetaData.Languages)
+                {
+                    languages.Add(declaredLanguage);
+                }
             }
             else
             {
@@ -287,7 +291,7 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
                     }
                 }
 
-                options.Add(language, optionsCollection);
+                options[language] = optionsCollection;
             }
             // Build dictionary for variation:
 
