@@ -296,6 +296,12 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
                     case "REG_DWORD_BIG_ENDIAN":
                         result = RegistryApi.SetDWORDValue(keyHandle, valueName, value, type);
                         break;
+                    case "REG_DWORD_LITTLE_ENDIAN":
+                        result = RegistryApi.SetDWORDValue(keyHandle, valueName, value, type);
+                        break;
+                    case "REG_QWORD_LITTLE_ENDIAN":
+                        result = RegistryApi.SetQWORDValue(keyHandle, valueName, value, type);
+                        break;
                     case "REG_QWORD":
                         result = RegistryApi.SetQWORDValue(keyHandle, valueName, value, type);
                         break;
@@ -317,9 +323,10 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
                     case "REG_FULL_RESOURCE_DESCRIPTOR":
                         result = RegistryApi.SetBinaryValue(keyHandle, valueName, value, type);
                         break;
-                    // An unknown type leaves result at 0, so the call reports success without
-                    // writing anything.
+                    // An unknown type is rejected with 87 (InvalidParameterError) and nothing is
+                    // written.
                     default:
+                        result = InvalidParameterError;
                         break;
                 }
             }
@@ -693,8 +700,8 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
             try
             {
                 // RegEnumKey returns 259 (ERROR_NO_MORE_ITEMS) once the index passes the last
-                // subkey, which ends the loop. Any other nonzero code skips that index and the
-                // loop continues, so a call that fails the same way for every index never ends.
+                // subkey, which ends the loop. Any other nonzero code ends the enumeration with
+                // an exception.
                 for (index = 0; 259 != retValue; index++)
                 {
                     retValue = RegistryApi.RegEnumKey(keyHandle, index, subkeyName, subkeyName.Capacity);
@@ -703,6 +710,10 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
                     {
                         subkeys.Add(subkeyName.ToString());
                         subkeyName.Length = 0;
+                    }
+                    else if (259 != retValue)
+                    {
+                        throw new ActionExecutionFailedException();
                     }
                 }
             }
@@ -746,8 +757,8 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
             int valueType = 0;
             try
             {
-                // The loop ends only on 259 (ERROR_NO_MORE_ITEMS). Any other error code leaves
-                // that index unlisted and moves on to the next one.
+                // The loop ends normally on 259 (ERROR_NO_MORE_ITEMS). Any other error code ends
+                // the enumeration with an exception.
                 for (index = 0; 259 != retValue; index++)
                 {
                     // A new buffer is made and valueNameLen is reset on every pass because
@@ -766,6 +777,10 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
                         //// ERROR_MORE_DATA(234)
                         valueNames.Add(valueName.ToString());
                         retValue = 0;
+                    }
+                    else if (259 != retValue)
+                    {
+                        throw new ActionExecutionFailedException();
                     }
                 }
             }
@@ -1022,8 +1037,9 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
             int ret = 0;
             int tempData = 0;
 
-            // size comes from the probe and is normally 4. A larger stored size would make the
+            // size is limited to the 4 bytes of the int, so a larger stored size makes the
             // call fail with 234 rather than overrun the int.
+            size = sizeof(int);
             ret = RegistryApi.RegQueryValueEx(keyHandle, valueName, IntPtr.Zero, ref type, ref tempData, ref size);
             
             if (0 == ret)
