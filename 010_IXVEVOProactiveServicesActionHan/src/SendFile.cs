@@ -117,6 +117,10 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
 						fileStream.Close();
 						throw new ActionExecutionFailedException(ex.Message, ex);
 					}
+					finally
+					{
+						rha.SendJobToDeviceProgress -= new EventHandler<SendJobToDeviceEventArgs>(OnSendFileProgress);
+					}
 				}
             }
             catch (UnauthorizedAccessException ex)
