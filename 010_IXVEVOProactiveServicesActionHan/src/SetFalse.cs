@@ -112,11 +112,11 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
 
             if (allPrinters)
             {
-                // With a null device, the empty device id is removed once for each managed device,
-                // not once per device id.
+                // The prescription is removed for each managed device's id; a null managed device
+                // removes the empty device id.
                 foreach (Device dev in rha.ManagedDevices)
                 {
-                    if (null == device)
+                    if (null == dev)
                     {
                         RemovePrescription(applicationName, solutionID, string.Empty);
                     }
