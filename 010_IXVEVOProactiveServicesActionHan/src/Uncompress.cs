@@ -113,55 +113,75 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
                 throw new ParameterInvalidException(null, null, Uncompress.methodConstant, method);
             }
 
-            if (downFromSvr)
+            string tmpFileName = null;
+            try
             {
-                // Examples:
-                //    http://localhost/Logistics/Microsoft.Test.Snapins.dll
-                //
-                // We need this local file without specifying its destination (v1.1.0.0)
-                string tmpFileName = Path.GetTempFileName();
+                if (downFromSvr)
+                {
+                    // Examples:
+                    //    http://localhost/Logistics/Microsoft.Test.Snapins.dll
+                    //
+                    // We need this local file without specifying its destination (v1.1.0.0)
+                    tmpFileName = Path.GetTempFileName();
 
-                WebSourceHandler srcHandler = new WebSourceHandler(action, sourceConstant, applicationName, this);
-                // The download reports progress from 0 to 50 percent, and extraction then
-                // continues from 50 to 100.
-                srcHandler.DownloadFileFromServer(source, tmpFileName, 50); // [%0 - %50]
+                    WebSourceHandler srcHandler = new WebSourceHandler(action, sourceConstant, applicationName, this);
+                    // The download reports progress from 0 to 50 percent, and extraction then
+                    // continues from 50 to 100.
+                    srcHandler.DownloadFileFromServer(source, tmpFileName, 50); // [%0 - %50]
 
-                //  Slightly different from regular file on file system size
-                localPath = tmpFileName;
+                    //  Slightly different from regular file on file system size
+                    localPath = tmpFileName;
+                }
+
+                // check the destination one
+                if (!Directory.Exists(destLocalPath))
+                {
+                    try
+                    {
+                        Directory.CreateDirectory(destLocalPath); // Though this is an Uri it can be a local path, RhA needs this to be sanitized
+                    }
+                    catch (ArgumentNullException ex)
+                    {
+                        throw new ActionExecutionFailedException(ex.Message, ex);
+                    }
+                    catch (UnauthorizedAccessException ex)
+                    {
+                        throw new ActionExecutionFailedException(ex.Message, ex);
+                    }
+                    catch (IOException ex)
+                    {
+                        throw new ActionExecutionFailedException(ex.Message, ex);
+                    }
+                    catch (NotSupportedException ex)
+                    {
+                        throw new ActionExecutionFailedException(ex.Message, ex);
+                    }
+                    catch (ArgumentException ex)
+                    {
+                        throw new ActionExecutionFailedException(ex.Message, ex);
+                    }
+                }
+
+                // If source is a ZIP archive...
+                int startProgress = downFromSvr ? 50 : 0;
+                Unzip(applicationName, action, localPath, destLocalPath, makingDir, startProgress);
             }
-
-            // check the destination one
-            if (!Directory.Exists(destLocalPath))
+            finally
             {
-                try
+                if (tmpFileName != null)
                 {
-                    Directory.CreateDirectory(destLocalPath); // Though this is an Uri it can be a local path, RhA needs this to be sanitized
-                }
-                catch (ArgumentNullException ex)
-                {
-                    throw new ActionExecutionFailedException(ex.Message, ex);
-                }
-                catch (UnauthorizedAccessException ex)
-                {
-                    throw new ActionExecutionFailedException(ex.Message, ex);
-                }
-                catch (IOException ex)
-                {
-                    throw new ActionExecutionFailedException(ex.Message, ex);
-                }
-                catch (NotSupportedException ex)
-                {
-                    throw new ActionExecutionFailedException(ex.Message, ex);
-                }
-                catch (ArgumentException ex)
-                {
-                    throw new ActionExecutionFailedException(ex.Message, ex);
+                    try
+                    {
+                        File.Delete(tmpFileName);
+                    }
+                    catch (IOException)
+                    {
+                    }
+                    catch (UnauthorizedAccessException)
+                    {
+                    }
                 }
             }
-
-            // If source is a ZIP archive...
-            int startProgress = downFromSvr ? 50 : 0;
-            Unzip(applicationName, action, localPath, destLocalPath, makingDir, startProgress);
         }
 
         #endregion
