@@ -87,6 +87,16 @@ namespace IXVEVO.ProactiveServices.Ccl.DataFile
                 reader.MoveToElement();
             }
 
+            if (reader.IsEmptyElement)
+            {
+                if (m_rootName == reader.Name)
+                {
+                    WriteNewElement(writer);
+                }
+
+                writer.WriteEndElement();
+            }
+
             return true;
         }
 
