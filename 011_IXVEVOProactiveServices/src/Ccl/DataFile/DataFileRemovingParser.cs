@@ -181,6 +181,8 @@ namespace IXVEVO.ProactiveServices.Ccl.DataFile
 
 					if (!reader.IsEmptyElement)
 					{
+						m_pendingElements.Add(m_name, string.Empty);
+						m_value = string.Empty;
 						m_state = 4;
 					}
 					else
@@ -248,6 +250,7 @@ namespace IXVEVO.ProactiveServices.Ccl.DataFile
 
 			switch (m_state)
 			{
+				case 4:
 				case 5:	// Back to item attributes.
 					m_state = 3;
 					if (m_removeItem)
