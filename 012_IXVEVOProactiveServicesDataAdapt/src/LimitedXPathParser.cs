@@ -131,9 +131,9 @@ namespace IXVEVO.ProactiveServices.DataAdaptors
                             isContinue = true;
                         }
                     }
-                    // A closing quote and bracket in the same piece ends the continuation, so a
-                    // value that is opened and closed within one piece never merges.
-                    if (xPathSegment.Contains("\"]") || xPathSegment.Contains("']"))
+                    // A closing quote and bracket after the last "[@" in the same piece ends the
+                    // continuation, so a value that is opened and closed within one piece never merges.
+                    if (Math.Max(xPathSegment.LastIndexOf("\"]"), xPathSegment.LastIndexOf("']")) > xPathSegment.LastIndexOf("[@"))
                     {
                         isContinue = false;
                     }
