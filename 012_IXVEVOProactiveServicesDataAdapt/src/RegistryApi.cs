@@ -411,10 +411,9 @@ namespace IXVEVO.ProactiveServices.DataAdaptors {
             Int32 status = 0;
 
             try {
-                // Status 259 is the Win32 "no more items" code, the only exit from the loop. An
-                // index whose call returns any other nonzero status is skipped without adding a
-                // name.
-                for (Int32 i = 0; status != 259; i++) {
+                // Status 259 is the Win32 "no more items" code. The loop ends on it or on any
+                // other nonzero status, without adding a name.
+                for (Int32 i = 0; status == 0; i++) {
                     // Read the subkey and put it in the array list
                     status = RegEnumKey(keyHandle, i, buffer, buffer.Capacity);
                     
@@ -456,9 +455,9 @@ namespace IXVEVO.ProactiveServices.DataAdaptors {
             Int32 status = 0;
 
             try {
-                // Status 259 ("no more items") is the only exit. A 234 ("more data") result is
+                // The loop ends on status 259 ("no more items") or any other failure. A 234 ("more data") result is
                 // accepted below, because the value's data is not requested here, only its name.
-                for (Int32 i = 0; status != 259; i++) {
+                for (Int32 i = 0; status == 0; i++) {
                     // Create a string buffer to hold returned data
                     StringBuilder buffer = new StringBuilder(BufferMaxLength);
                     // nameSize is reset on every index because the call overwrites it with the
