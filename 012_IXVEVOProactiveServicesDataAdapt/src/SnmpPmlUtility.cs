@@ -260,7 +260,7 @@ namespace IXVEVO.ProactiveServices.DataAdaptors
 
         /// <summary>
         /// The first two bytes are a big-endian character-set code; the text starts at offset 2.
-        /// Fewer than two bytes will throw.
+        /// Fewer than two bytes give an empty string.
         /// </summary>
         private static string PmlChars2String(byte[] bytes)
         {
@@ -281,6 +281,10 @@ namespace IXVEVO.ProactiveServices.DataAdaptors
             };
 
             Encoding srcEncoding;
+            if (bytes.Length < 2)
+            {
+                return string.Empty;
+            }
             int val = (bytes[0] << 8) + bytes[1];
             switch ((PMLCharSet)val)
             {
@@ -427,8 +431,8 @@ namespace IXVEVO.ProactiveServices.DataAdaptors
             }
 
             // Removes the trailing space, for example 0x0a,0xff gives "0A FF". An empty array
-            // makes the length -1 and throws.
-            string str = builder.ToString(0, builder.Length - 1).ToUpperInvariant();
+            // gives an empty string.
+            string str = builder.ToString(0, Math.Max(0, builder.Length - 1)).ToUpperInvariant();
 
             return str;
         }
