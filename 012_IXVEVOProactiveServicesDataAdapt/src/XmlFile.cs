@@ -326,8 +326,9 @@ namespace IXVEVO.ProactiveServices.DataAdaptors
 			// even if the ticket type or ticket content differs.
 			if (this.m_lastId != device.Id)
 			{
-			    // If fetching or parsing throws, m_lastId is not updated, so the next call for
-			    // this device retries the load.
+			    // m_lastId is cleared before fetching, so if fetching or parsing throws, the next
+			    // call for any device retries the load.
+			    this.m_lastId = null;
 			    this.xmlDoc.LoadXml(rha.DeviceTicketGet(this.GetTicketType(), device));
 			    this.m_lastId = device.Id;
 			}
