@@ -300,7 +300,7 @@ namespace IXVEVO.ProactiveServices.Prescriptions
                    if ("TS" == reader.Name)
                    {
                        m_state=13;
-                       m_prescription.SetFoundTimeStamp(DateTime.ParseExact(m_currentChars, "yyyyMMddHHmmss", null));
+                       m_prescription.SetFoundTimeStamp(DateTime.ParseExact(m_currentChars, "yyyyMMddHHmmss", CultureInfo.InvariantCulture));
                    }
 
                    break;
@@ -339,7 +339,7 @@ namespace IXVEVO.ProactiveServices.Prescriptions
                 {
                     // The exact format matches the one the adding parser writes. Any other text
                     // throws FormatException.
-                    m_prescription.SetFoundTimeStamp(DateTime.ParseExact(m_currentChars, "yyyyMMddHHmmss", null));
+                    m_prescription.SetFoundTimeStamp(DateTime.ParseExact(m_currentChars, "yyyyMMddHHmmss", CultureInfo.InvariantCulture));
                 }
                 else
                 {
@@ -814,7 +814,7 @@ namespace IXVEVO.ProactiveServices.Prescriptions
                    }
                    break;
                 case 3:
-                   if (string.Compare(m_newData.prescription.Device.Id, reader.Value,
+                   if (m_newData.prescription.Device != null && string.Compare(m_newData.prescription.Device.Id, reader.Value,
                        true, CultureInfo.InvariantCulture) == 0)
                    {
                        m_state = 4; 
