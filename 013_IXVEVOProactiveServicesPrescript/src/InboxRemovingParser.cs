@@ -198,9 +198,9 @@ namespace IXVEVO.ProactiveServices.Prescriptions
                     writer.WriteString(reader.Value);
                     break;
                 case FileTags.StartDID:
-                    // Only an exact match drops the Pres; a different device rewrites the Pres and
-                    // DID, reopening the Sol first if needed.
-                    if (reader.Value == m_deviceID)
+                    // No device given or an exact match drops the Pres; a different device rewrites
+                    // the Pres and DID, reopening the Sol first if needed.
+                    if (String.IsNullOrEmpty(m_deviceID) || reader.Value == m_deviceID)
                     {
                         m_isPresRemoved = true;
                         m_state = FileTags.StartPresDevice;
