@@ -58,8 +58,9 @@ namespace IXVEVO.ProactiveServices.Engine
         /// <param name="value"></param>
         private void SetData(DataFormat format, string value)
         {
-            // Always lower-cased regardless of format. m_format is never set here, so it stays at
-            // the default enum value, and VerifyData compares the two sides on that value.
+            // Always lower-cased regardless of format. m_format takes the given format, and
+            // VerifyData compares the two sides on that value.
+            this.m_format = format;
             this.m_data = value.ToLowerInvariant();
             // Validation only: each space-separated token must parse as one hex byte, so a double
             // space or an empty slice throws FormatException.
