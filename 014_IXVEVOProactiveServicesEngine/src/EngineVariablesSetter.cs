@@ -80,11 +80,11 @@ namespace IXVEVO.ProactiveServices.Engine
             {
                 VariablesManager.Instance.SetVariable("THISPRINTER", device.FriendlyName, VariableSource.Environment);
 
-                // For a host-name device only THISPRINTERIP is set. THISPRINTERPORT keeps whatever
-                // value it had before.
+                // For a host-name device THISPRINTERIP is set and THISPRINTERPORT is set to empty.
                 if (device.IdType == DeviceIdType.Hostname)
                 {
                     VariablesManager.Instance.SetVariable("THISPRINTERIP", GetIPByHostName(device.Id), VariableSource.Environment);
+                    VariablesManager.Instance.SetVariable("THISPRINTERPORT", string.Empty, VariableSource.Environment);
                 }
                 else if (device.IdType == DeviceIdType.PrinterName)
                 {
@@ -92,11 +92,14 @@ namespace IXVEVO.ProactiveServices.Engine
 
                     VariablesManager.Instance.SetVariable("THISPRINTERPORT", portName, VariableSource.Environment);
 
-                    // If no port is found, THISPRINTERIP is not updated and keeps its previous
-                    // value.
+                    // If no port is found, THISPRINTERIP is set to empty.
                     if (!string.IsNullOrEmpty(portName))
                     {
                         VariablesManager.Instance.SetVariable("THISPRINTERIP", GetIPByPortName(portName), VariableSource.Environment);
+                    }
+                    else
+                    {
+                        VariablesManager.Instance.SetVariable("THISPRINTERIP", string.Empty, VariableSource.Environment);
                     }
                 }
             }
