@@ -50,6 +50,14 @@ namespace IXVEVO.ProactiveServices.Engine
         private static extern bool XcvData(IntPtr hPrinter, string dataName, IntPtr inputData, int cbInputData, StringBuilder outputData, int cbOutputData, ref int cbOutputDataNeeded, ref int status);
 
         /// <summary>
+        /// Closes a handle returned by the OpenPrinter function.
+        /// </summary>
+        /// <param name="hPrinter">Handle to be closed.</param>
+        /// <returns>If the function succeeds, the return value is TRUE. If the function fails, the return value is FALSE.</returns>
+        [DllImport("winspool.drv", EntryPoint = "ClosePrinter")]
+        private static extern bool ClosePrinter(IntPtr hPrinter);
+
+        /// <summary>
         /// Get IP address by printer name
         /// </summary>
         /// <param name="portName">The name of the printer port.</param>
@@ -63,8 +71,8 @@ namespace IXVEVO.ProactiveServices.Engine
             IntPtr hndl = IntPtr.Zero;
             string ipAddress = string.Empty;
 
-            // On failure the empty string is returned. A handle that is opened is never closed in
-            // this method.
+            // On failure the empty string is returned. A handle that is opened is closed before
+            // this method returns.
             if (OpenPrinter(portIP, out hndl, IntPtr.Zero) == true)
             {
                 // The buffer holds 1024 characters, while XcvData is given 1024 as a byte count,
@@ -81,6 +89,8 @@ namespace IXVEVO.ProactiveServices.Engine
                     // resolves it.
                     ipAddress = buffer.ToString();
                 }
+
+                ClosePrinter(hndl);
             }
             return ipAddress;
         }
