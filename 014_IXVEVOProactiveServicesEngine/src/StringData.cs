@@ -89,8 +89,8 @@ namespace IXVEVO.ProactiveServices.Engine
         {
             StringData rightData = rightValue as StringData;
 
-            // For NoCase both strings are already lower-case; IgnoreCase also makes uppercase
-            // pattern constructs such as character classes match.
+            // For NoCase the pattern is taken from the original text so that uppercase constructs
+            // such as character classes keep their meaning; IgnoreCase handles the case.
             RegexOptions regexOptions = RegexOptions.CultureInvariant;
 
             if (rightData.m_format == DataFormat.NoCase)
@@ -100,7 +100,7 @@ namespace IXVEVO.ProactiveServices.Engine
 
             // The right value is used as the regular expression pattern; an invalid pattern throws
             // ArgumentException, which BinaryCompare does not catch.
-            Regex regex = new Regex(rightData.m_data, regexOptions);
+            Regex regex = new Regex(rightData.m_format == DataFormat.NoCase ? rightData.m_actualData : rightData.m_data, regexOptions);
 
             // IsMatch is unanchored, so the pattern may match anywhere in the left value unless it
             // uses ^ or $.
