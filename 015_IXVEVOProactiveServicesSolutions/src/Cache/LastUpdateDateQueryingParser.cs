@@ -142,6 +142,7 @@ namespace IXVEVO.ProactiveServices.Solutions.Cache
 					}
 					break;
 				case IGNORINGPRINTERMODEL:
+				case PARSINGDATE:
 					if(reader.Name == "LUD")
 					{
 						m_state = LUDELEMENT;
