@@ -51,9 +51,9 @@ namespace IXVEVO.ProactiveServices.Solutions.Cache
 
         public override int GetHashCode()
         {
-            // Hash is per reference, not by SolutionId, so hashed collections will not treat equal
-            // ids as the same key.
-            return base.GetHashCode();
+            // Hash is by SolutionId, matching Equals, so hashed collections treat equal ids as the
+            // same key.
+            return m_solutionId == null ? 0 : m_solutionId.GetHashCode();
         }
 
         #endregion
