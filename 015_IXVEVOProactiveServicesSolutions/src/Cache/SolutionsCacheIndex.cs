@@ -124,15 +124,14 @@ namespace IXVEVO.ProactiveServices.Solutions.Cache
 
             SolutionCacheFileContent fileContent;
 
-            // The "NONE" test here is on the normalized device model. Set tests the raw
-            // printerModel instead.
-            if (indexPM.DeviceModel == "NONE")
+            // The "NONE" test here is on the raw printerModel, as in Set.
+            if (printerModel == "NONE")
             {
                 fileContent = new SolutionCacheFileContent("general", SolutionCachePath.DirectoryCategory.Cif);
             }
             else
             {
-                fileContent = new SolutionCacheFileContent(indexPM.DeviceModel, SolutionCachePath.DirectoryCategory.Cif);
+                fileContent = new SolutionCacheFileContent(MiscellaneousFunctions.NormalizePrinterModel(printerModel), SolutionCachePath.DirectoryCategory.Cif);
             }
 			string content = fileContent.Content;
 			
