@@ -67,7 +67,7 @@ namespace IXVEVO.ProactiveServices.Solutions.Cache
         /// <returns>Hash code base</returns>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (PrinterModel == null) ? 0 : PrinterModel.GetHashCode();
         }
         #endregion Properties
 	}
