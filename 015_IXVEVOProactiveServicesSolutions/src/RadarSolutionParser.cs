@@ -69,9 +69,9 @@ namespace IXVEVO.ProactiveServices.Solutions
                 try
                 {
                     // The date must be eight digits in the form yyyyMMdd, for example 20240131,
-                    // and it is parsed with the current culture's calendar. The try block catches
-                    // only FormatException.
-                    solution.SolutionDate = DateTime.ParseExact(xmlAttribute.Value, "yyyyMMdd", null);
+                    // and it is parsed with the invariant culture's Gregorian calendar. The try block
+                    // catches only FormatException.
+                    solution.SolutionDate = DateTime.ParseExact(xmlAttribute.Value, "yyyyMMdd", CultureInfo.InvariantCulture);
                 }
                 catch (FormatException)
                 {
@@ -1857,7 +1857,10 @@ namespace IXVEVO.ProactiveServices.Solutions
                         }
                         catch (System.IO.DirectoryNotFoundException)
                         { }
-                        prefsMutex.ReleaseMutex();
+                        finally
+                        {
+                            prefsMutex.ReleaseMutex();
+                        }
                     }
                 }
                 catch (PreemptiveServerException)
