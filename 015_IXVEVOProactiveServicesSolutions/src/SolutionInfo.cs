@@ -120,10 +120,10 @@ namespace IXVEVO.ProactiveServices.Solutions
         internal const string SlashCaseConstant                             = "/Case";
         internal const string ValueConstant                                 = "value";
         /// <summary>
-        /// Holds "Value" with a capital letter while ValueConstant is lower case, so the two select
-        /// different attributes.
+        /// Holds "value" in lower case, like ValueConstant, so the two select the same
+        /// attribute.
         /// </summary>
-        internal const string SlashAtValueConstant                          = "/@Value";
+        internal const string SlashAtValueConstant                          = "/@value";
         internal const string DefaultConstant                               = "default";
         internal const string SlashDefaultConstant                          = "/@default";        
         internal const string DotSlashTypeConstant                          = "./Type";
