@@ -114,7 +114,7 @@ namespace IXVEVO.ProactiveServices.Solutions.SolutionObjectModel {
 
 		/// <summary>
 		/// Returns the actions of the chosen case of sw, or null when an earlier prompt stores into
-		/// sw's control variable. An earlier prompt means one between the last executed action and
+		/// sw's control variable or no case is chosen. An earlier prompt means one between the last executed action and
 		/// sw.
 		/// </summary>
 		public ActionsCollection CaseActionsThatWillBeExecuted(Switch sw, Action lastActionExecuted)
@@ -189,19 +189,19 @@ namespace IXVEVO.ProactiveServices.Solutions.SolutionObjectModel {
 									if (action.Type == ActionType.Prompt)
 									{
 										// We should explain this magic trick wich is automatically checking for the prompt store a variable when this value is the same the ones that control the parent SWITCH.
-										promptFound = (GetParameterValue(action, "StoreAs") == sw.ControlVariable);
+										promptFound |= (GetParameterValue(action, "StoreAs") == sw.ControlVariable);
 									}
 								}
 							}
 						}
-						else
+						else if (subSw.CaseToExecute != null)
 						{
 							foreach(Action action in subSw.CaseToExecute.Actions)
 							{
 								if (action.Type == ActionType.Prompt)
 								{
 									// We should explain this magic trick wich is automatically checking for the prompt store a variable when this value is the same the ones that control the parent SWITCH.
-									promptFound = (GetParameterValue(action, "StoreAs") == sw.ControlVariable);
+									promptFound |= (GetParameterValue(action, "StoreAs") == sw.ControlVariable);
 								}
 							}
 						}
@@ -213,16 +213,16 @@ namespace IXVEVO.ProactiveServices.Solutions.SolutionObjectModel {
 
 					if (action.Type == ActionType.Prompt)
 					{
-						// promptFound is overwritten on each prompt, so only the last prompt seen
-						// decides the result.
-						promptFound = (GetParameterValue(action, "StoreAs") == sw.ControlVariable);
+						// promptFound stays set once any prompt seen stores into the control
+						// variable.
+						promptFound |= (GetParameterValue(action, "StoreAs") == sw.ControlVariable);
 					}
 				}
 				
 				
 			}
 
-			if (!promptFound)
+			if (!promptFound && sw.CaseToExecute != null)
 			{
 				subActions = sw.CaseToExecute.Actions;
 			}
