@@ -804,11 +804,17 @@ namespace IXVEVO.ProactiveServices.Solutions
 
                     Mutex cacheReading = new Mutex(false, CacheConstants.CacheMutexProtectionConstant);
                     cacheReading.WaitOne();
-                    foreach (string model in solution.MetaData.Models)
+                    try
                     {
-                        SolutionsCache.Set(osName, m_locale, model, m_applicationName, solutionId, solution.CollectionId, xmlSolutionAnalyzed);
+                        foreach (string model in solution.MetaData.Models)
+                        {
+                            SolutionsCache.Set(osName, m_locale, model, m_applicationName, solutionId, solution.CollectionId, xmlSolutionAnalyzed);
+                        }
                     }
-                    cacheReading.ReleaseMutex();
+                    finally
+                    {
+                        cacheReading.ReleaseMutex();
+                    }
                     #endregion
                 }
                 else
