@@ -108,8 +108,8 @@ namespace IXVEVO.ProactiveServices.Session
             currentProgress = 0;
             ExecuteActionsResult executeActionsResult = ExecuteActionsResult.NoActionExecuted;
             Exception error = null;
-            // Only the listed exceptions are turned into ErrorsOccured; any other exception leaves
-            // ThreadProc before the state is set back to Idle or completion is reported.
+            // The listed exceptions, and any other exception, are turned into ErrorsOccured so the
+            // state is set back to Idle and completion is reported.
             try
             {
                 executeActionsResult = solEngine.ExecuteActions(rha, applicationName, device, solution);
@@ -186,6 +186,12 @@ namespace IXVEVO.ProactiveServices.Session
                 error = ex;
                 executeActionsResult = ExecuteActionsResult.ErrorsOccured;
             }
+            catch (Exception ex)
+            {
+                System.Diagnostics.Debug.WriteLine(ex);
+                error = ex;
+                executeActionsResult = ExecuteActionsResult.ErrorsOccured;
+            }
             // ExecuteActionsResult is a flag set, so each bit is tested on its own. ErrorsOccured,
             // by contrast, is compared by equality further down.
             bool isStatusNone = ((executeActionsResult & ExecuteActionsResult.ActionsStatusNone) == ExecuteActionsResult.ActionsStatusNone);
@@ -255,10 +261,9 @@ namespace IXVEVO.ProactiveServices.Session
                     foreach (Device devCollection in managedDevices)
                     {
                         // Per-device variables must be set before EvaluateSolution, since the
-                        // evaluation reads them. The events still carry the original device rather
-                        // than devCollection.
+                        // evaluation reads them. The events carry devCollection.
                         AutomatedSupportVariablesSetter.SetDeviceVariables(devCollection);
-                        evtArgs = new AcceptPrescriptionProgressChangedEventArgs(applicationName, AcceptPrescriptionState.Reevaluating, device, solution, null, 0, false, 100, null);
+                        evtArgs = new AcceptPrescriptionProgressChangedEventArgs(applicationName, AcceptPrescriptionState.Reevaluating, devCollection, solution, null, 0, false, 100, null);
                         sessionManager.OnAcceptPrescriptionProgressChanged(evtArgs);
                         evaluationResult = EvaluationResult.NotApplicable;
                         try
@@ -306,7 +311,7 @@ namespace IXVEVO.ProactiveServices.Session
                             System.Diagnostics.Debug.WriteLine("The solution cannot be evaluated because host application is not targetted." + ex);
                         }
 
-                        evtArgs = new AcceptPrescriptionProgressChangedEventArgs(applicationName, AcceptPrescriptionState.Reevaluating, device, solution, null, 0, (evaluationResult == EvaluationResult.Evaluated) ? true : false, 100, null);
+                        evtArgs = new AcceptPrescriptionProgressChangedEventArgs(applicationName, AcceptPrescriptionState.Reevaluating, devCollection, solution, null, 0, (evaluationResult == EvaluationResult.Evaluated) ? true : false, 100, null);
                         sessionManager.OnAcceptPrescriptionProgressChanged(evtArgs);
                     }
                 }
@@ -502,9 +507,9 @@ namespace IXVEVO.ProactiveServices.Session
         {
             // This adds the switch's share of 100, scaled by how far through its case the action
             // is. For example, at step 1 of 2, with max 4 and total 8: 100*1/2=50, then 50*4/8=25.
-            // The result is cumulative rather than a delta, so repeated calls within the same
-            // switch compound.
-            int progress = currentProgress + (100 * actionIndexInCase / actionsCountInCase) * maxActionsCountInSwtich / totalActionsCount;
+            // Only the increment over the previous step is added, so repeated calls within the
+            // same switch do not compound.
+            int progress = currentProgress + ((100 * actionIndexInCase / actionsCountInCase) - (100 * (actionIndexInCase - 1) / actionsCountInCase)) * maxActionsCountInSwtich / totalActionsCount;
             return progress;
         }
 
