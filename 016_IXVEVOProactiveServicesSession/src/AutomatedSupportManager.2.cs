@@ -210,11 +210,12 @@ namespace IXVEVO.ProactiveServices.Session
 
             string actionStatusMessage = null;
             // Returns null when the action or its status is missing or empty. A status with no
-            // entry in the localized Messages collection is not handled here.
+            // entry in the localized Messages collection returns the action status value.
             if(this.action != null && this.action.Status != null && this.action.Status.Length != 0)
             {
                 Information info = this.solution.GetLocalizedInformation(lang, defaultLang);
-                actionStatusMessage = info.Messages[action.Status].Value;
+                Message message;
+                actionStatusMessage = info.Messages.TryGetValue(action.Status, out message) ? message.Value : action.Status;
             }
 
             return actionStatusMessage;
