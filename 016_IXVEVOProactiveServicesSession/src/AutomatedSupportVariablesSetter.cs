@@ -82,8 +82,10 @@ namespace IXVEVO.ProactiveServices.Session
 
       VariablesManager.Instance.SetVariable("THISPRINTER", device.FriendlyName, VariableSource.HardCoded);
 
-      // Only the branch matching the id type writes THISPRINTERIP or THISPRINTERPORT. A variable
-      // not written keeps its earlier value.
+      // THISPRINTERIP and THISPRINTERPORT are cleared first; only the branch matching the id type
+      // writes them again.
+      VariablesManager.Instance.SetVariable("THISPRINTERIP", string.Empty, VariableSource.HardCoded);
+      VariablesManager.Instance.SetVariable("THISPRINTERPORT", string.Empty, VariableSource.HardCoded);
       if (device.IdType == DeviceIdType.IP)
       {
         VariablesManager.Instance.SetVariable("THISPRINTERIP", GetIPByHostName(device.Id), VariableSource.HardCoded);
