@@ -31,6 +31,12 @@ namespace IXVEVO.ProactiveServices.Session
         /// </summary>
         [DllImport("winspool.drv", EntryPoint = "XcvData", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
         private static extern bool XcvData(IntPtr hPrinter, string dataName, IntPtr inputData, Int32 cbInputData, System.Text.StringBuilder outputData, Int32 cbOutputData, ref Int32 cbOutputDataNeeded, ref Int32 status);
+
+        /// <summary>
+        /// Closes a handle obtained from OpenPrinter.
+        /// </summary>
+        [DllImport("winspool.drv", EntryPoint = "ClosePrinter")]
+        private static extern bool ClosePrinter(IntPtr hPrinter);
         #endregion
 
         #region Module Methods
@@ -46,7 +52,7 @@ namespace IXVEVO.ProactiveServices.Session
             string ipAddress = String.Empty;
 
             // On any failure the result is an empty string, never null. The handle from
-            // OpenPrinter is never closed here.
+            // OpenPrinter is closed after the query.
             if (OpenPrinter(printerNameXcvPort, out hPrinter, System.IntPtr.Zero))
             {
                 // The output buffer size is passed as 1024 even though XcvData counts in bytes and
@@ -59,6 +65,7 @@ namespace IXVEVO.ProactiveServices.Session
                 {
                     ipAddress = portIpAddress.ToString();
                 }
+                ClosePrinter(hPrinter);
             }
             return ipAddress;
         }
