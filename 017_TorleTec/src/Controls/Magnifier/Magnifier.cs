@@ -85,6 +85,11 @@ namespace TorleTec.Controls.Magnifier
         {
           if (magnify)
           {
+            if (magnifier.m_magnifier != null)
+            {
+              magnifier.m_magnifier.Activated = false;
+              adornerLayer.Remove(magnifier.m_magnifier);
+            }
             // Template, sizes and factors are copied in at creation. Later changes reach the
             // adorner only when it is built again.
             magnifier.m_magnifier = new MagnifyingAdorner(magnifier)
