@@ -744,7 +744,7 @@ namespace TorleTec.Controls.TruePreview
             }
             else
             {
-                PaperHeightWpf = (PaperMarginTopWpf.Value + PaperMarginBottomWpf.Value) * MMToWpfRatio;
+                PaperHeightWpf = PaperMarginTopWpf.Value + PaperMarginBottomWpf.Value;
 
                 if (m_thumbnail != null)
                 {
