@@ -80,7 +80,7 @@ namespace TorleTec.Converters
                 else
                 {
                     // For 90 and 270 angles add less rotation margins
-                    displayedWidth = (isPreview && isRubberBandVisible) ? actualHeight - (itemHeight * widthScale) - (itemHeight * widthScale) : actualHeight;
+                    displayedWidth = (isPreview && isRubberBandVisible) ? actualHeight - (itemWidth * widthScale) - (itemHeight * widthScale) : actualHeight;
                 }
 
                 // Worked example: combo width 200 gives a clip of 200 - 15 = 185. Then 285 - 185 =
