@@ -82,7 +82,7 @@ namespace TorleTec.Utils
         /// </summary>
         void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            ePSAccountReactivatorResponse response = e.Result as ePSAccountReactivatorResponse;
+            ePSAccountReactivatorResponse response = e.Error == null ? e.Result as ePSAccountReactivatorResponse : null;
             OnResponseReceived(response);
         }
 
