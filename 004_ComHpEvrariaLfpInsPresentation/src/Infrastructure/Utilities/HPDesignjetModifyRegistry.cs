@@ -248,7 +248,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Infrastructure.Utilities
                         }
 
                         // VERIFY IF THE KEY HAS BEEN CREATED.
-                        if ((ReadRegisterEntry(entryName, keyPath, baseKey) != null) && ReadRegisterEntry(entryName, keyPath, baseKey).Equals(entryValue))
+                        if (System.Collections.StructuralComparisons.StructuralEqualityComparer.Equals(ReadRegisterEntry(entryName, keyPath, baseKey, Microsoft.Win32.RegistryView.Default), entryValue))
                         {
                             registerCreated = true;
                         }
@@ -311,9 +311,9 @@ namespace Com.Hp.Evraria.Lfp.Ins.Infrastructure.Utilities
             }
             else
             {
-                // The same 32-bit view check as in DeleteKeyRegister applies before deleting the
-                // whole tree.
-                if (ExistKeyRegister(keyPath + @"\" + keyName, Microsoft.Win32.RegistryView.Registry32, baseKey))
+                // The existence check uses the process's own view, as the delete through
+                // Registry.* does, so the key must exist in that view for the delete to be tried.
+                if (ExistKeyRegister(keyPath + @"\" + keyName, Microsoft.Win32.RegistryView.Default, baseKey))
                 {
                     try
                     {
