@@ -829,10 +829,9 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
                     else
                     {
                         DateTime newDate;
-                        // The test parse uses the current culture, but the real parse uses the
-                        // invariant culture. A date accepted by the first can still throw or be
-                        // read differently in the second.
-                        if (DateTime.TryParse(hostIOInk.Data.EndWarrantyDate, out newDate))
+                        // The test parse and the real parse both use the invariant culture, so a
+                        // date accepted by one is accepted by the other.
+                        if (DateTime.TryParse(hostIOInk.Data.EndWarrantyDate, CultureInfo.InvariantCulture, DateTimeStyles.None, out newDate))
                         {
                             ret.ExpirationDate = DateTime.Parse(hostIOInk.Data.EndWarrantyDate, CultureInfo.InvariantCulture);
                         }
@@ -916,7 +915,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
                     ret.Label = (SuppliesColors)hostIOPrinthead.Data.Color;
 
                     DateTime newDate;
-                    if (DateTime.TryParse(hostIOPrinthead.Data.EndWarrantyDate, out newDate))
+                    if (DateTime.TryParse(hostIOPrinthead.Data.EndWarrantyDate, CultureInfo.InvariantCulture, DateTimeStyles.None, out newDate))
                     {
                         ret.ExpirationDate = DateTime.Parse(hostIOPrinthead.Data.EndWarrantyDate, CultureInfo.InvariantCulture);
                     }
@@ -970,7 +969,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
                     ret.InkType = (SupplyType)hostIOInkSysKit.ConsumableType;
 
                     DateTime newDate;
-                    if (DateTime.TryParse(hostIOInkSysKit.Data.EndWarrantyDate, out newDate))
+                    if (DateTime.TryParse(hostIOInkSysKit.Data.EndWarrantyDate, CultureInfo.InvariantCulture, DateTimeStyles.None, out newDate))
                     {
                         ret.ExpirationDate = DateTime.Parse(hostIOInkSysKit.Data.EndWarrantyDate, CultureInfo.InvariantCulture);
                     }
