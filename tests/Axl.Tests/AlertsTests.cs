@@ -60,5 +60,15 @@ namespace Axl.Tests
             Assert.Empty((List<AlertNotification>)result[0]);
             Assert.Empty((List<Alert>)result[1]);
         }
+
+        [Fact]
+        public void StatusDocumentWithoutAnAlertCollectionGivesNoAlerts()
+        {
+            object[] result = SDK2PrinterAlertStatusXmlParser.GetPrinterAlertsStatusFromXml(null, "<PrinterAlertsStatus/>");
+
+            Assert.Empty((List<AlertNotification>)result[0]);
+            Assert.Empty((List<Alert>)result[1]);
+        }
+
     }
 }
