@@ -70,5 +70,12 @@ namespace Axl.Tests
             Assert.Empty((List<Alert>)result[1]);
         }
 
+        [Fact]
+        public void PrinterErrorWithoutADetailGivesANotification()
+        {
+            AlertNotification notification = AlertsMapping.Instance.AlertMappingTranslator(new System.Tuple<string, AlertDetailValue>("printerError", AlertDetailValue.PrinterStatus), null, Severity.Error, new Texts(), null);
+
+            Assert.NotNull(notification);
+        }
     }
 }
