@@ -189,6 +189,12 @@ namespace Axl.Tests
         }
 
         [Fact]
+        public void SdkStatusReadyIsReady()
+        {
+            Assert.Equal(ConnectionStatus.Ready, SDK2PrinterStatusXmlParser.GetStatusFromXmlAndParse("<PrinterStatus><Overview><MostRelevantStatus>Ready</MostRelevantStatus></Overview></PrinterStatus>"));
+        }
+
+        [Fact]
         public void ConsentSavedStartsTheUsageDataAndWithdrawnStopsIt()
         {
             // A printer manager stops the shared usage data engine when it is finalized: the managers of the other tests go first.
