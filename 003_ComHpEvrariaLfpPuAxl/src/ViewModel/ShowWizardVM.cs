@@ -730,7 +730,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
                     // After level 3, Clean Again is offered alongside Done, and no further level
                     // is available.
                     IsVisibleCleanAgainButton = true;
-                    isEnabledClearAgainButton = true;
+                    IsEnabledClearAgainButton = true;
                     this.AdvancedWindowSeverity = WindowSeverity.Info;
                     break;
             }
