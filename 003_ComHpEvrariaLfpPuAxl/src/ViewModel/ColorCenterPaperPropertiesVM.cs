@@ -1095,8 +1095,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
                 // the number of categories.
                 if (subSetList.Count > 0)
                 {
-                    // It is important to use using keyword to dispose unused instances
-                    using (ColorCenterPapersVM vm = new ColorCenterPapersVM(new Collection<HPCCPaper>(subSetList)))
+                    ColorCenterPapersVM vm = new ColorCenterPapersVM(new Collection<HPCCPaper>(subSetList));
                     {
                         HPDesignjetUtilityLogger.Logger.Debug("Event Subscription - ColorCenterPaperPropertiesVM.ColorCenterPapersVM.NewPaperSelected");
                         // Each group reports its selections back here so that only one paper stays
