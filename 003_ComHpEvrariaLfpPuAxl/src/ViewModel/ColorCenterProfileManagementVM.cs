@@ -978,7 +978,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
           if (papersCategory.Count > 0)
           {
             areSupportedPapers = true;
-            using (ColorCenterPapersVM vm = new ColorCenterPapersVM(new Collection<HPCCPaper>(papersCategory)))
+            ColorCenterPapersVM vm = new ColorCenterPapersVM(new Collection<HPCCPaper>(papersCategory));
             {
               HPDesignjetUtilityLogger.Logger.Debug("Event Subscription - ColorCenterSynchronizaPapersVM.ColorCenterPapersVM.NewPaperSelected");
               // Every group reports its selection through OnClickPaperSelected, which keeps a
