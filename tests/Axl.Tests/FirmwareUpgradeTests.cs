@@ -19,5 +19,11 @@ namespace Axl.Tests
         {
             Assert.False(FWUpgradeVM.IsFWUpgradeNeeded("Designjet T520 24in", "CN123" + "1M456", "AXP2CN1233BR"));
         }
+
+        [Fact]
+        public void SerialNumberInLowerCaseIsCheckedLikeUpperCase()
+        {
+            Assert.True(FWUpgradeVM.IsFWUpgradeNeeded("Designjet T520 24in", "cn123am456", "AXP2CN1233BR"));
+        }
     }
 }
