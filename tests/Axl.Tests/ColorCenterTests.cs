@@ -183,6 +183,27 @@ namespace Axl.Tests
         }
 
         [Fact]
+        public void EmptiedInkLimitKeepsThePapersValueOnSave()
+        {
+            using (var printer = new Printer(true))
+            using (var change = new ColorCenterChangePaperPropertiesVM(printer.Main, printer.Manager, HPCCViewType.ChangePaperProperties))
+            {
+                ServiceLocator.AddService<ILiteralStringLocator>(new Texts());
+                printer.Run(HPCCPaperServiceType.UpdatePapersList);
+                int inkLimit = printer.Manager.GetPaperById("PLAIN-PAPER").GlobalInkLimit;
+                change.InitializeObject((IViewController)new YesController().GetTransparentProxy(), "PLAIN-PAPER");
+                change.GlobalInkLimit = null;
+
+                change.SavePaperPropertiesCommand.Execute(null);
+
+                Assert.True(SpinWait.SpinUntil(() => change.SelectStepWizard == HPCCPPSelectChangePaperStepWizard.ChangePaperPropertiesStepSavedSuccessfully || change.IsFailed, TimeSpan.FromSeconds(10)));
+                Assert.Equal(HPCCPPSelectChangePaperStepWizard.ChangePaperPropertiesStepSavedSuccessfully, change.SelectStepWizard);
+                printer.Run(HPCCPaperServiceType.UpdatePapersList);
+                Assert.Equal(inkLimit, printer.Manager.GetPaperById("PLAIN-PAPER").GlobalInkLimit);
+            }
+        }
+
+        [Fact]
         public void CustomPaperIsCreatedFromADonorAndDeleted()
         {
             // The new paper's profiles are copied to the system's color folder, which Mono doesn't have.
