@@ -276,5 +276,39 @@ namespace Axl.Tests
                 Assert.Equal(new[] { "ShowProfileManagement(ProfileManagement)" }, controller.Calls);
             }
         }
+
+        [Fact]
+        public void CancelledWakeUpOpensNoWindowWhenThePrinterWakes()
+        {
+            int httpPort, rawPort;
+            using (PrinterServer printer = StartPrinter(out httpPort, out rawPort, "inPowerSave"))
+            {
+                PrinterVM device = Printer(httpPort, true);
+                MainWindowVM main = new MainWindowVM((IPrinterManager)null) { CurrentPrinter = device };
+                device.Device.Refresh(RefreshMode.RefreshStatus);
+
+                Controller controller = new Controller();
+                WakeUpVM wakeUp = new WakeUpVM(main, NextWakeupWindow.ProfileManagement);
+                wakeUp.InitializeObject((IViewController)controller.GetTransparentProxy());
+                wakeUp.WakeUpCommand.Execute(null);
+                // The user cancels the window: the program disposes its view model.
+                wakeUp.Dispose();
+
+                DispatcherFrame frame = new DispatcherFrame();
+                DateTime deadline = DateTime.Now.AddSeconds(5);
+                DispatcherTimer updater = new DispatcherTimer(DispatcherPriority.Normal) { Interval = TimeSpan.FromMilliseconds(300) };
+                updater.Tick += (s, e) =>
+                {
+                    device.Device.Refresh(RefreshMode.RefreshStatus);
+                    frame.Continue = DateTime.Now < deadline;
+                };
+                updater.Start();
+                Dispatcher.PushFrame(frame);
+                updater.Stop();
+
+                Assert.Equal(ConnectionStatus.Ready, device.CurrentConnectionStatus);
+                Assert.Empty(controller.Calls);
+            }
+        }
     }
 }
