@@ -1090,6 +1090,7 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
             int ret = 0;
             Int64 tempData = 0;
 
+            size = sizeof(long);
             ret = RegistryApi.RegQueryValueEx(keyHandle, valueName, IntPtr.Zero, ref type, ref tempData, ref size);
 
             if (0 == ret)
