@@ -684,6 +684,7 @@ namespace IXVEVO.ProactiveServices.DataAdaptors {
             Int32 data = 0;
 
             // Get the value indicated by valueName and save as an Int32
+            size = sizeof(Int32);
             status = RegQueryValueEx(keyHandle, valueName, IntPtr.Zero, ref type, ref data, ref size);
             if (status == 0) {
                 // The value is read as a signed Int32, so a stored 0xFFFFFFFF is shown as "-1".
@@ -723,6 +724,7 @@ namespace IXVEVO.ProactiveServices.DataAdaptors {
             Int64 data = 0;
 
             // Get the value indicated by valueName and save as an Int64
+            size = sizeof(Int64);
             status = RegQueryValueEx(keyHandle, valueName, IntPtr.Zero, ref type, ref data, ref size);
             if (status == 0) {
                 // The value is read as a signed Int64, so values at or above 2^63 are shown as
