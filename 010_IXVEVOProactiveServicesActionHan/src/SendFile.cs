@@ -89,7 +89,15 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
                 else
                 {
                     WebSourceHandler webSource = new WebSourceHandler(action, "File", applicationName, this);
-                    webSource.DownloadFileFromServer(fileToPrint, tempFile, 50);
+                    try
+                    {
+                        webSource.DownloadFileFromServer(fileToPrint, tempFile, 50);
+                    }
+                    catch
+                    {
+                        File.Delete(tempFile);
+                        throw;
+                    }
                     uriFilePath = tempFile;
                     isWebSource = true;
                 }
@@ -134,6 +142,10 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
             catch (DirectoryNotFoundException ex)
             {
 				throw (new SourceNotFoundException(ex.Message, ex, uriFilePath));
+            }
+            finally
+            {
+                File.Delete(tempFile);
             }
             if (finishedByCancel)
             {
