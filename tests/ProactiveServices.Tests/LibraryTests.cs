@@ -50,5 +50,20 @@ namespace ProactiveServices.Tests
             Assert.Empty(inbox.Prescriptions(new NormalizedDeviceId(printer).Id));
             Assert.Single(inbox.Prescriptions(new NormalizedDeviceId(other).Id));
         }
+
+        [Fact]
+        public void PrescriptionsInboxRemovesASolutionForEveryDeviceWhenNoneIsGiven()
+        {
+            AutomatedSupportManager manager = new AutomatedSupportManager();
+            string directory;
+            string application = TestSupport.NewApplication(manager, out directory);
+            PrescriptionsInbox inbox = manager.GetPrescriptionsInbox(application);
+            inbox.AddPrescription("S1", new Device { Id = "SN-1", IdType = DeviceIdType.SerialNumber, DeviceModel = "Model T", FriendlyName = "Printer 1" }, null);
+            inbox.AddPrescription("S1", new Device { Id = "SN-2", IdType = DeviceIdType.SerialNumber, DeviceModel = "Model T", FriendlyName = "Printer 2" }, null);
+
+            inbox.RemovePrescription("S1", null);
+
+            Assert.Empty(inbox.PrescriptionsBySolutionId("S1"));
+        }
     }
 }
