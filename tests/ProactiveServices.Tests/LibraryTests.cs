@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Xml;
+using IXVEVO.ProactiveServices.Ccl.DataFile;
 using IXVEVO.ProactiveServices.Prescriptions;
 using IXVEVO.ProactiveServices.Rha;
 using IXVEVO.ProactiveServices.Session;
@@ -64,6 +66,27 @@ namespace ProactiveServices.Tests
             inbox.RemovePrescription("S1", null);
 
             Assert.Empty(inbox.PrescriptionsBySolutionId("S1"));
+        }
+
+        [Fact]
+        public void DataFileAddingParserClosesEmptyElementsAndAddsToAnEmptyRoot()
+        {
+            Assert.Equal("<R><E><V /></E><E>new</E></R>", new AddingParser().GetParsedContent("<R><E><V/></E></R>"));
+            Assert.Equal("<R><E>new</E></R>", new AddingParser().GetParsedContent("<R/>"));
+        }
+
+        /// <summary>Adds an "E" entry at the end of an "R" data file.</summary>
+        private class AddingParser : DataFileAddingParser
+        {
+            internal AddingParser() : base("R") { }
+
+            protected override void ParseElementAttribute(XmlTextReader reader) { }
+
+            protected override void WriteNewElement(XmlTextWriter writer)
+            {
+                writer.WriteElementString("E", "new");
+                base.WriteNewElement(writer);
+            }
         }
     }
 }
