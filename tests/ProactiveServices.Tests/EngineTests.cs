@@ -82,5 +82,24 @@ namespace ProactiveServices.Tests
             Assert.ThrowsAny<Exception>(() => completed.Result);
             Assert.False(manager.DisabledSolutions(application).Contains("MISS"));
         }
+
+        [Fact]
+        public void AcceptWritesAPayloadWithItsLiteralAmpersands()
+        {
+            AutomatedSupportManager manager = new AutomatedSupportManager();
+            string directory;
+            string output = Path.Combine(Path.GetTempPath(), "payload" + Guid.NewGuid().ToString("N") + ".txt");
+            string actions = "<Action status=\"\"><Type>CopyFile</Type>" +
+                "<Parameter><Name>Source</Name><Value ascii=\"true\"><![CDATA[R&D && more &]]></Value></Parameter>" +
+                "<Parameter><Name>Destination</Name><Value>" + new Uri(output).AbsoluteUri + "</Value></Parameter></Action>";
+            string application = Prepare(manager, "PAY", "error", actions, out directory);
+            Check(manager, application);
+
+            AcceptPrescriptionCompletedEventArgs completed = Accept(manager, application, "PAY");
+
+            Assert.Null(completed.Error);
+            Assert.Equal("R&D && more &", File.ReadAllText(output));
+            File.Delete(output);
+        }
     }
 }
