@@ -845,6 +845,11 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels
                     NavigateTo(SelectWizard);
                 }
             }
+            else
+            {
+                HPDIntegratedInstallerLogger.Logger.Error("WizardMaintenanceInstallationVM:RunWorkerMaintenanceInstallationCompleted() ---> The process has failed: " + e.Error.Message);
+                IsProcessing = false;
+            }
         }
         
         /// <summary>
