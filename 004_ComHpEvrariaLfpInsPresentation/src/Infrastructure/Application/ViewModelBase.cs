@@ -5,7 +5,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Infrastructure.Application
 
     /// <summary>
     /// Base of the installer's view models: property change notification, and disposal (the
-    /// wizards and components are created in using blocks).
+    /// components are created in using blocks; a wizard is disposed when its window closes).
     /// </summary>
     public abstract class ViewModelBase : INotifyPropertyChanged, IDisposable
     {
