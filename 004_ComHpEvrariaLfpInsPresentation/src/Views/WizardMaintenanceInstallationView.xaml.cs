@@ -39,6 +39,13 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Views
         /// </summary>
         private void CloseForm()
         {
+            if (!Dispatcher.CheckAccess())
+            {
+                // DataContext can only be read on the window's dispatcher.
+                Dispatcher.BeginInvoke(DispatcherPriority.ApplicationIdle, new ThreadStart(delegate { CloseForm(); }));
+                return;
+            }
+
             var vm = DataContext as WizardMaintenanceInstallationVM;
             if (!vm.IsInstallingInProgress && !vm.IsUninstallingInProgress)
             {
