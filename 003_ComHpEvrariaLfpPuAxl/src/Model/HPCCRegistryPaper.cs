@@ -262,7 +262,11 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         /// <param name="collection">Collection for add to this class.</param>
         public void SetProfile(Collection<HPCCRegistryProfile> collection)
         {
-            this.profile.Clear();
+            if (this.profile != null && !ReferenceEquals(this.profile, collection))
+            {
+                this.profile.Clear();
+            }
+
             this.profile = collection;
         }
     }
