@@ -4,6 +4,7 @@ using Com.Hp.Evraria.Lfp.Pu.Nfib.Business;
 using Com.Hp.Evraria.Lfp.Pu.Nfib.Configurator;
 using Com.Hp.Evraria.Lfp.Pu.Nfib.Interfaces;
 using Com.Hp.Evraria.Lfp.Pu.Nfib.PrinterUtilityUUID;
+using Com.Hp.Evraria.Lfp.Pu.Nfib.Scheduler;
 using Xunit;
 
 namespace Com.Hp.Evraria.Lfp.Pu.Nfib.Tests
@@ -42,6 +43,23 @@ namespace Com.Hp.Evraria.Lfp.Pu.Nfib.Tests
             string uuid = Load<NFiboUUIDConfigurator>().GetStringConfigValue("PrinterUtilityUUID");
             Assert.False(string.IsNullOrEmpty(uuid));
             Assert.Equal(uuid, Load<NFiboUUIDConfigurator>().GetStringConfigValue("PrinterUtilityUUID"));
+        }
+
+        [Fact]
+        public void SchedulerEntriesAreNotDoubledWhenAnOlderFileIsUpgraded()
+        {
+            // A 2.0 file whose scheduler section is current: the upgrade rewrites it from the
+            // settings read.
+            Load<NFiboSchedulerConfigurator>();
+            string file = Path.Combine(NFiboConfigurator.MakeConfigPath(this.name), "ncipcfg.xml").Replace('\\', Path.DirectorySeparatorChar);
+            string text = File.ReadAllText(file).Replace("2.1.0.0", "2.0.0.0");
+            int scheduler = text.IndexOf("<Scheduler>", StringComparison.Ordinal);
+            File.WriteAllText(file, text.Substring(0, scheduler) + text.Substring(scheduler).Replace("<version>1</version>", "<version>2</version>"));
+
+            var lapses = Load<NFiboSchedulerConfigurator>().GetConfigCollection("Lapses", "lapse");
+
+            Assert.Equal(new[] { "Main", "Error" }, lapses.Keys);
+            Assert.Equal("10080", lapses["Main"]);
         }
 
         [Fact]
