@@ -180,6 +180,18 @@ namespace Installer.Tests
         }
 
         [Fact]
+        public void UpgradeCountSkipsAQueueWhoseDriverIsNotInTheConfiguration()
+        {
+            var manager = new InstallationManager();
+            RegisterQueue("Other queue", "Unknown driver");
+            RegisterQueue("Model A queue", "Printer Model A HPGL2");
+            SetValue(manager.GetRegistryDriverPath("Printer Model A HPGL2"), "DriverVersion", "2.0.0");
+            SetValue(AppKey, "AppVersion", "3.2.0");
+
+            Assert.Equal(1, manager.CountComponentsToUpgrade());
+        }
+
+        [Fact]
         public void InstalledDriversAreReadFromTheInstallersKey()
         {
             RegisterQueue("Model A queue", "Printer Model A HPGL2");
