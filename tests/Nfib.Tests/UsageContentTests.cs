@@ -59,6 +59,23 @@ namespace Com.Hp.Evraria.Lfp.Pu.Nfib.Tests
             Assert.DoesNotContain("uuid-1", printer.Content);
         }
 
+        [Fact]
+        public void AnUnregisteredPrintersTasksDoNotStopThoseOfTheOthers()
+        {
+            var gone = new Printer("p3");
+            var printer = new Printer("p4");
+            using (var scheduler = new Scheduler(this.name))
+            {
+                scheduler.Register(gone, DateTime.Now);
+                scheduler.Register(printer, DateTime.Now);
+                scheduler.Unregister(gone);
+                scheduler.Fire();
+            }
+
+            string saved = Path.Combine(NFiboConfigurator.MakeConfigPath(this.name), "cipp4.xml").Replace('\\', Path.DirectorySeparatorChar);
+            Assert.Equal(printer.Content, File.ReadAllText(saved));
+        }
+
         private class Scheduler : NFiboScheduler
         {
             public Scheduler(string name) : base(name)
