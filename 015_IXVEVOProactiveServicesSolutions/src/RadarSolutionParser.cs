@@ -837,7 +837,7 @@ namespace IXVEVO.ProactiveServices.Solutions
                 }
                 else
                 {
-                    throw new BadSolutionException(BadSolutionException.BadSolutionReason.MissingXadSwitchCaseValue, getXPath(switchCaseNode, "/@Value"));
+                    throw new BadSolutionException(BadSolutionException.BadSolutionReason.MissingXadSwitchCaseValue, getXPath(switchCaseNode, "/@value"));
                 }
 
                 //see if it is a default
