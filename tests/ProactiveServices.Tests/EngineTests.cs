@@ -69,6 +69,23 @@ namespace ProactiveServices.Tests
         }
 
         [Fact]
+        public void CheckMatchesAPatternWithAnUppercaseEscapeClass()
+        {
+            AutomatedSupportManager manager = new AutomatedSupportManager();
+            string directory;
+            string application = TestSupport.NewApplication(manager, out directory);
+            string data = Path.Combine(directory, "data.xml");
+            File.WriteAllText(data, "<status><state>Error42</state></status>");
+            string rule = TestSupport.XmlFileRule(data, "/status/state", @"^\D+\d+$").Replace("<Rel>equal</Rel>", "<Rel>matches</Rel>");
+            TestSupport.Cache(application, "RGX", TestSupport.SolutionXml("RGX", rule, TestSupport.Action("Wait", "WaitLength", "1")));
+
+            CheckCompletedEventArgs completed = Check(manager, application);
+
+            Assert.Null(completed.Error);
+            Assert.True(completed.Inbox.PrescribedSolutions().Contains("RGX"));
+        }
+
+        [Fact]
         public void AcceptReportsTheErrorOfAnActionWithoutItsRequiredParameter()
         {
             AutomatedSupportManager manager = new AutomatedSupportManager();
