@@ -86,6 +86,23 @@ namespace ProactiveServices.Tests
         }
 
         [Fact]
+        public void AcceptProgressThroughASwitchCaseEndsAtAHundred()
+        {
+            AutomatedSupportManager manager = new AutomatedSupportManager();
+            string directory;
+            string wait = TestSupport.Action("Wait", "WaitLength", "1");
+            string application = Prepare(manager, "SWP", "error", "<Switch control=\"SWPCHOICE\"><Case value=\"a\" default=\"true\">" + wait + wait + "</Case></Switch>", out directory);
+            Check(manager, application);
+            int highest = 0;
+            manager.AcceptPrescriptionProgressChanged += (sender, e) => highest = Math.Max(highest, e.ProgressPercentage);
+
+            AcceptPrescriptionCompletedEventArgs completed = Accept(manager, application, "SWP");
+
+            Assert.Null(completed.Error);
+            Assert.Equal(100, highest);
+        }
+
+        [Fact]
         public void AcceptReportsTheErrorOfAnActionWithoutItsRequiredParameter()
         {
             AutomatedSupportManager manager = new AutomatedSupportManager();
