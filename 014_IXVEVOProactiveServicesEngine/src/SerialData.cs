@@ -69,8 +69,9 @@ namespace IXVEVO.ProactiveServices.Engine
 
         private void SetData(DataFormat format, string value)
         {
-            // Always lower-cased regardless of format, and m_format is not set; the VerifyData
-            // override below ignores the format.
+            // Always lower-cased regardless of format. m_format takes the given format; the
+            // VerifyData override below ignores it.
+            this.m_format = format;
             this.m_data = value.ToLowerInvariant();
         }
 
