@@ -1120,18 +1120,19 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         public override bool Refresh(RefreshMode mode)
         {
             DeviceInfo di = this.devinfo;
-            ConnectionStatus currentConnectionStatus = ConnectionStatus.NotReady;
+            ConnectionStatus currentConnectionStatus = this.CurrentConnectionStatus;
             bool statusRetryError = false;
 
             // Assumes devmgr return a device with AddressList at least contains one element
             DateTime startTime = DateTime.Now;
             // Uses only the first address in the device's address list; an empty list throws here,
             // so discovery must always supply at least one address. A context that fails Validate
-            // leaves the status NotReady and makes Refresh return false.
+            // sets the status to NotReady and makes Refresh return false.
             Context ctxt = new Context(di.AddressList[0], PrinterComunicationModeToString(this.PrinterConfiguration.PrinterCommunicationMode));
             if (!ctxt.Validate())
             {
                 statusRetryError = true;
+                currentConnectionStatus = ConnectionStatus.NotReady;
                 HPDesignjetUtilityLogger.Logger.Error("<****> Creating Context in Refresh for " + this.DriverName);
             }
             else
@@ -1145,8 +1146,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
                 if ((mode & RefreshMode.RefreshStatus) != 0)
                 {
                     // Status is fetched first because every later step is gated on the connection
-                    // status it produces. When RefreshStatus is not in the mode, the status stays
-                    // NotReady and no other step runs, whatever flags are set.
+                    // status it produces. When RefreshStatus is not in the mode, the last known
+                    // status is kept and gates the other steps.
                     statusRetryError = UpdateStatus(ref ctxt, ref currentConnectionStatus);
                 }
                 
