@@ -787,8 +787,9 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Mocks
             // With a 3000 ms interval the printer events arrive on pool threads on a different
             // rhythm from the 4000 ms status ticks.
             this.updatePrinterStatusTimer.Interval = BackgroundPrinterUpdateInterval;
-            // Each call subscribes the handler again, as with the colour center timer, so repeated
-            // starts multiply the printer events on every tick.
+            // The handler is removed before being added, as with the colour center timer, so
+            // repeated starts keep a single handler.
+            this.updatePrinterStatusTimer.Elapsed -= new ElapsedEventHandler(this.UpdatPrinterStatusTimedEvent);
             this.updatePrinterStatusTimer.Elapsed += new ElapsedEventHandler(this.UpdatPrinterStatusTimedEvent);
             this.updatePrinterStatusTimer.Start();
         }
