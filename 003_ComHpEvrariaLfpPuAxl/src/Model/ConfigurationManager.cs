@@ -343,7 +343,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
 
             try
             {
-                fStream = new FileStream(filePath, FileMode.Open);
+                fStream = new FileStream(filePath, FileMode.Open, FileAccess.Read);
                 BinaryFormatter serializer = new BinaryFormatter();
 
                 info = (ConfigurationManagerInfo)serializer.Deserialize(fStream);
@@ -387,7 +387,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
                 namespaces.Add(string.Empty, string.Empty);
 
                 XmlSerializer serializer = new XmlSerializer(typeof(ConfigurationPrintersDriverlessInfo));
-                fStream = new FileStream(filePath, FileMode.Open);
+                fStream = new FileStream(filePath, FileMode.Open, FileAccess.Read);
 
                 XmlReader reader = new XmlTextReader(fStream) { DtdProcessing = DtdProcessing.Prohibit };
                 info = (ConfigurationPrintersDriverlessInfo)serializer.Deserialize(reader);
@@ -432,7 +432,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
                 namespaces.Add(string.Empty, string.Empty);
 
                 XmlSerializer serializer = new XmlSerializer(typeof(ConfigurationPaperInfo));
-                fStream = new FileStream(filePath, FileMode.Open);
+                fStream = new FileStream(filePath, FileMode.Open, FileAccess.Read);
 
                 StreamReader streamReader = new StreamReader(fStream);
                 CryptographyService cryptoSvc = new CryptographyService();
