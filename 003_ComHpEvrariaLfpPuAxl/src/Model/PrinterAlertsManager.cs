@@ -125,7 +125,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
             try
             {
                 string temp = string.Empty;
-                fs = new FileStream(xmlFile, FileMode.Open);
+                fs = new FileStream(xmlFile, FileMode.Open, FileAccess.Read);
                 if (fs != null)
                 {                    
                     reader = new StreamReader(fs);
