@@ -52,7 +52,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
             {
                 // FileMode.Open throws if the file does not exist. The exception leaves this
                 // method, because only the finally block follows and there is no catch.
-                fileStream = new FileStream(xmlFile, FileMode.Open);
+                fileStream = new FileStream(xmlFile, FileMode.Open, FileAccess.Read);
 
                 if (fileStream != null)
                 {
