@@ -109,7 +109,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model.Radar.RHA
    {
     // FileMode.Open throws when the file does not exist, which is the expected first-run case
     // handled below.
-    fileStream = new FileStream(configFilePath, FileMode.Open);
+    fileStream = new FileStream(configFilePath, FileMode.Open, FileAccess.Read);
     DataContractSerializer formatter = new DataContractSerializer(typeof(RHAApplicationData));
     data = (RHAApplicationData)formatter.ReadObject(fileStream);
     fileStream.Close();
