@@ -157,6 +157,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         /// <returns>printer status list</returns>
         private ICollection<PrinterAlert> ParsePrinterAlerts(string xmlBuffer)
         {
+            this.printerAlertsList = new Collection<PrinterAlert>();
             try
             {
                 var productStatusDyn = XDocument.Parse(xmlBuffer).Descendants(Psdyn + "ProductStatusDyn");
