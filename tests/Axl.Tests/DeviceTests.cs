@@ -195,6 +195,20 @@ namespace Axl.Tests
         }
 
         [Fact]
+        public void SdkPrinterRefreshingOnlyItsAlertsKeepsItsStatusAndAlerts()
+        {
+            PrinterSKUConf t730 = FuturamaConfiguration.ModelsSupported.First(s => s.SKUPrinterName == "HP DesignJet T730");
+            PrinterSKUConf sdk = new PrinterSKUConf(t730.SKUDriverName, t730.SKUPrinterName, t730.ModelName, CommunicationMode.SDK2, t730.UIConf, false, false, false, false, false, true, false, t730.SkuSupportTag, DriverType.V3);
+            DeviceInfo info = new DeviceInfo(new System.Collections.ObjectModel.Collection<Address> { AddressParser.CreateNewAddress(this.Address) }) { Model = t730.SKUPrinterName, DisplayName = "T730" };
+            var device = new DevicePrinterHostSdk(info, sdk, null);
+            Assert.True(device.Refresh(RefreshMode.RefreshStatus | RefreshMode.RefreshAlerts));
+
+            Assert.True(device.Refresh(RefreshMode.RefreshAlerts));
+            Assert.Equal(ConnectionStatus.Ready, device.CurrentConnectionStatus);
+            Assert.Equal("cartridgeLow", device.Alerts.Single().Id);
+        }
+
+        [Fact]
         public void ConsentSavedStartsTheUsageDataAndWithdrawnStopsIt()
         {
             // A printer manager stops the shared usage data engine when it is finalized: the managers of the other tests go first.
