@@ -299,6 +299,46 @@ namespace Axl.Tests
             Assert.Contains(new BELNERELManager().DisabledPrescriptions, p => p.SolutionId == id);
         }
 
+        /// <summary>Records the events of a check; on its first event it can start another check.</summary>
+        private class CheckCallback : IHPPSCheckCallback
+        {
+            public readonly ManualResetEvent Completed = new ManualResetEvent(false);
+            public Func<BELNERELError> OnFirstEvent;
+            public BELNERELError SecondCheck = BELNERELError.Success;
+
+            public void OnCheckEvent(BELNERELCheckEvent eventData)
+            {
+                Func<BELNERELError> first = this.OnFirstEvent;
+                this.OnFirstEvent = null;
+                if (first != null)
+                {
+                    this.SecondCheck = first();
+                }
+
+                if (eventData.Status == BELNERELCheckStatus.CheckCompleted)
+                {
+                    this.Completed.Set();
+                }
+            }
+
+            public string OnDeviceQuery(BELNERELDeviceQueryType type, string location, BELNERELDevice device)
+            {
+                return string.Empty;
+            }
+        }
+
+        [Fact]
+        public void CheckRefusedWhileAnotherRunsLeavesTheRunningCheckToComplete()
+        {
+            BELNERELManager manager = new BELNERELManager();
+            CheckCallback running = new CheckCallback();
+            running.OnFirstEvent = () => manager.CheckNow(new CheckCallback());
+
+            Assert.Equal(BELNERELError.Success, manager.CheckNow(running));
+            Assert.True(running.Completed.WaitOne(TimeSpan.FromSeconds(60)));
+            Assert.Equal(BELNERELError.NotIdle, running.SecondCheck);
+        }
+
         [Fact]
         public void UpdateFromTheServerStandInCachesTheNewSolutionsAndRemovesTheObsoleteOne()
         {
