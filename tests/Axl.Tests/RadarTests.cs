@@ -340,6 +340,25 @@ namespace Axl.Tests
         }
 
         [Fact]
+        public void ConfigurationSavedBeforeAnyLoadIsStored()
+        {
+            // A new data store, as at the program's start, that has read nothing yet.
+            Type data = typeof(BELNERELManager).Assembly.GetType("Com.Hp.Evraria.Lfp.Pu.Axl.Model.Radar.RHA.RHADataSingleton");
+            Func<BELNERELConfigInfo> load = () => (BELNERELConfigInfo)data.GetMethod("LoadConfigInfo").Invoke(Activator.CreateInstance(data, true), null);
+            Action<BELNERELConfigInfo> save = info => data.GetMethod("SaveConfigInfo").Invoke(Activator.CreateInstance(data, true), new object[] { info });
+            BELNERELConfigInfo before = load();
+            try
+            {
+                save(new BELNERELConfigInfo { Enabled = true, CheckSpan = TimeSpan.FromDays(3) });
+                Assert.Equal(TimeSpan.FromDays(3), load().CheckSpan);
+            }
+            finally
+            {
+                save(before);
+            }
+        }
+
+        [Fact]
         public void UpdateFromTheServerStandInCachesTheNewSolutionsAndRemovesTheObsoleteOne()
         {
             string id = "RADAR" + Guid.NewGuid().ToString("N").Substring(0, 10);
