@@ -25,5 +25,5 @@ namespace IXVEVO.ProactiveServices.Session
     Error
   }
 
-  // AcceptPrescriptionState stands in AutomatedSupportManager.2.cs.
+  // AcceptPrescriptionState stands in AcceptPrescriptionProgressChangedEventArgs.cs.
 }
