@@ -24,7 +24,7 @@ using Xunit;
 namespace Axl.Tests
 {
     /// <summary>
-    /// Color Center (issue 12) through the view models and the Color Center manager as the program
+    /// Color Center through the view models and the Color Center manager as the program
     /// joins them, against the printer web services stand-in. The manager gets the stand-in's
     /// addresses instead of the services' default ones (127.0.0.1:8088), as the tests take a free port.
     /// </summary>

@@ -25,7 +25,7 @@ using Xunit;
 namespace Axl.Tests
 {
     /// <summary>
-    /// Issue 5: the utility joined to the proactive support library. The registration checks the
+    /// The utility joined to the proactive support library. The registration checks the
     /// strong name and publisher certificate of the utility's assembly, which this build does not
     /// have, so the check refuses it; the other tests begin behind it: they write the utility in the
     /// library's registry of applications as the registration would (same name, id, handler class

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace ProactiveServices.Tests
 {
-    /// <summary>Issue 4: a check evaluates the rules of the cached solutions; accepting a prescription runs its actions.</summary>
+    /// <summary>A check evaluates the rules of the cached solutions; accepting a prescription runs its actions.</summary>
     public class EngineTests
     {
         private static readonly TimeSpan Timeout = TimeSpan.FromSeconds(60);

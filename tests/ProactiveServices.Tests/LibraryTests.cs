@@ -10,7 +10,7 @@ using Xunit;
 
 namespace ProactiveServices.Tests
 {
-    /// <summary>Issue 3: a solution signed with another key refused, the prescriptions inbox.</summary>
+    /// <summary>A solution signed with another key refused, the prescriptions inbox.</summary>
     public class LibraryTests
     {
         private const string Rule = "<Atom type=\"any\"><Rel>exists</Rel><Var><Source>XmlFile</Source><Location>file:///none.xml</Location><Xpath>/a</Xpath></Var></Atom>";

@@ -2135,7 +2135,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Vm
         {
             get
             {
-                return false; // See the issue #9506, #9769
+                return false;
             }
         }
 
