@@ -54,12 +54,12 @@ namespace Installer.Tests
         private static string FindConfigFolder()
         {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(dir.FullName, "004_ComHpEvrariaLfpInsPresentation")))
+            while (!Directory.Exists(Path.Combine(dir.FullName, "Com.Hp.Evraria.Lfp.Ins.Presentation")))
             {
                 dir = dir.Parent;
             }
 
-            return Path.Combine(dir.FullName, "004_ComHpEvrariaLfpInsPresentation", "config");
+            return Path.Combine(dir.FullName, "Com.Hp.Evraria.Lfp.Ins.Presentation", "config");
         }
 
         private static string ProductKey
