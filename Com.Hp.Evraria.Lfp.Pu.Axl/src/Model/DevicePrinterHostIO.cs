@@ -1461,7 +1461,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
             // Firmware goes to port 9100 with a much longer timeout than the queries. Note that
             // the return value is true when sending failed, despite the name of the variable it
             // comes from.
-            using (HTTPClient client = new HTTPClient(9100))
+            using (HTTPClient client = new HTTPClient(Constants.FirmwareUpgradePort))
             {
                 client.SetTimeout(900000000);
                 client.SetConnectionType(this.devinfo.AddressList[0].Type);
