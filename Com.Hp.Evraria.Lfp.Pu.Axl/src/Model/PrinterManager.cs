@@ -763,9 +763,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         public DeviceDiscoveryNetInfo DiscoverDriverlessPrinter(string printerId)
         {
             // Looks up a single printer by its id among the supported models.
-            DeviceDiscoveryNetInfo printerToReturn = this.Discovery.RunIPDiscovery(this.modelsToDiscover, printerId);
-            
-            return printerToReturn;
+            return this.Discovery.RunIPDiscovery(this.modelsToDiscover, printerId);
         }
 
         /// <summary>
@@ -775,9 +773,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
         public ICollection<DeviceDiscoveryNetInfo> DiscoverPrintersByNet()
         {
             // Searches the network for any of the supported models.
-            ICollection<DeviceDiscoveryNetInfo> printersForNet = this.Discovery.RunNetDiscovery(this.modelsToDiscover);
-
-            return printersForNet;
+            return this.Discovery.RunNetDiscovery(this.modelsToDiscover);
         }
 
         #region Update

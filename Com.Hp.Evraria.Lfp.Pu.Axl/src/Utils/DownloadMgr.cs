@@ -228,9 +228,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Utils
 
             if (!string.IsNullOrEmpty(filePath))
             {
-                string downloadFullPath = filePath;
-
-                var fileIOPermission = new FileIOPermission(FileIOPermissionAccess.Write, downloadFullPath);
+                var fileIOPermission = new FileIOPermission(FileIOPermissionAccess.Write, filePath);
 
                 var permissionSet = new PermissionSet(PermissionState.None);
                 permissionSet.AddPermission(fileIOPermission);
