@@ -135,11 +135,11 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
         {
             get
             {
-                string s1 = string.Format(
+                string newVersionLabel = string.Format(
                     CultureInfo.InvariantCulture,
                     this.GetTranslatedString("litNewVersionAvailable"), ConfigurationManager.ApplicationName);
-                string s2 = this.NewVersionAvailable;
-                return s1 + ": " + s2;
+                string version = this.NewVersionAvailable;
+                return newVersionLabel + ": " + version;
             }
         }
 
