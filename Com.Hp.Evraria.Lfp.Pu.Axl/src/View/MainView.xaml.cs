@@ -82,12 +82,12 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.View
             {
                 if ((myVisual != null) && !string.IsNullOrEmpty(sectionKey))
                 {
-                    FrameworkElement ff = myVisual as FrameworkElement;
-                    if (ff != null)
+                    FrameworkElement frameworkElement = myVisual as FrameworkElement;
+                    if (frameworkElement != null)
                     {
                         // Applying the template builds the templated children, so GetChildrenCount
                         // can see them before the first layout pass.
-                        ff.ApplyTemplate();
+                        frameworkElement.ApplyTemplate();
                     }
 
                     // This is a depth-first search, and a matching panel's children are not
