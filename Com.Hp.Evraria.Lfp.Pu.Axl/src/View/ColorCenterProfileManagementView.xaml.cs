@@ -27,7 +27,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.View
             HPDesignjetUtilityLogger.Logger.Debug("Event Subscription - ColorCenterProfileManagementView.Closing");
             // Subscribed even when a view model is missing, so every close path, including
             // OnClickClose and CloseForm, passes through the processing check.
-            this.Closing += ColorCenterProfilePropertiesView_Closing;
+            this.Closing += ColorCenterProfileManagementView_Closing;
 
             // Both view models are needed. If either is null, nothing is subscribed and no
             // DataContext is set, so the Closing check finds no view model and never cancels.
@@ -74,7 +74,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.View
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="System.ComponentModel.CancelEventArgs"/> instance containing the event data.</param>
-        private void ColorCenterProfilePropertiesView_Closing(object sender, CancelEventArgs e)
+        private void ColorCenterProfileManagementView_Closing(object sender, CancelEventArgs e)
         {
             var viewModel = this.DataContext as ColorCenterProfileManagementVM;
             // Closing is only checked while an update runs. If the view model allows it, the
