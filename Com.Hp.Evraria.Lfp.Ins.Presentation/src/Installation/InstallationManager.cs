@@ -37,10 +37,10 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
         do
         {
           compare = temp;
-          EventHandler<EventArgs> newDrivers = (EventHandler<EventArgs>)System.Delegate.Combine(compare, value);
+          EventHandler<EventArgs> combined = (EventHandler<EventArgs>)System.Delegate.Combine(compare, value);
           // CompareExchange returns the value it found; if that differs from compare, another add
           // or remove got in first and the loop runs again.
-          temp = Interlocked.CompareExchange(ref this.componentInstallationCompleted, newDrivers, compare);
+          temp = Interlocked.CompareExchange(ref this.componentInstallationCompleted, combined, compare);
         }
         while (temp != compare);
       }
@@ -54,8 +54,8 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
         do
         {
           compare = temp;
-          EventHandler<EventArgs> newDrivers = (EventHandler<EventArgs>)System.Delegate.Remove(compare, value);
-          temp = Interlocked.CompareExchange(ref this.componentInstallationCompleted, newDrivers, compare);
+          EventHandler<EventArgs> removed = (EventHandler<EventArgs>)System.Delegate.Remove(compare, value);
+          temp = Interlocked.CompareExchange(ref this.componentInstallationCompleted, removed, compare);
         }
         while (temp != compare);
       }
@@ -70,21 +70,21 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
     {
       // Stays null when the driver is not found, appears more than once, has no OS entries, or has
       // no entry for this OS or "All".
-      OsIdDriver msg = null;
+      OsIdDriver osIdDriver = null;
 
       try
       {
         // Single throws InvalidOperationException both when no driver has this Id and when several
         // do, so both cases end in the first catch and return null.
-        var drivers = ConfigManager.ConfigData.DriverList.Single(x => x.Id == driverId);
+        var driver = ConfigManager.ConfigData.DriverList.Single(x => x.Id == driverId);
 
-        if (drivers != null)
+        if (driver != null)
         {
-          if (drivers.OSList.Count > 0)
+          if (driver.OSList.Count > 0)
           {
             // Single also requires exactly one OS entry matching the current architecture or
             // "All"; a list with both an exact entry and an "All" entry throws and returns null.
-            msg = drivers.OSList.Single(x => x.OSType == ArchitectureOS.ArchitectureValue || x.OSType == "All");
+            osIdDriver = driver.OSList.Single(x => x.OSType == ArchitectureOS.ArchitectureValue || x.OSType == "All");
           }
         }
       }
@@ -97,7 +97,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
         HPDIntegratedInstallerLogger.Logger.Error("InstallationManager:SelectAnyDriverIdFromConfigFile()  ---> We found more than one record matching the criteria.");
       }
 
-      return msg;
+      return osIdDriver;
     }
 
     /// <summary>
@@ -458,7 +458,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
     public string GetInfoRequired(string componentId, HPDIIMaintenanceComponentsToInstall typeOfComponent)
     {
       // Stays empty for any type other than Drivers.
-      string componentsList = string.Empty;
+      string driverId = string.Empty;
       try
       {
         if (typeOfComponent == HPDIIMaintenanceComponentsToInstall.Drivers)
@@ -493,17 +493,17 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
             driver = skuDriver.RefSupportedDriverListV4.First(x => x.DriverName == driverSupported.DriverName);
           }
 
-          componentsList = driver.IdRefSupportedDriver;
+          driverId = driver.IdRefSupportedDriver;
         }
       }
       catch (Exception exc)
       {
         HPDIntegratedInstallerLogger.Logger.Info("InstallationManager:GetInfoRequired() ---> The object is null." + exc.Message);
         // Null, unlike the empty string, marks a driver name found in no SKU.
-        componentsList = null;
+        driverId = null;
       }
 
-      return componentsList;
+      return driverId;
     }
 
     /// <summary>
@@ -539,7 +539,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
     /// <returns>appId</returns>
     public OsIdApp SelectAnyAppIdFromConfigFile(string appId)
     {
-      OsIdApp msg = null;
+      OsIdApp osIdApp = null;
 
       try
       {
@@ -549,7 +549,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
         {
           if (app.OSList.Count > 0)
           {
-            msg = app.OSList.First(x => x.OSType == ArchitectureOS.ArchitectureValue || x.OSType == "All");
+            osIdApp = app.OSList.First(x => x.OSType == ArchitectureOS.ArchitectureValue || x.OSType == "All");
           }
         }
       }
@@ -562,7 +562,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
         HPDIntegratedInstallerLogger.Logger.Error("InstallationManager:SelectAnyAppIdFromConfigFile()  ---> We found more than one record matching the criteria.");
       }
 
-      return msg;
+      return osIdApp;
     }
 
     /// <summary>
