@@ -187,26 +187,26 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
                     {
                         if (File.Exists(installerPath))
                         {
-                            string existsError = null;
+                            string addedQueueName = null;
 
                             // A port type other than TcpIpPort or File adds nothing, leaves the
                             // return null, and so ends as ErrorInstallation.
                             if (this.PortType == HPDIIPortType.TcpIpPort)
                             {
-                                existsError = printerQueueMgr.AddTcpIPPrinter(printerIp, printerQueueName, installerPath, driverName);
+                                addedQueueName = printerQueueMgr.AddTcpIPPrinter(printerIp, printerQueueName, installerPath, driverName);
                             }
                             else if (this.PortType == HPDIIPortType.File)
                             {
-                                existsError = printerQueueMgr.AddFilePrinter(printerQueueName, installerPath, driverName);
+                                addedQueueName = printerQueueMgr.AddFilePrinter(printerQueueName, installerPath, driverName);
                             }
 
                             // A non-null return from the add call counts as success, and that
                             // value becomes QueueName; null means no queue was produced.
-                            if (existsError != null)
+                            if (addedQueueName != null)
                             {
                                 HPDIntegratedInstallerLogger.Logger.Info("InstallDriverConfigurationVM:StartDriversInstallation() ---> The queue " + printerQueueName + " already exists.");
                                 result = HPDIIProcessError.Successful;
-                                this.QueueName = existsError;
+                                this.QueueName = addedQueueName;
                             }
                             else
                             {
