@@ -209,8 +209,8 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
                             {
                                 // The product id is wrapped in braces and quotes to form the
                                 // product code argument, for example abc... becomes "{abc...}".
-                                string appName = '"' + "{" + productId + "}" + '"';
-                                string command = "  /x  " + appName + " /quiet";
+                                string productCode = '"' + "{" + productId + "}" + '"';
+                                string command = "  /x  " + productCode + " /quiet";
                                 // msiexec is started and waited for; the uninstall result reported
                                 // here is NoError only when msiexec exits successfully.
                                 Process proc = Process.Start(new ProcessStartInfo("msiexec", command));
