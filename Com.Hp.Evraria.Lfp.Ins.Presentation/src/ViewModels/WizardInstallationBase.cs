@@ -1365,14 +1365,14 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels
 
                     try
                     {
-                        App app2 = ConfigManager.ConfigData.AppList.Single(x => x.Id == appData.Id);
+                        App configuredApp = ConfigManager.ConfigData.AppList.Single(x => x.Id == appData.Id);
 
-                        if (app2 != null && app2.OSList.Count > 0)
+                        if (configuredApp != null && configuredApp.OSList.Count > 0)
                         {
                             // This needs exactly one OS entry per app for this architecture or
                             // "All". Otherwise the exception is caught and the app is left out of
                             // the list.
-                            OsIdApp osIdAppData = app2.OSList.Single(x => x.OSType == ArchitectureOS.ArchitectureValue || x.OSType == "All");
+                            OsIdApp osIdAppData = configuredApp.OSList.Single(x => x.OSType == ArchitectureOS.ArchitectureValue || x.OSType == "All");
                             app.FilePath = osIdAppData.MSIInstallerPath;
                             app.FeatureSize = osIdAppData.FeatureSizeMB;
                             app.RegistryPath = osIdAppData.RegistryPath;
