@@ -93,8 +93,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels
         {
             // The selectOption argument is ignored, so the step after selecting a connection type
             // is always FinishPage in this wizard.
-            var stepWizard = HPDIIStepWizard.FinishPage;
-            return stepWizard;
+            return HPDIIStepWizard.FinishPage;
         }
 
         protected override void NavigateTo(HPDIIStepWizard stepWizard)
@@ -371,9 +370,9 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels
         private ICollection<InstallConfigurationBase> GetComponentsToUpgrade()
         {
             ICollection<InstallConfigurationBase> elements = new List<InstallConfigurationBase>();
-            foreach (string driverId in CurrentInstallationManager.GetPrintersDriversInstalled())
+            foreach (string driverName in CurrentInstallationManager.GetPrintersDriversInstalled())
             {
-                string infoRequired = CurrentInstallationManager.GetInfoRequired(driverId, HPDIIMaintenanceComponentsToInstall.Drivers);
+                string infoRequired = CurrentInstallationManager.GetInfoRequired(driverName, HPDIIMaintenanceComponentsToInstall.Drivers);
                 using (InstallConfigurationBase driverComponent = new InstallDriverConfigurationVM())
                 {
                     driverComponent.Title = WizardInstallationBase.GetDescription(infoRequired, ElementType.Driver, DescriptionType.Title);
@@ -382,7 +381,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels
                     driverComponent.IsSelected = true;
                     driverComponent.IsInstalled = false;
                     driverComponent.Mandatory = false;
-                    driverComponent.DriverName = driverId;
+                    driverComponent.DriverName = driverName;
                     driverComponent.Id = infoRequired;
                     // From Config File
                     OsIdDriver driverConfigInformation = WizardInstallationBase.SelectAnyDriverIdFromConfigFile(infoRequired);
