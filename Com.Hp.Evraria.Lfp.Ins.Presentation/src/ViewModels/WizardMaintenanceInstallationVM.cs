@@ -951,9 +951,9 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels
                     driverComponent.FeatureSelected += OnFeatureSizeChecked;
 
                     // Test if there are several component with the same Id
-                    int num = componentsCollection.Where(x => x.Id == driverComponent.Id).Count();
+                    int sameIdCount = componentsCollection.Where(x => x.Id == driverComponent.Id).Count();
 
-                    if (num == 0)
+                    if (sameIdCount == 0)
                     {
                         componentsCollection.Add(driverComponent);
                     }
