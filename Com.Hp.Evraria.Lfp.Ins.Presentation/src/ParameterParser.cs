@@ -62,7 +62,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation
             ParameterParser parameters = new ParameterParser();
             // Set when "-printer" is read, so the next argument is taken as the queue name
             // whatever it holds, even another switch.
-            bool qName = false;
+            bool waitingForQueueName = false;
             if (args != null)
             {
                 #region pass thru the list of arguments
@@ -74,18 +74,18 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation
                     // Switches are matched trimmed and case-insensitively, e.g. " -DELAY " sets
                     // Delay.
                     argValue = arg.Trim();
-                    if (qName)
+                    if (waitingForQueueName)
                     {
                         // The untrimmed argument is stored, so any spaces around the queue name
                         // are kept.
                         parameters.QueueName = arg;
-                        qName = false;
+                        waitingForQueueName = false;
                     }
                     else if (string.Compare(argValue, "-printer", StringComparison.OrdinalIgnoreCase) == 0)
                     {
                         // Name of the print queue to use for launching automatic
                         // driver installation
-                        qName = true;
+                        waitingForQueueName = true;
                     }
                     else if (string.Compare(argValue, "-monitor", StringComparison.OrdinalIgnoreCase) == 0)
                     {
