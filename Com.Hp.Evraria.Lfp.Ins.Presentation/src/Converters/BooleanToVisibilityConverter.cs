@@ -19,8 +19,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Converters
             }
             else if (targetType == typeof(Visibility))
             {
-                Visibility visibility = ((bool)value) ? Visibility.Visible : Visibility.Collapsed;
-                return visibility;
+                return ((bool)value) ? Visibility.Visible : Visibility.Collapsed;
             }
             else
             {

@@ -20,8 +20,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Converters
             }
             else if (targetType == typeof(Visibility))
             {
-                Visibility visibility = ((bool)value) ? Visibility.Collapsed : Visibility.Visible;
-                return visibility;
+                return ((bool)value) ? Visibility.Collapsed : Visibility.Visible;
             }
             else
             {
