@@ -395,9 +395,9 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
       // A driver listed under several queues is counted once per queue.
       int countComponents = 0;
       ////version in register < version install.
-      foreach (string registerObject in GetPrintersDriversInstalled())
+      foreach (string driverName in GetPrintersDriversInstalled())
       {
-        string originalDriver = GetInfoRequired(registerObject, HPDIIMaintenanceComponentsToInstall.Drivers);
+        string originalDriver = GetInfoRequired(driverName, HPDIIMaintenanceComponentsToInstall.Drivers);
         OsIdDriver osDriver = SelectAnyDriverIdFromConfigFile(originalDriver);
         if (osDriver == null)
         {
@@ -413,8 +413,8 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
           architecture = ArchitectureOS.ArchitectureValue == "x64" ? RegistryView.Registry64 : RegistryView.Registry32;
         }
 
-        string oldVersion = HPDesignjetVersion.GetVersionFromRegistry("DriverVersion", GetRegistryDriverPath(registerObject), HPDesignjetTypeOfRegistryBase.Machine, architecture);
-        string newVersion = GetVersionFromConfigFile(ElementType.Driver, registerObject);
+        string oldVersion = HPDesignjetVersion.GetVersionFromRegistry("DriverVersion", GetRegistryDriverPath(driverName), HPDesignjetTypeOfRegistryBase.Machine, architecture);
+        string newVersion = GetVersionFromConfigFile(ElementType.Driver, driverName);
         if (HPDesignjetVersion.IsNewVersionAvailable(oldVersion, newVersion))
         {
           countComponents++;
