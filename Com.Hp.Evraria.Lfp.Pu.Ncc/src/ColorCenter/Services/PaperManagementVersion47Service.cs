@@ -88,7 +88,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
         }
 
         /// <summary>
-        /// Method to clean Web Service - NCC #950
+        /// Method to clean Web Service
         /// </summary>
         ~PaperManagementVersion47Service()
         {
@@ -136,7 +136,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                         // in and added. Hidden mediums never reach the caller.
                         Model.Paper newMedium = new Model.Paper();
 
-                        // only medium are visible are passed to the screen - NCC #116
+                        // only medium are visible are passed to the screen
                         if (mediumList.Medium[countMediums].Visible)
                         {
                             newMedium.PaperId = mediumList.Medium[countMediums].MediumId;
@@ -144,7 +144,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                             newMedium.PaperCategory = mediumList.Medium[countMediums].CategoryLocalization.Name;
                             newMedium.PaperCategoryId = mediumList.Medium[countMediums].CategoryId;
 
-                            // NCC NCC-1311 Fix NullReferenceException check
+                            // Fix NullReferenceException check
                             if (!mediumList.Medium[countMediums].Properties.Fixed.ScanningSupported)
                             {
                                 // HPNccActionSetPaperFile has to manage NotSupported value
@@ -182,7 +182,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                                 }
                             }
 
-                            // Paper profile - NCC #bug
+                            // Paper profile
                             newMedium.ProfilingSupported = mediumList.Medium[countMediums].Properties.Fixed.ProfilingSupported;
                             // A medium whose ProfilingTicket array is null throws here, so the
                             // whole call returns Error, not just that medium.
@@ -225,7 +225,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                             newMedium.DryTime = mediumList.Medium[countMediums].Properties.Variable.DryTimeFactor;
                             newMedium.GlobalInkLimit = mediumList.Medium[countMediums].Properties.Variable.InkVolume;
 
-                            // Dry time preset - NCC NCC-1443
+                            // Dry time preset
                             newMedium.XCutterCanChange = mediumList.Medium[countMediums].Properties.Fixed.CutterCanChange;
                             newMedium.YCutterCanChange = mediumList.Medium[countMediums].Properties.Fixed.yCutterCanChange;
                             newMedium.XCutter = mediumList.Medium[countMediums].Properties.Variable.Cutter;
@@ -246,11 +246,11 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                             newMedium.DonorId = mediumList.Medium[countMediums].DonorId;
                             newMedium.GlossEnhancerSupported = mediumList.Medium[countMediums].Properties.Fixed.GlossEnhancerSupported;
 
-                            // Pen to rib and dry time preset are not sent by the WebService correctly #921 #916
+                            // Pen to rib and dry time preset are not sent by the WebService correctly
                             newMedium.PaperThickness = (Model.PaperThicknessType)mediumList.Medium[countMediums].Properties.Variable.PenToRib;
                             newMedium.PaperThicknessSpecified = mediumList.Medium[countMediums].Properties.Variable.PenToRibSpecified;
 
-                            // star wheels -NCC# 941
+                            // star wheels
                             newMedium.StarwheelLowerSheet = (Model.StarwheelType)mediumList.Medium[countMediums].Properties.Variable.StarWheelPosLowerSheet;
                             newMedium.StarwheelHigherSheet = (Model.StarwheelType)mediumList.Medium[countMediums].Properties.Variable.StarWheelPosHigherSheet;
                             newMedium.StarwheelLowerRoll = (Model.StarwheelType)mediumList.Medium[countMediums].Properties.Variable.StarWheelPosLowerRoll;
@@ -357,7 +357,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
             VariableMediumProperties variableMediumProperties = new VariableMediumProperties();
             string mediumId = string.Empty;
 
-            // DryTimeFactorSpecified is removed if Manual dry time is selected. NCC NCC-1428
+            // DryTimeFactorSpecified is removed if Manual dry time is selected.
             try
             {
                 logger.Info("ColorCenter-PaperManagement: Starting with Set Medium Properties method.");
@@ -391,7 +391,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                         variableMediumProperties.yCutter = paper.YCutter;
                     }
 
-                    // Dry time preset - NCC NCC-1443
+                    // Dry time preset
                     if (paper.DryTimePresetType == Model.DryTimePresetType.Manual)
                     {
                         variableMediumProperties.DryingSecondsSpecified = true;
@@ -412,7 +412,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                     variableMediumProperties.InkVolumeSpecified = true;
                     variableMediumProperties.InkVolume = paper.GlobalInkLimit;
 
-                    // Adding support for paper advance and vacuum level NCC# 565
+                    // Adding support for paper advance and vacuum level
                     if (paper.PaperAdvanceSpecified)
                     {
                         variableMediumProperties.ManualAdvanceAdjustmentSpecified = paper.PaperAdvanceSpecified;
@@ -431,7 +431,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Ncc.ColorCenter.Services
                         variableMediumProperties.PenToRib = (PenToRib)paper.PaperThickness;
                     }
 
-                    // star wheels- NCC#941
+                    // star wheels
                     variableMediumProperties.StarWheelPosLowerSheet = (StarWheels)paper.StarwheelLowerSheet;
                     variableMediumProperties.StarWheelPosHigherSheet = (StarWheels)paper.StarwheelHigherSheet;
 
