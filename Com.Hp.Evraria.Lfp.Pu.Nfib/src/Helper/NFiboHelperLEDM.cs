@@ -180,11 +180,10 @@ namespace Com.Hp.Evraria.Lfp.Pu.Nfib.Helper
                     return;
                 }
 
-                XPathNodeIterator nodes = nodesFound;
                 // Matches are copied out first so the document changes only after selection has
                 // finished; editing while the iterator is still moving could disturb it.
                 List<XPathNavigator> nodesToModify = new List<XPathNavigator>();
-                foreach (XPathNavigator node in nodes)
+                foreach (XPathNavigator node in nodesFound)
                 {
                     nodesToModify.Add(node);
                 }
@@ -215,9 +214,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Nfib.Helper
                     return;
                 }
 
-                XPathNodeIterator nodes = nodesFound;
                 List<XPathNavigator> nodesToModify = new List<XPathNavigator>();
-                foreach (XPathNavigator node in nodes)
+                foreach (XPathNavigator node in nodesFound)
                 {
                     nodesToModify.Add(node);
                 }
