@@ -8,12 +8,12 @@ namespace IXVEVO.ProactiveServices.DataAdaptors
         /// Win32 error codes that registry and file calls can return, for example 259 when an
         /// enumeration has no more entries.
         /// </summary>
-        public const Int32 Success = (Int32)0;
-        public const Int32 FileNotFound = (Int32)2;
-        public const Int32 AccessDenied = (Int32)5;
-        public const Int32 InvalidParameter = (Int32)87;
-        public const Int32 MoreData = (Int32)234;
-        public const Int32 NoMoreEntries = (Int32)259;
-        public const Int32 MarkedForDeletion = (Int32)1018;
+        public const Int32 Success = 0;
+        public const Int32 FileNotFound = 2;
+        public const Int32 AccessDenied = 5;
+        public const Int32 InvalidParameter = 87;
+        public const Int32 MoreData = 234;
+        public const Int32 NoMoreEntries = 259;
+        public const Int32 MarkedForDeletion = 1018;
     }
 }

@@ -25,7 +25,7 @@ namespace IXVEVO.ProactiveServices.Solutions
         internal static Solution CheckXSDNode(XmlDocument xmlDom, string applicationName, string appVersion)
         {
             Solution solution = new Solution();
-            XmlElement rootNode = (XmlElement)xmlDom.DocumentElement;
+            XmlElement rootNode = xmlDom.DocumentElement;
             // Only an XSD root is accepted. Any other root is rejected before the signature is
             // looked at.
             if (rootNode.Name == "XSD")

@@ -509,35 +509,35 @@ namespace IXVEVO.ProactiveServices.Solutions.PES
 
                     if (currentEvent.Type != null)
                     {
-                        this.m_writer.WriteElementString(REQ_Type, (currentEvent.Type as string));
+                        this.m_writer.WriteElementString(REQ_Type, currentEvent.Type);
                     }
            
                     // Timestamp of the event being send to Server
-                    this.m_writer.WriteElementString(REQ_TimeStamp, (currentEvent.TimeStamp as string));
+                    this.m_writer.WriteElementString(REQ_TimeStamp, currentEvent.TimeStamp);
 
 					if (currentEvent.CollectionId != null)
 					{
-						this.m_writer.WriteElementString(REQ_CollectionId, (currentEvent.CollectionId as string));
+						this.m_writer.WriteElementString(REQ_CollectionId, currentEvent.CollectionId);
 					}
 
                     if (currentEvent.PrinterModel != null)
                     {
-                        this.m_writer.WriteElementString(REQ_Model, (currentEvent.PrinterModel as string));
+                        this.m_writer.WriteElementString(REQ_Model, currentEvent.PrinterModel);
                     }
 
                     if (currentEvent.Locale != null)
                     {
-                        this.m_writer.WriteElementString(REQ_Language, (currentEvent.Locale as string));
+                        this.m_writer.WriteElementString(REQ_Language, currentEvent.Locale);
                     }
 
                     if (currentEvent.Application != null)
                     {
-                        this.m_writer.WriteElementString(REQ_Target, (currentEvent.Application as string));
+                        this.m_writer.WriteElementString(REQ_Target, currentEvent.Application);
                     }
 
                     if (currentEvent.OperatingSystem != null)
                     {
-                        this.m_writer.WriteElementString(REQ_OperatingSystem, (currentEvent.OperatingSystem as string));
+                        this.m_writer.WriteElementString(REQ_OperatingSystem, currentEvent.OperatingSystem);
                     }
 
                     if (currentEvent.EventData != null)
@@ -546,8 +546,8 @@ namespace IXVEVO.ProactiveServices.Solutions.PES
                         {
                             // Getting data from MetricEventData
 							this.m_writer.WriteStartElement(REQ_EventData);
-							this.m_writer.WriteAttributeString(REQ_name, (item.Name as string));
-							this.m_writer.WriteString(item.Value as string);
+							this.m_writer.WriteAttributeString(REQ_name, item.Name);
+							this.m_writer.WriteString(item.Value);
 							this.m_writer.WriteEndElement();
                         }
                     }
