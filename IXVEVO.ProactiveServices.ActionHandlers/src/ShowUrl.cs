@@ -127,20 +127,20 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
             {
             }
 
-            string tempHTAFilePath2;
+            string htaFilePath;
             // If no temp name could be made, a fixed path is used instead.
             if (0 == tempHTAFilePath.Length)
             {
-                tempHTAFilePath2 = "c:/tempHTAFile.hta";
+                htaFilePath = "c:/tempHTAFile.hta";
             }
             else
             {
-                tempHTAFilePath2 = tempHTAFilePath + ".hta";
+                htaFilePath = tempHTAFilePath + ".hta";
             }
 
             // The writer is closed before the using block ends, and disposing the StreamWriter
             // afterwards is harmless.
-            using (StreamWriter f = new StreamWriter(tempHTAFilePath2))
+            using (StreamWriter f = new StreamWriter(htaFilePath))
             {
                 XmlTextWriter writer = new XmlTextWriter(f);
                 
@@ -166,7 +166,7 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
                 // Close flushes the XML, and the elements still open are ended by the writer.
                 writer.Close();
             }
-            return tempHTAFilePath2;
+            return htaFilePath;
         }
     }
 }

@@ -647,9 +647,9 @@ namespace IXVEVO.ProactiveServices.Prescriptions
 
             string folder = string.Format(CultureInfo.InvariantCulture, "{0}.{1}", "soldeno", application);
             
-            IXVEVO.ProactiveServices.Ccl.DataFile.DataFilePath p1 = new IXVEVO.ProactiveServices.Ccl.DataFile.DataFilePath();
-            p1.Append(folder, true);
-            m_path = p1.Append(m.DeviceModel, true);
+            IXVEVO.ProactiveServices.Ccl.DataFile.DataFilePath dataFilePath = new IXVEVO.ProactiveServices.Ccl.DataFile.DataFilePath();
+            dataFilePath.Append(folder, true);
+            m_path = dataFilePath.Append(m.DeviceModel, true);
            
         }
         

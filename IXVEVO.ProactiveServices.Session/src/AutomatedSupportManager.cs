@@ -1177,8 +1177,8 @@ namespace IXVEVO.ProactiveServices.Session {
             }
             // The adapter wraps the StringCollection itself, so sorting it orders the returned
             // collection in place using the default comparer.
-            ArrayList arrayList0 = ArrayList.Adapter(setOfDeviceModels);
-            arrayList0.Sort();
+            ArrayList modelsAdapter = ArrayList.Adapter(setOfDeviceModels);
+            modelsAdapter.Sort();
             return setOfDeviceModels;
         }
 
