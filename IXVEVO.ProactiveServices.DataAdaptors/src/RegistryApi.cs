@@ -433,8 +433,7 @@ namespace IXVEVO.ProactiveServices.DataAdaptors {
             }
             
             // Convert array list to string array and return
-            String[] subKeys = (String[]) list.ToArray(typeof(System.String));
-            return subKeys;
+            return (String[]) list.ToArray(typeof(System.String));
         }
 
         /// <summary>
@@ -484,8 +483,7 @@ namespace IXVEVO.ProactiveServices.DataAdaptors {
             }
 
             // Convert array list to string array and return
-            String[] values = (String[]) list.ToArray(typeof(System.String));
-            return values;
+            return (String[]) list.ToArray(typeof(System.String));
         }
 
         #endregion Associated lists accessors

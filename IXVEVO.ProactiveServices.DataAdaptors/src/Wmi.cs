@@ -123,8 +123,7 @@ namespace IXVEVO.ProactiveServices.DataAdaptors
 
             // The original XPath is run again on the built document, so only nodes that match it
             // are returned.
-            XmlNodeList returnNodeList = outPutxmlDoc.SelectNodes(xPath);
-            return returnNodeList;
+            return outPutxmlDoc.SelectNodes(xPath);
         }
         #endregion
 

@@ -45,8 +45,7 @@ namespace IXVEVO.ProactiveServices.Engine
             // no trailing space. Example: start 1, length 2 on "A5 00 EE" reads from character 3
             // for 5 characters, giving "00 EE". A length of 0 gives -1, which the base treats as
             // the rest of the string.
-            string retVal = base.ExtractString(startIndex * 3, length * 3 - 1, value);
-            return retVal;
+            return base.ExtractString(startIndex * 3, length * 3 - 1, value);
         }
 
         /// <summary>

@@ -509,8 +509,7 @@ namespace IXVEVO.ProactiveServices.Session
             // is. For example, at step 1 of 2, with max 4 and total 8: 100*1/2=50, then 50*4/8=25.
             // Only the increment over the previous step is added, so repeated calls within the
             // same switch do not compound.
-            int progress = currentProgress + ((100 * actionIndexInCase / actionsCountInCase) - (100 * (actionIndexInCase - 1) / actionsCountInCase)) * maxActionsCountInSwtich / totalActionsCount;
-            return progress;
+            return currentProgress + ((100 * actionIndexInCase / actionsCountInCase) - (100 * (actionIndexInCase - 1) / actionsCountInCase)) * maxActionsCountInSwtich / totalActionsCount;
         }
 
         private bool CompareSequenceId(Statement s)

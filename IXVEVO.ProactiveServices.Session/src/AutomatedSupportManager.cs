@@ -901,8 +901,7 @@ namespace IXVEVO.ProactiveServices.Session {
             }
             DisabledSolutionsFileContent fileContent = new DisabledSolutionsFileContent(applicationName);
             DisabledSolutionsQueryParser queryParser = new DisabledSolutionsQueryParser();
-            StringCollection solutions = queryParser.GetSolutions(fileContent.Content);
-            return solutions;
+            return queryParser.GetSolutions(fileContent.Content);
         }
 
         // Query functions
@@ -939,8 +938,7 @@ namespace IXVEVO.ProactiveServices.Session {
                 // Registration is not checked against the registry here. Opening the inbox decides
                 // it, which is also why RegisterApplication can use this method to test whether
                 // data already exists.
-                PrescriptionsInbox prescriptionsInbox = new PrescriptionsInbox(applicationName);
-                return prescriptionsInbox;
+                return new PrescriptionsInbox(applicationName);
             } catch (Prescriptions.ApplicationNotRegisteredException) {
                 throw new ApplicationNotRegisteredException();
             }
@@ -1317,8 +1315,7 @@ namespace IXVEVO.ProactiveServices.Session {
             // The name is "<State>_<application>", for example Updating and "Foo" give
             // "Updating_Foo". The invariant culture keeps the name the same whatever the caller's
             // culture, so every process builds the same name.
-            string eventName = String.Format(CultureInfo.InvariantCulture, EventNameFormatConstant, state.ToString(), applicationName);
-            return eventName;
+            return String.Format(CultureInfo.InvariantCulture, EventNameFormatConstant, state.ToString(), applicationName);
         }
         
         /// <summary>
@@ -1332,8 +1329,7 @@ namespace IXVEVO.ProactiveServices.Session {
         internal static string EventCancelName(string applicationName, ApplicationState state) {
             // The cancel name is "<State>_Cancel_<application>", for example
             // "Updating_Cancel_Foo".
-            string eventName = String.Format(CultureInfo.InvariantCulture, CancelEventNameFormatConstant, state.ToString(), applicationName);
-            return eventName;
+            return String.Format(CultureInfo.InvariantCulture, CancelEventNameFormatConstant, state.ToString(), applicationName);
         }
         
         /// <summary>
@@ -1344,8 +1340,7 @@ namespace IXVEVO.ProactiveServices.Session {
         internal static string EventStopName(string applicationName) {
             // The stop name carries only the application name, so a single stop event is shared by
             // all actions of the application.
-            string eventName = String.Format(CultureInfo.InvariantCulture, StopEventNameFormatConstant, applicationName);
-            return eventName;
+            return String.Format(CultureInfo.InvariantCulture, StopEventNameFormatConstant, applicationName);
         }
 
         /// <summary>

@@ -47,8 +47,7 @@ internal class DisabledSolutionsQueryParser : DataFileParser{
 
   protected override bool ParseStartElement(XmlTextReader reader, XmlTextWriter writer) {
     
-    bool parseOk = true;
-    return parseOk;
+    return true;
   }
 
 

@@ -31,8 +31,7 @@ namespace IXVEVO.ProactiveServices.Solutions.Cache
 		/// <returns>destination stream</returns>
 		public string GetParsedContent(string	content)
 		{
-			string parsedContent = base.GetParsedContent(content);
-			return parsedContent;
+			return base.GetParsedContent(content);
 		}
 
 		/// <summary>
