@@ -629,7 +629,7 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
             // The size probe passes no buffer, so 234 (ERROR_MORE_DATA) counts as success here
             // like 0. In both cases type and size now hold the value's type and its byte length,
             // and any other code ends in an exception.
-            if ((234 == ret) || (0 == ret))
+            if ((Win32ResultCode.MoreData == ret) || (0 == ret))
             {
                 if (type == RegistryValueType.String)
                 {
@@ -702,7 +702,7 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
                 // RegEnumKey returns 259 (ERROR_NO_MORE_ITEMS) once the index passes the last
                 // subkey, which ends the loop. Any other nonzero code ends the enumeration with
                 // an exception.
-                for (index = 0; 259 != retValue; index++)
+                for (index = 0; Win32ResultCode.NoMoreEntries != retValue; index++)
                 {
                     retValue = RegistryApi.RegEnumKey(keyHandle, index, subkeyName, subkeyName.Capacity);
 
@@ -711,7 +711,7 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
                         subkeys.Add(subkeyName.ToString());
                         subkeyName.Length = 0;
                     }
-                    else if (259 != retValue)
+                    else if (Win32ResultCode.NoMoreEntries != retValue)
                     {
                         throw new ActionExecutionFailedException();
                     }
@@ -759,7 +759,7 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
             {
                 // The loop ends normally on 259 (ERROR_NO_MORE_ITEMS). Any other error code ends
                 // the enumeration with an exception.
-                for (index = 0; 259 != retValue; index++)
+                for (index = 0; Win32ResultCode.NoMoreEntries != retValue; index++)
                 {
                     // A new buffer is made and valueNameLen is reset on every pass because
                     // RegEnumValue overwrites the length with the number of characters it wrote.
@@ -772,13 +772,13 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
                     // Both the data and the data length are passed as null, so a name can come
                     // back with 234 (ERROR_MORE_DATA). That still counts as a hit, and retValue is
                     // reset to 0 so the loop keeps going.
-                    if ((0 == retValue) || (234 == retValue))
+                    if ((0 == retValue) || (Win32ResultCode.MoreData == retValue))
                     {
                         //// ERROR_MORE_DATA(234)
                         valueNames.Add(valueName.ToString());
                         retValue = 0;
                     }
-                    else if (259 != retValue)
+                    else if (Win32ResultCode.NoMoreEntries != retValue)
                     {
                         throw new ActionExecutionFailedException();
                     }

@@ -207,7 +207,7 @@ namespace IXVEVO.ProactiveServices.DataAdaptors {
                 // Status 5 is the Win32 "access denied" code. It is mapped to SecurityException so
                 // callers can tell it apart from a missing key. For any other failure the returned
                 // handle is whatever the call left, and the status is not reported.
-                if (status == 5) {
+                if (status == Win32ResultCode.AccessDenied) {
                     throw new System.Security.SecurityException();
                 }
             } catch (DllNotFoundException exception) {
@@ -361,7 +361,7 @@ namespace IXVEVO.ProactiveServices.DataAdaptors {
 
             // More data was read than will fit into the buffer.
             // Proceed to retrieve each correct value type.
-            if (status == 234 || status == 0) {
+            if (status == Win32ResultCode.MoreData || status == 0) {
                 if (type == RegistryValueType.String) {
                     status = GetStringValue(keyHandle, valueName, out value, out valueType, size);
                 } else if (type == RegistryValueType.ExpandString) {
@@ -378,7 +378,7 @@ namespace IXVEVO.ProactiveServices.DataAdaptors {
                     // and their type name is chosen inside the callee.
                     status = GetBinaryValue(keyHandle, valueName, out value, out valueType, type, size);
                 }
-            } else if (status == 5) {
+            } else if (status == Win32ResultCode.AccessDenied) {
                 throw new System.Security.SecurityException();
             }
 
@@ -469,7 +469,7 @@ namespace IXVEVO.ProactiveServices.DataAdaptors {
                     
                     // Because null data pointers are passed, 234 can come from the data part alone
                     // while the name buffer is still filled. That case counts as a success.
-                    if (status == 0 || status == 234) {
+                    if (status == 0 || status == Win32ResultCode.MoreData) {
                         list.Add(buffer.ToString());
                         // Reset the status so that a 234 on this index cannot be mistaken for the
                         // end of the list.
