@@ -21,8 +21,6 @@ namespace IXVEVO.ProactiveServices.Engine
         #region Constructors
 
         /// <summary>
-        ///<P MC="Implements FI.WP092.017.001" />
-        ///<P MC="Added FI.WP092.017.024" />
         /// Constructor
         /// </summary>
         /// <param name="format"></param>

@@ -9,7 +9,6 @@ namespace IXVEVO.ProactiveServices.Engine
     /// Using the win32 API to access the TCP/IP port
     /// This class provides APIs related to the print spool
     /// </summary>
-    /// <P MC="Modified FI.WP092.027" />
     internal static class PrinterApi
     {
         /// <summary>
@@ -29,7 +28,6 @@ namespace IXVEVO.ProactiveServices.Engine
         /// <param name="hPrinter">A Unicode string that contains the name of a print spooler server, print spooler object, or printer object.</param>
         /// <param name="pDefault">Specifies default printer settings using a PRINTER_DEFAULTS structure.</param>
         /// <returns>If the function succeeds, the return value is TRUE. If the function fails, the return value is FALSE.</returns>
-        /// <P MC="Modified FI.WP092.027" />
         [DllImport("winspool.drv", EntryPoint = "OpenPrinter", CharSet = CharSet.Unicode)]
         private static extern bool OpenPrinter(string printer, out IntPtr hPrinter, IntPtr pDefault);
 
@@ -45,7 +43,6 @@ namespace IXVEVO.ProactiveServices.Engine
         /// <param name="pcbOutputNeeded">Bytes of data required to accommodate the full information set for the pszDataName string.</param>
         /// <param name="pwdStatus">Value indicated whether the call was completed successfully.</param>
         /// <returns>If the function succeed, the return value is TRUE. If the function fails, the return value is FALSE.</returns>
-        /// <P MC="Modified FI.WP092.027" />
         [DllImport("winspool.drv", EntryPoint = "XcvData", CharSet = CharSet.Unicode)]
         private static extern bool XcvData(IntPtr hPrinter, string dataName, IntPtr inputData, int cbInputData, StringBuilder outputData, int cbOutputData, ref int cbOutputDataNeeded, ref int status);
 
@@ -62,7 +59,6 @@ namespace IXVEVO.ProactiveServices.Engine
         /// </summary>
         /// <param name="portName">The name of the printer port.</param>
         /// <returns>The IP address of the printer port if the port is a TCP/IP port; otherwise, an empty string.</returns>
-        /// <P MC="Modified FI.WP092.027" />
         internal static string GetIPByPortName(string portName)
         {
             // The spooler opens a port monitor object through a name of the form ",XcvPort

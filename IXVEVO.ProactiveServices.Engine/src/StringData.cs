@@ -34,7 +34,6 @@ namespace IXVEVO.ProactiveServices.Engine
         }
 
         /// <summary>
-        /// <P MC="Implements FI.WP092.017.001" />
         /// This is the main constructor, which take string for now. Later, more types 
         /// will be supported. But user of this class will not notice difference because
         /// the implementation is hidden.
