@@ -399,12 +399,8 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Installation
       {
         string originalDriver = GetInfoRequired(driverName, HPDIIMaintenanceComponentsToInstall.Drivers);
         OsIdDriver osDriver = SelectAnyDriverIdFromConfigFile(originalDriver);
-        if (osDriver == null)
-        {
-          continue;
-        }
 
-        // Defaults to the 32-bit view until the machine architecture is checked below.
+        // Falls back to the 32-bit view when the configuration has no matching driver entry.
         RegistryView architecture = RegistryView.Registry32;
 
         if (osDriver != null)
