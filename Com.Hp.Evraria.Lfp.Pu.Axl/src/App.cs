@@ -648,12 +648,12 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl
 
             if (Enum.TryParse<SecurityProtocolType>("Tls", out protocol))
             {
-                ServicePointManager.SecurityProtocol |= protocol;
+                ServicePointManager.SecurityProtocol &= ~protocol;
             }
 
             if (Enum.TryParse<SecurityProtocolType>("Ssl3", out protocol))
             {
-                ServicePointManager.SecurityProtocol |= protocol;
+                ServicePointManager.SecurityProtocol &= ~protocol;
             }
 
             Log.Debug("App:OnStartup() ---> Enabled Protocols: " + ServicePointManager.SecurityProtocol);
