@@ -5,6 +5,7 @@ using Com.Hp.Evraria.Lfp.Pu.Nfib.Configurator;
 using Com.Hp.Evraria.Lfp.Pu.Nfib.Interfaces;
 using Com.Hp.Evraria.Lfp.Pu.Nfib.PrinterUtilityUUID;
 using Com.Hp.Evraria.Lfp.Pu.Nfib.Scheduler;
+using Com.Hp.Evraria.Lfp.Pu.Nfib.Sender;
 using Xunit;
 
 namespace Com.Hp.Evraria.Lfp.Pu.Nfib.Tests
@@ -60,6 +61,19 @@ namespace Com.Hp.Evraria.Lfp.Pu.Nfib.Tests
 
             Assert.Equal(new[] { "Main", "Error" }, lapses.Keys);
             Assert.Equal("10080", lapses["Main"]);
+        }
+
+        [Fact]
+        public void SenderHeadersAreNotDoubledWhenTheSettingsAreSavedAgain()
+        {
+            // The second instance reads the file and writes it back; the third reads that.
+            Load<NFiboSenderConfigurator>();
+            Load<NFiboSenderConfigurator>().SerializeXml();
+
+            var headers = Load<NFiboSenderConfigurator>().GetConfigCollection("Headers", "header");
+
+            Assert.Equal(5, headers.Count);
+            Assert.Equal("no-cache", headers["Cache-Control"]);
         }
 
         [Fact]

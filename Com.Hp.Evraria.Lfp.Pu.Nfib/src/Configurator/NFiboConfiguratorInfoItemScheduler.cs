@@ -89,7 +89,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Nfib.Configurator
             new FiboAttributeConfig("2", "https://post.example/post-embed/ewspost")
         );
 
-        private sealed class DefaultedCollection : System.Collections.ObjectModel.Collection<FiboAttributeConfig>
+        internal sealed class DefaultedCollection : System.Collections.ObjectModel.Collection<FiboAttributeConfig>
         {
             private bool holdsDefaults = true;
 

@@ -113,15 +113,14 @@ namespace Com.Hp.Evraria.Lfp.Pu.Nfib.Configurator
         private string contentType = "application/x-www-form-urlencoded";
 
         /// <summary>
-        /// Sent as extra request headers; entries read from the file are added to these defaults.
+        /// Sent as extra request headers; entries read from the file replace these defaults.
         /// </summary>
-        private System.Collections.ObjectModel.Collection<FiboAttributeConfig> headers = new System.Collections.ObjectModel.Collection<FiboAttributeConfig>() 
-        {
+        private System.Collections.ObjectModel.Collection<FiboAttributeConfig> headers = new NFiboConfiguratorInfoItemScheduler.DefaultedCollection(
             new FiboAttributeConfig("Cache-Control", "no-cache"),
             new FiboAttributeConfig("Accept-Language", "en-us"),
             new FiboAttributeConfig("Accept-Encoding", "gzip,deflate"),
             new FiboAttributeConfig("Accept-Charset", "ISO-8859-1,utf-8;q=0.66,*;q=0.66"),
             new FiboAttributeConfig("OS_type", "windows")
-        };
+        );
     }
 }
