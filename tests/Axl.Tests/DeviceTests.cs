@@ -38,6 +38,14 @@ namespace Axl.Tests
             }
         }
 
+        private class NoQueuesDiscovery : TrinityDiscovery
+        {
+            public override ICollection<DevicePrinter> RunQueuesDiscovery(ICollection<PrinterSKUConf> printerSKUList, ICollection<string> printerClassDriverList)
+            {
+                return null;
+            }
+        }
+
         private readonly string folder = Path.Combine(Path.GetTempPath(), "axl-device-" + Guid.NewGuid().ToString("N"));
         private readonly int port = FreePort();
         private readonly PrinterServer printer;
@@ -137,6 +145,22 @@ namespace Axl.Tests
                     manager.DeleteDriverlessPrinter(first);
                     manager.DeleteDriverlessPrinter(other);
                 }
+            }
+        }
+
+        [Fact]
+        public void DiscoveryGivingNoListKeepsThePrintersHeld()
+        {
+            PrinterManager manager = new PrinterManager(new NoQueuesDiscovery(), new string[0]);
+            DevicePrinter device = this.AddPrinter(manager);
+            try
+            {
+                manager.DoUpdate(DeviceUpdateMode.DiscoverAndUpdate);
+                Assert.Single(manager.Devices, p => p == device);
+            }
+            finally
+            {
+                manager.DeleteDriverlessPrinter(device);
             }
         }
 

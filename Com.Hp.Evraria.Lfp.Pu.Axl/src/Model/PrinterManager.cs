@@ -689,11 +689,12 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
                     printerListUpdater.AddList(this.printers, this.printersDriverLess);
                 }
             }
-            else
+            else if (tmpPrinterList != null)
             {
                 // Later passes merge the fresh discovery into the existing list and re-add the
                 // driverless printers, then copy connection details from each matching freshly
-                // discovered printer onto the one already held.
+                // discovered printer onto the one already held. A pass whose discovery gave no
+                // list keeps the list already held as it is.
                 if (tmpPrinterList != null)
                 {
                     printerListUpdater.Update(this.printers, tmpPrinterList);
