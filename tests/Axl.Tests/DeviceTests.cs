@@ -213,6 +213,22 @@ namespace Axl.Tests
         }
 
         [Fact]
+        public void SdkPrinterCreatedWithoutAnAddressIsReadOnceItGetsOne()
+        {
+            PrinterSKUConf t730 = FuturamaConfiguration.ModelsSupported.First(s => s.SKUPrinterName == "HP DesignJet T730");
+            PrinterSKUConf sdk = new PrinterSKUConf(t730.SKUDriverName, t730.SKUPrinterName, t730.ModelName, CommunicationMode.SDK2, t730.UIConf, false, false, false, false, false, true, false, t730.SkuSupportTag, DriverType.V3);
+            DeviceInfo none = new DeviceInfo(new System.Collections.ObjectModel.Collection<Address>()) { Model = t730.SKUPrinterName, DisplayName = "T730" };
+            DeviceInfo info = new DeviceInfo(new System.Collections.ObjectModel.Collection<Address> { AddressParser.CreateNewAddress(this.Address) }) { Model = t730.SKUPrinterName, DisplayName = "T730" };
+            var device = new DevicePrinterHostSdk(none, sdk, null);
+            Assert.False(device.Refresh(RefreshMode.RefreshStatus));
+
+            device.UpdateConnectionInfo(new DevicePrinterHostSdk(info, sdk, null));
+            device.Refresh(RefreshMode.RefreshStatus);
+            Assert.True(device.Refresh(RefreshMode.RefreshStatus));
+            Assert.Equal(ConnectionStatus.Ready, device.CurrentConnectionStatus);
+        }
+
+        [Fact]
         public void SdkStatusReadyIsReady()
         {
             Assert.Equal(ConnectionStatus.Ready, SDK2PrinterStatusXmlParser.GetStatusFromXmlAndParse("<PrinterStatus><Overview><MostRelevantStatus>Ready</MostRelevantStatus></Overview></PrinterStatus>"));

@@ -110,7 +110,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
             // Alert settings are looked up with an empty driver name and no SKU configuration.
             this.AlertManagerInfo.Settings = ConfigurationManager.Instance.ConfigurationSettings.AlertSettingsConfig.GetDeviceAlertSetting(this.DriverName, null);
             // NetworkConnection has not been set by this constructor. RetrieveSdkContext returns
-            // null for an empty address, so queries fail until the connection info is updated.
+            // null for an empty address, so the context is created by a later Refresh once the
+            // address is known.
             this.sdkContext = RetrieveSdkContext(this.NetworkConnection, this.PrinterConfiguration.SKUPrinterName);
         }
 
@@ -167,7 +168,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
 
             HPDesignjetUtilityLogger.Logger.Debug("<****_***> DevicePrinterHostSdk: " + printerSKU.ModelName + ". RetrieveSdkContext(" + this.NetworkConnection + ", " + this.PrinterConfiguration.SKUPrinterName + ")");
             // This is done last so the address and model set above are used. With a null device
-            // the address may be empty and the context null.
+            // the address may be empty and the context null until a later Refresh creates it.
             this.sdkContext = RetrieveSdkContext(this.NetworkConnection, this.PrinterConfiguration.SKUPrinterName);
         }
 
@@ -691,12 +692,14 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
 
             // A context whose device is null counts the same as a missing one. No SDK query is
             // made and Refresh returns false. currentConnectionStatus is set to NotReady, so the
-            // switch below reports the printer as not available.
+            // switch below reports the printer as not available. The context is created here from
+            // the current address, so the next Refresh can query the printer.
             if (this.sdkContext == null || (this.sdkContext != null && this.sdkContext.IsDeviceNull()))
             {
                 status_error = true;
                 currentConnectionStatus = ConnectionStatus.NotReady;
                 HPDesignjetUtilityLogger.Logger.Error("<****> Creating Context in Refresh for " + this.DriverName);
+                this.sdkContext = RetrieveSdkContext(this.NetworkConnection, this.PrinterConfiguration.SKUPrinterName);
             }
             else if ((mode & RefreshMode.RefreshStatus) != 0)
             {
@@ -1081,7 +1084,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
                 this.HostName = deviceDiscoveryNetInfo.HostName;
 
                 // The context is re-resolved only if this instance already had one. An instance
-                // created without a context keeps none after an address change.
+                // without a context gets one at its next Refresh.
                 if (this.sdkContext != null)
                 {
                     HPDesignjetUtilityLogger.Logger.Debug("<****_***> UpdateConnectionInfo: " + sourceHostSdk.Model + " (" + sourceHostSdk.SerialNumber + "). RetrieveSdkContext(" + this.NetworkConnection + ", " + this.PrinterConfiguration.SKUPrinterName + ")");
