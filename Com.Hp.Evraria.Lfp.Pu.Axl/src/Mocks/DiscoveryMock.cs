@@ -36,6 +36,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Mocks
          /// </summary>
         public DiscoveryMock()
         {
+            this.Printers = new Collection<Model.DevicePrinter>();
         }
 
         /// <summary>
@@ -46,8 +47,9 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Mocks
         /// <returns>ICollection of DevicePrinter</returns>
         public override ICollection<Model.DevicePrinter> RunQueuesDiscovery(ICollection<Model.PrinterSKUConf> printerSKUList, ICollection<string> printerClassDriverList)
         {
-            // The collection is created lazily on the first discovery call. Later calls return the
-            // same instance, so printers added in between show up in the next result.
+            // The collection is created by the constructor, so printers can be added before the
+            // first discovery call. Every call returns the same instance, so printers added in
+            // between show up in the next result.
             if (this.Printers == null)
             {
                 this.Printers = new Collection<Model.DevicePrinter>();
