@@ -1,6 +1,7 @@
 using RalriNex.Data;
 using RalriNex.Services;
 using RalriNex.Utils;
+using RalriNex.Utils.Events;
 
 namespace RalriNex
 {
@@ -15,8 +16,18 @@ namespace RalriNex
     {
         public static void SendUpgrade(this IPrinterInterface printerInterface, int refreshTime = 5)
         {
+            // The handler removes itself once the upload ends, so a later upload is not reported here.
+            StatusEventHandler handler = null;
+            handler = (o, e) =>
+            {
+                if (e.Status == HttpSenderStatus.End || e.Status == HttpSenderStatus.Error || e.Status == HttpSenderStatus.Stopped)
+                {
+                    UpgradeService.StatusChange -= handler;
+                }
+                printerInterface.OnStatusChange(e.Percentage, e.Status, e.ErrorMessage);
+            };
+            UpgradeService.StatusChange += handler;
             UpgradeService.Send(printerInterface.Ip, printerInterface.FirmwareFilePath, refreshTime);
-            UpgradeService.StatusChange += (o, e) => { printerInterface.OnStatusChange(e.Percentage, e.Status, e.ErrorMessage); };
         }
 
         public static PackageManagerStatus GetPackageManagerStatus(this IPrinterInterface printerInterface)

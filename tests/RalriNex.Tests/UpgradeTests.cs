@@ -84,5 +84,42 @@ namespace RalriNex.Tests
                 Assert.Equal("Idle", pms.Items.OfType<PackageManagerStatusCurrentUpgradeStatus>().Single().Status);
             }
         }
+
+        [Fact]
+        public void ASecondUpgradeIsNotReportedToTheFirstCaller()
+        {
+            int port = FreePort();
+            string file = Path.GetTempFileName();
+            File.WriteAllBytes(file, new byte[1000]);
+
+            using (var listener = new HttpListener())
+            {
+                listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+                listener.Start();
+                var server = new Thread(() =>
+                {
+                    for (int n = 0; n < 2; n++)
+                    {
+                        var ctx = listener.GetContext();
+                        ctx.Request.InputStream.CopyTo(Stream.Null);
+                        byte[] body = Encoding.UTF8.GetBytes("<Location>/LFPWebServices/PI/PM/PackageManagerStatus.xml</Location>");
+                        ctx.Response.OutputStream.Write(body, 0, body.Length);
+                        ctx.Response.Close();
+                    }
+                }) { IsBackground = true };
+                server.Start();
+
+                var first = new Printer { Ip = "127.0.0.1:" + port, FirmwareFilePath = file };
+                first.SendUpgrade(1);
+                Assert.True(first.Done.Wait(TimeSpan.FromSeconds(30)));
+                first.Last = HttpSenderStatus.ReadyForSend;
+
+                var second = new Printer { Ip = first.Ip, FirmwareFilePath = file };
+                second.SendUpgrade(1);
+                Assert.True(second.Done.Wait(TimeSpan.FromSeconds(30)));
+                Assert.Equal(HttpSenderStatus.End, second.Last);
+                Assert.Equal(HttpSenderStatus.ReadyForSend, first.Last);
+            }
+        }
     }
 }
