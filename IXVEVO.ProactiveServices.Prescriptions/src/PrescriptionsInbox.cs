@@ -239,20 +239,26 @@ namespace IXVEVO.ProactiveServices.Prescriptions
 			InboxFileContent inboxFile = new InboxFileContent();
 
 			m_inboxMutex.WaitOne();
-			if (Directory.Exists(m_inboxFilePath))
+			try
 			{
-				InboxQueryByTSParser parser = null;
-				// Results are joined in the order GetFiles returns, which is not guaranteed to be
-				// sorted.
-				string[] files = Directory.GetFiles(m_inboxFilePath);
-				foreach (string file in files)
+				if (Directory.Exists(m_inboxFilePath))
 				{
-					inboxFile.PathToFile = file;
-					parser = new InboxQueryByTSParser(startFoundTS, endFoundTS, file);
-					prescriptions.AddRange(parser.GetPrescriptions(inboxFile.Content));
+					InboxQueryByTSParser parser = null;
+					// Results are joined in the order GetFiles returns, which is not guaranteed to be
+					// sorted.
+					string[] files = Directory.GetFiles(m_inboxFilePath);
+					foreach (string file in files)
+					{
+						inboxFile.PathToFile = file;
+						parser = new InboxQueryByTSParser(startFoundTS, endFoundTS, file);
+						prescriptions.AddRange(parser.GetPrescriptions(inboxFile.Content));
+					}
 				}
 			}
-			m_inboxMutex.ReleaseMutex();
+			finally
+			{
+				m_inboxMutex.ReleaseMutex();
+			}
 			return prescriptions;
 		}
 
@@ -275,20 +281,26 @@ namespace IXVEVO.ProactiveServices.Prescriptions
 			InboxFileContent inboxFile = new InboxFileContent();
 
 			m_inboxMutex.WaitOne();
-			if (Directory.Exists(m_inboxFilePath))
+			try
 			{
-				InboxQuerySIDsParser parser = null;
-				string[] files = Directory.GetFiles(m_inboxFilePath);
-				foreach (string file in files)
+				if (Directory.Exists(m_inboxFilePath))
 				{
-					inboxFile.PathToFile = file;
-					parser = new InboxQuerySIDsParser(file);
-					// GetIDs appends into the shared collection, so ids from every file end up in
-					// one list.
-					parser.GetIDs(inboxFile.Content, solutionsIds);
+					InboxQuerySIDsParser parser = null;
+					string[] files = Directory.GetFiles(m_inboxFilePath);
+					foreach (string file in files)
+					{
+						inboxFile.PathToFile = file;
+						parser = new InboxQuerySIDsParser(file);
+						// GetIDs appends into the shared collection, so ids from every file end up in
+						// one list.
+						parser.GetIDs(inboxFile.Content, solutionsIds);
+					}
 				}
 			}
-			m_inboxMutex.ReleaseMutex();
+			finally
+			{
+				m_inboxMutex.ReleaseMutex();
+			}
 			return solutionsIds;
 		}
 
@@ -377,22 +389,28 @@ namespace IXVEVO.ProactiveServices.Prescriptions
 			input.variables = variables;
 
 			m_inboxMutex.WaitOne();
-			// The file is chosen by application and device model. Reading it, parsing it and
-			// writing it back all happen under the lock, so concurrent adds from other processes
-			// cannot interleave.
-			InboxFileContent inboxFile = new InboxFileContent(m_applicationName, deviceModelPath);
-			InboxAddingParser parser = new InboxAddingParser(input, inboxFile.PathToFile);
-			string parsedContent = parser.GetParsedContent(inboxFile.Content);
-			// When NeedSave is false nothing is written, and the directory is not created.
-			if (parser.NeedSave)
+			try
 			{
-				if (!Directory.Exists(m_inboxFilePath))
+				// The file is chosen by application and device model. Reading it, parsing it and
+				// writing it back all happen under the lock, so concurrent adds from other processes
+				// cannot interleave.
+				InboxFileContent inboxFile = new InboxFileContent(m_applicationName, deviceModelPath);
+				InboxAddingParser parser = new InboxAddingParser(input, inboxFile.PathToFile);
+				string parsedContent = parser.GetParsedContent(inboxFile.Content);
+				// When NeedSave is false nothing is written, and the directory is not created.
+				if (parser.NeedSave)
 				{
-					Directory.CreateDirectory(m_inboxFilePath);
+					if (!Directory.Exists(m_inboxFilePath))
+					{
+						Directory.CreateDirectory(m_inboxFilePath);
+					}
+					inboxFile.Content = parsedContent;
 				}
-				inboxFile.Content = parsedContent;
 			}
-			m_inboxMutex.ReleaseMutex();
+			finally
+			{
+				m_inboxMutex.ReleaseMutex();
+			}
 		}
 
 		/// <summary>
@@ -421,26 +439,32 @@ namespace IXVEVO.ProactiveServices.Prescriptions
 			InboxFileContent inboxFile = new InboxFileContent();
 
 			m_inboxMutex.WaitOne();
-			if (Directory.Exists(m_inboxFilePath))
+			try
 			{
-				InboxRemovingParser parser = null;
-				string[] files = Directory.GetFiles(m_inboxFilePath);
-				bool isSolutionDeleted = false;
-				// The loop stops at the first file the parser changed, so at most one file is
-				// rewritten per call.
-				for (int i = 0; i < files.Length && !isSolutionDeleted; i++)
+				if (Directory.Exists(m_inboxFilePath))
 				{
-					inboxFile.PathToFile = files[i];
-					parser = new InboxRemovingParser(solutionId, deviceId, files[i]);
-					string parsedContent = parser.GetParsedContent(inboxFile.Content);
-					if (parser.NeedSave)
+					InboxRemovingParser parser = null;
+					string[] files = Directory.GetFiles(m_inboxFilePath);
+					bool isSolutionDeleted = false;
+					// The loop stops at the first file the parser changed, so at most one file is
+					// rewritten per call.
+					for (int i = 0; i < files.Length && !isSolutionDeleted; i++)
 					{
-						inboxFile.Content = parsedContent;
-						isSolutionDeleted = true;
+						inboxFile.PathToFile = files[i];
+						parser = new InboxRemovingParser(solutionId, deviceId, files[i]);
+						string parsedContent = parser.GetParsedContent(inboxFile.Content);
+						if (parser.NeedSave)
+						{
+							inboxFile.Content = parsedContent;
+							isSolutionDeleted = true;
+						}
 					}
 				}
 			}
-			m_inboxMutex.ReleaseMutex();
+			finally
+			{
+				m_inboxMutex.ReleaseMutex();
+			}
 		}
 
 		/// <summary>
@@ -460,22 +484,28 @@ namespace IXVEVO.ProactiveServices.Prescriptions
 			if (!m_isInitialized)
 			{
 				m_inboxMutex.WaitOne();
-				if (Directory.Exists(m_inboxFilePath))
+				try
 				{
-					Directory.Delete(m_inboxFilePath, true);
-				}
-				else if (File.Exists(m_inboxFilePath))
-				{
-					// A plain file sitting at the inbox path would make CreateDirectory fail, so
-					// it is removed first.
-					File.Delete(m_inboxFilePath);
-				}
+					if (Directory.Exists(m_inboxFilePath))
+					{
+						Directory.Delete(m_inboxFilePath, true);
+					}
+					else if (File.Exists(m_inboxFilePath))
+					{
+						// A plain file sitting at the inbox path would make CreateDirectory fail, so
+						// it is removed first.
+						File.Delete(m_inboxFilePath);
+					}
 
-				// Afterwards the inbox is an empty directory, and all earlier prescriptions are
-				// gone.
-				Directory.CreateDirectory(m_inboxFilePath);
-				m_isInitialized = true;
-				m_inboxMutex.ReleaseMutex();
+					// Afterwards the inbox is an empty directory, and all earlier prescriptions are
+					// gone.
+					Directory.CreateDirectory(m_inboxFilePath);
+					m_isInitialized = true;
+				}
+				finally
+				{
+					m_inboxMutex.ReleaseMutex();
+				}
 			}
 		}
 
@@ -491,14 +521,20 @@ namespace IXVEVO.ProactiveServices.Prescriptions
 			}
 
 			m_inboxMutex.WaitOne();
-			if (Directory.Exists(m_inboxFilePath))
+			try
 			{
-				Directory.Delete(m_inboxFilePath, true);
-			}
+				if (Directory.Exists(m_inboxFilePath))
+				{
+					Directory.Delete(m_inboxFilePath, true);
+				}
 
-			// Resetting the flag lets a later InitializeInbox rebuild the directory.
-			m_isInitialized = false;
-			m_inboxMutex.ReleaseMutex();
+				// Resetting the flag lets a later InitializeInbox rebuild the directory.
+				m_isInitialized = false;
+			}
+			finally
+			{
+				m_inboxMutex.ReleaseMutex();
+			}
 		}
 
 		// Private methods
@@ -519,35 +555,41 @@ namespace IXVEVO.ProactiveServices.Prescriptions
 			InboxFileContent inboxFile = null;
 
 			m_inboxMutex.WaitOne();
-			InboxQueryParser parser = null;
-			// A null model scans every file in the directory. Otherwise only that model's file is
-			// read, and a missing file yields an empty collection.
-			if (printerModel == null)
+			try
 			{
-				if (Directory.Exists(m_inboxFilePath))
+				InboxQueryParser parser = null;
+				// A null model scans every file in the directory. Otherwise only that model's file is
+				// read, and a missing file yields an empty collection.
+				if (printerModel == null)
 				{
-					string[] files = Directory.GetFiles(m_inboxFilePath);
-					inboxFile = new InboxFileContent();
-					foreach (string file in files)
+					if (Directory.Exists(m_inboxFilePath))
 					{
-						inboxFile.PathToFile = file;
-						parser = new InboxQueryParser(nodeName, nodeValue, file);
-						prescriptions.AddRange(parser.GetPrescriptions(inboxFile.Content));
+						string[] files = Directory.GetFiles(m_inboxFilePath);
+						inboxFile = new InboxFileContent();
+						foreach (string file in files)
+						{
+							inboxFile.PathToFile = file;
+							parser = new InboxQueryParser(nodeName, nodeValue, file);
+							prescriptions.AddRange(parser.GetPrescriptions(inboxFile.Content));
+						}
+					}
+				}
+				else
+				{
+					inboxFile = new InboxFileContent(m_applicationName, printerModel);
+					if (File.Exists(inboxFile.PathToFile))
+					{
+						parser = new InboxQueryParser(nodeName, nodeValue, inboxFile.PathToFile);
+						// This replaces the collection instead of appending to it, because only one
+						// file is read.
+						prescriptions = parser.GetPrescriptions(inboxFile.Content);
 					}
 				}
 			}
-			else
+			finally
 			{
-				inboxFile = new InboxFileContent(m_applicationName, printerModel);
-				if (File.Exists(inboxFile.PathToFile))
-				{
-					parser = new InboxQueryParser(nodeName, nodeValue, inboxFile.PathToFile);
-					// This replaces the collection instead of appending to it, because only one
-					// file is read.
-					prescriptions = parser.GetPrescriptions(inboxFile.Content);
-				}
+				m_inboxMutex.ReleaseMutex();
 			}
-			m_inboxMutex.ReleaseMutex();
 			return prescriptions;
 		}
 

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading.Tasks;
 using System.Xml;
 using IXVEVO.ProactiveServices.Ccl.DataFile;
 using IXVEVO.ProactiveServices.Prescriptions;
@@ -66,6 +67,23 @@ namespace ProactiveServices.Tests
             inbox.RemovePrescription("S1", null);
 
             Assert.Empty(inbox.PrescriptionsBySolutionId("S1"));
+        }
+
+        [Fact]
+        public void PrescriptionsInboxReleasesItsLockWhenAnAddFails()
+        {
+            AutomatedSupportManager manager = new AutomatedSupportManager();
+            string directory;
+            string application = TestSupport.NewApplication(manager, out directory);
+            PrescriptionsInbox inbox = manager.GetPrescriptionsInbox(application);
+            // A directory where the model's inbox file goes makes writing it fail.
+            Directory.CreateDirectory(Path.Combine(new DataFilePath().Append("soldeno." + application, true), "model_x"));
+
+            Assert.ThrowsAny<Exception>(() => inbox.AddPrescription("S1", new Device { Id = "SN-1", IdType = DeviceIdType.SerialNumber, DeviceModel = "Model X", FriendlyName = "Printer 1" }, null));
+
+            // The lock is taken from another thread, which waits forever if it was kept.
+            Assert.True(Task.Run(() => inbox.PrescribedSolutions()).Wait(TimeSpan.FromSeconds(5)));
+            inbox.FinalizeInbox();
         }
 
         [Fact]
