@@ -3,6 +3,7 @@ using System.Collections.Specialized;
 using System.IO;
 using System.Globalization;
 using System.Reflection;
+using System.Security.AccessControl;
 using System.Threading;
 
 using IXVEVO.ProactiveServices.Ccl.ApplicationsRegistry;
@@ -78,8 +79,13 @@ namespace IXVEVO.ProactiveServices.Prescriptions
 				// the existing one is opened, which is what lets processes share it.
 				m_inboxMutex = new Mutex(false, InboxMutexName);
 			}
-			catch (IOException) {}
-			catch (UnauthorizedAccessException) {}
+			catch (IOException) { throw; }
+			catch (UnauthorizedAccessException)
+			{
+				// Created by another user with fewer rights granted: open it with only the rights
+				// needed to wait on and release it.
+				m_inboxMutex = Mutex.OpenExisting(InboxMutexName, MutexRights.Synchronize | MutexRights.Modify);
+			}
 		}
 
 		~PrescriptionsInbox()
