@@ -452,9 +452,10 @@ namespace IXVEVO.ProactiveServices.Prescriptions
 					InboxRemovingParser parser = null;
 					string[] files = Directory.GetFiles(m_inboxFilePath);
 					bool isSolutionDeleted = false;
-					// The loop stops at the first file the parser changed, so at most one file is
-					// rewritten per call.
-					for (int i = 0; i < files.Length && !isSolutionDeleted; i++)
+					// A device is filed under one model, so with a device id the loop stops at the
+					// first file the parser changed; without one, every file holding the solution
+					// is rewritten.
+					for (int i = 0; i < files.Length && (string.IsNullOrEmpty(deviceId) || !isSolutionDeleted); i++)
 					{
 						inboxFile.PathToFile = files[i];
 						parser = new InboxRemovingParser(solutionId, deviceId, files[i]);
