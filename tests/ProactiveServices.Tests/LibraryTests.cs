@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using System.Xml;
 using IXVEVO.ProactiveServices.Ccl.DataFile;
@@ -7,6 +10,7 @@ using IXVEVO.ProactiveServices.Prescriptions;
 using IXVEVO.ProactiveServices.Rha;
 using IXVEVO.ProactiveServices.Session;
 using IXVEVO.ProactiveServices.Solutions;
+using IXVEVO.ProactiveServices.Solutions.Cache;
 using Xunit;
 
 namespace ProactiveServices.Tests
@@ -99,6 +103,22 @@ namespace ProactiveServices.Tests
             // The lock is taken from another thread, which waits forever if it was kept.
             Assert.True(Task.Run(() => inbox.PrescribedSolutions()).Wait(TimeSpan.FromSeconds(5)));
             inbox.FinalizeInbox();
+        }
+
+        [Fact]
+        public void CacheIndexQueryReadsEntriesWithAnEmptyField()
+        {
+            Type parserType = typeof(SolutionsManager).Assembly.GetType("IXVEVO.ProactiveServices.Solutions.Cache.CacheIndexQueryParser");
+            object parser = Activator.CreateInstance(parserType, true);
+            ConditionsCollection conditions = (ConditionsCollection)parserType.GetProperty("Conditions", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(parser);
+            conditions.Add(new Condition { Name = "App", Value = "A" });
+            string index = "<CI><CE><OS>W</OS><Loc /><PM>m</PM><App>A</App><SID>S1</SID><CID /></CE>" +
+                "<CE><OS>W</OS><Loc>en</Loc><PM>m</PM><App>B</App><SID>S2</SID><CID>C2</CID></CE>" +
+                "<CE><OS>W</OS><Loc>en</Loc><PM>m</PM><App>A</App><SID>S3</SID><CID>C3</CID></CE></CI>";
+
+            IEnumerable<SolutionInCache> found = (IEnumerable<SolutionInCache>)parserType.GetMethod("GetSolutions", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(parser, new object[] { index });
+
+            Assert.Equal(new[] { "S1", "S3" }, found.Select(solution => solution.SolutionId));
         }
 
         [Fact]

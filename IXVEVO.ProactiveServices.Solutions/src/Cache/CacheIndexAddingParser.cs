@@ -99,6 +99,13 @@ namespace IXVEVO.ProactiveServices.Solutions.Cache
 				// Any child start element, not only "OS", is treated as a value to read.
 				case CONDITIONELEMENT:		//Next Element should be the OS Name
                     m_state = PARSEOSVALUE;
+                    // A field with no text has the empty value; written as <X />, it has no end
+                    // tag, so it is compared here.
+                    m_value = string.Empty;
+                    if (reader.IsEmptyElement)
+                    {
+                        ParseEndElement(reader, writer);
+                    }
 
 					break;
 			}
@@ -142,6 +149,7 @@ namespace IXVEVO.ProactiveServices.Solutions.Cache
 			switch(m_state)
 			{
 				// CID is not compared, so an entry differing only in CID counts as a duplicate.
+				case PARSEOSVALUE:
 				case CHECKOSVALUE:    
                     if ((reader.Name == "OS"    && m_value != m_indexData.OS)    ||
                         (reader.Name == "Loc"   && m_value != m_indexData.Loc)   ||
@@ -196,7 +204,8 @@ namespace IXVEVO.ProactiveServices.Solutions.Cache
                     break;
 			}
 
-            if (isBaseParsingRequired == true)
+            // The base parser has already closed an element written as <X />.
+            if (isBaseParsingRequired == true && !reader.IsEmptyElement)
             {
                 base.ParseEndElement(reader, writer);
             }

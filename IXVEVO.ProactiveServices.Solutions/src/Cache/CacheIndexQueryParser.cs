@@ -82,6 +82,11 @@ namespace IXVEVO.ProactiveServices.Solutions.Cache
                 // Any element start inside CE is taken as a field, whatever its name.
                 case((int) ParseQueryState.PARSER_FSA2):
                     m_state = (int) ParseQueryState.PARSER_FSA3;
+                    // A field with no text has the empty value; written as <X />, it has no end
+                    // tag, so it is ended here.
+                    m_value = string.Empty;
+                    if (reader.IsEmptyElement)
+                        ParseEndElement(reader, writer);
                     break;
             }
             return true;
@@ -103,6 +108,7 @@ namespace IXVEVO.ProactiveServices.Solutions.Cache
         {
             switch (m_state)
             {
+                case((int)ParseQueryState.PARSER_FSA3):
                 case((int)ParseQueryState.PARSER_FSA4):
                     m_state = (int) ParseQueryState.PARSER_FSA2;
                     if (m_isQueriedItem)
