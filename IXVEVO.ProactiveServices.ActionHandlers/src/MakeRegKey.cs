@@ -73,9 +73,19 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
                     if (!string.IsNullOrEmpty(subKey))
                     {
                         // Each subkey is created beneath the previous one, so missing parents are
-                        // created along the way.
+                        // created along the way; each parent's handle is closed once its child is
+                        // open, and the last one after the loop.
+                        IntPtr parentKey = currentKey;
                         currentKey = RegistryApi.CreateKey(currentKey, subKey);
+                        if (parentKey != rootKey)
+                        {
+                            RegistryApi.Close(parentKey);
+                        }
                     }
+                }
+                if (currentKey != rootKey)
+                {
+                    RegistryApi.Close(currentKey);
                 }
                 return;
             }
