@@ -74,11 +74,17 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
                     string[] keyParts = relativeKey.Split(Path.DirectorySeparatorChar);
 
                     // Each CreateKey call starts from the handle of the previous level, so the
-                    // path is created one level at a time from the hive down.
+                    // path is created one level at a time from the hive down; each level's handle
+                    // is closed once the next one is open.
                     keyHandle = hiveHandle;
                     foreach (string keyPart in keyParts)
                     {
-                        if (!String.IsNullOrEmpty(keyPart)) keyHandle = RegistryApi.CreateKey(keyHandle, keyPart);
+                        if (!String.IsNullOrEmpty(keyPart))
+                        {
+                            IntPtr parentHandle = keyHandle;
+                            keyHandle = RegistryApi.CreateKey(keyHandle, keyPart);
+                            if (parentHandle != hiveHandle) RegistryApi.Close(parentHandle);
+                        }
                     }
                 }
 
@@ -116,6 +122,7 @@ namespace IXVEVO.ProactiveServices.ActionHandlers
                 // Every value in Data is passed, so a type that holds several strings can receive
                 // all of them.
                 RegistryApi.SetValue(keyHandle, name, type, data);
+                if (keyHandle != hiveHandle) RegistryApi.Close(keyHandle);
             }
             else
             {
