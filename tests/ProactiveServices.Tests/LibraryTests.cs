@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -119,6 +120,29 @@ namespace ProactiveServices.Tests
             IEnumerable<SolutionInCache> found = (IEnumerable<SolutionInCache>)parserType.GetMethod("GetSolutions", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(parser, new object[] { index });
 
             Assert.Equal(new[] { "S1", "S3" }, found.Select(solution => solution.SolutionId));
+        }
+
+        [Fact]
+        public void RequestTimeStampIsOnTheGregorianCalendarWhateverTheCulture()
+        {
+            Type requestType = typeof(SolutionsManager).Assembly.GetType("IXVEVO.ProactiveServices.Solutions.PES.RequestPublicKey");
+            object request = Activator.CreateInstance(requestType, true);
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            try
+            {
+                // The default calendar of this culture counts years from another era.
+                CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+                requestType.GetMethod("Render", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(request, null);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+            XmlDocument rendered = new XmlDocument();
+            rendered.LoadXml((string)requestType.GetProperty("RenderedRequest", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(request));
+
+            string stamp = rendered.SelectSingleNode("//TimeStamp").InnerText;
+            Assert.True(Math.Abs((DateTime.UtcNow - DateTime.ParseExact(stamp, "yyyyMMddHHmmss+0000", CultureInfo.InvariantCulture)).TotalMinutes) < 10, stamp);
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Globalization;
 using System.Text;
 using System.IO;
 using IXVEVO.ProactiveServices.Metrics;
@@ -419,7 +420,7 @@ namespace IXVEVO.ProactiveServices.Solutions.PES
             this.m_writer.WriteElementString(REQ_MessageType, REQ_request);
             this.m_writer.WriteElementString(REQ_MessageId, MessageIdDummyValue);
 
-            string sTimeStamp = DateTime.UtcNow.ToString(TimeFormatConstant);
+            string sTimeStamp = DateTime.UtcNow.ToString(TimeFormatConstant, CultureInfo.InvariantCulture);
             this.m_writer.WriteElementString(REQ_TimeStamp, sTimeStamp);
 
             this.m_writer.WriteStartElement(REQ_ServiceDescriptor);
