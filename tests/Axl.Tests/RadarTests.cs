@@ -340,6 +340,18 @@ namespace Axl.Tests
         }
 
         [Fact]
+        public void ScanWithNoPrintersListedRunsToTheEnd()
+        {
+            var scan = new ProactiveSupportScanRulesVM();
+            ManualResetEvent finished = RaisedTrue(scan, "IsFinished");
+
+            scan.InitializeObject(null, null);
+
+            Assert.True(finished.WaitOne(TimeSpan.FromSeconds(60)));
+            Assert.False(scan.IsFailed);
+        }
+
+        [Fact]
         public void ConfigurationSavedBeforeAnyLoadIsStored()
         {
             // A new data store, as at the program's start, that has read nothing yet.

@@ -159,9 +159,10 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
                                     this.devicesList[eventData.Device.Id].FillColor = FillStatusColor(eventData.Status);
                                 }
                             }
-                            else
+                            else if (this.devicesList.ContainsKey("Printing System"))
                             {
-                                // It's considered as an exception situation, but the process can continue.
+                                // An event with no device goes to the printing system's row, whose
+                                // unique id is "Printing System"; with no such row it is skipped.
                                 this.devicesList["Printing System"].Status = LocalizeStatusCompletedText(this.locator, eventData.Status);
                                 this.devicesList["Printing System"].FillColor = FillStatusColor(eventData.Status);
                             }
