@@ -339,6 +339,59 @@ namespace Axl.Tests
             Assert.Equal(BELNERELError.NotIdle, running.SecondCheck);
         }
 
+        /// <summary>Runs the action from an event of a check under way, then waits for that check's end.</summary>
+        private static void WhileAnotherCheckRuns(Action action)
+        {
+            CheckCallback running = new CheckCallback();
+            // The first event comes before the check starts, the second from the check under way.
+            running.OnFirstEvent = () =>
+            {
+                running.OnFirstEvent = () =>
+                {
+                    action();
+                    return BELNERELError.Success;
+                };
+                return BELNERELError.Success;
+            };
+            Assert.Equal(BELNERELError.Success, new BELNERELManager().CheckNow(running));
+            Assert.True(running.Completed.WaitOne(TimeSpan.FromSeconds(60)));
+        }
+
+        [Fact]
+        public void ScanOpenedWhileAnotherCheckRunsIsNotFailedAndItsRetryRunsToTheEnd()
+        {
+            var scan = new ProactiveSupportScanRulesVM();
+            ManualResetEvent finished = RaisedTrue(scan, "IsFinished");
+            bool failedAtOnce = true;
+
+            WhileAnotherCheckRuns(() =>
+            {
+                scan.InitializeObject(null, null);
+                failedAtOnce = scan.IsFailed;
+            });
+
+            Assert.False(failedAtOnce);
+            Assert.True(finished.WaitOne(TimeSpan.FromSeconds(60)));
+            Assert.False(scan.IsFailed);
+        }
+
+        [Fact]
+        public void UpdateOpenedWhileACheckRunsIsNotFinishedAndItsRetryRunsToTheEnd()
+        {
+            var update = new ProactiveSupportDownloadRulesVM();
+            ManualResetEvent finished = RaisedTrue(update, "IsFinished");
+            bool finishedAtOnce = true;
+
+            WhileAnotherCheckRuns(() =>
+            {
+                update.InitializeObject(null);
+                finishedAtOnce = update.IsFinished;
+            });
+
+            Assert.False(finishedAtOnce);
+            Assert.True(finished.WaitOne(TimeSpan.FromSeconds(60)));
+        }
+
         [Fact]
         public void ScanWithNoPrintersListedRunsToTheEnd()
         {

@@ -510,9 +510,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
                 }
             }
 
-            // NotIdle is not None, so the busy case also ends up here and is shown as failed and
-            // finished, even while the worker goes on retrying in the background.
-            if (result != BELNERELError.Success)
+            // The busy case is left to the worker, which reports the outcome of its retry.
+            if (result != BELNERELError.Success && result != BELNERELError.NotIdle)
             {
                 this.Failed = true;
                 this.IsFinished = true;
@@ -556,6 +555,15 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
                 // This runs on the worker thread, so any callbacks from the new update can be
                 // raised from outside the UI thread.
                 result = this.radarManager.UpdateNow(this);
+            }
+
+            // A retry that started the update is reported through OnUpdateEvent; one that did
+            // not ends the form as failed.
+            if (result != BELNERELError.Success)
+            {
+                this.Failed = true;
+                this.IsFinished = true;
+                this.AdvancedWindowSeverity = WindowSeverity.Error;
             }
         }
 

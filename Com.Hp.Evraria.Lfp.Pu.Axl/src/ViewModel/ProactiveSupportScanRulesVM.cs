@@ -313,7 +313,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
 
             HPDesignjetUtilityLogger.Logger.Info("BELNERELManager - ProactiveSupportScanRulesVM.Start ----> Radar manager launch CheckNow.");
             // NotIdle means another check is running. It is cancelled and retried on a worker
-            // thread, while this call goes on to mark the scan as failed.
+            // thread, which reports the outcome of its retry.
             BELNERELError result = this.radarManager.CheckNow(this);
 
             using (BackgroundWorker worker = new BackgroundWorker())
@@ -327,9 +327,8 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
                 }
             }
 
-            // Any result other than None, including NotIdle, marks every row as completed and the
-            // scan as failed, even while the retry may go on to start a new check.
-            if (result != BELNERELError.Success)
+            // Any other failure marks every row as completed and the scan as failed.
+            if (result != BELNERELError.Success && result != BELNERELError.NotIdle)
             {
                 this.FinalizeWithError();
             }
@@ -356,6 +355,14 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
                 count += 500;
                 System.Threading.Thread.Sleep(500);
                 result = this.radarManager.CheckNow(this);
+            }
+
+            // A retry that started the check is reported through OnCheckEvent; one that did not
+            // ends the scan as failed.
+            if (result != BELNERELError.Success)
+            {
+                this.FinalizeWithError();
+                this.OnPropertyChanged("IsFinished");
             }
         }
 
