@@ -163,6 +163,19 @@ namespace Axl.Tests
         }
 
         [Fact]
+        public void ProfileManagementShowsAPaperListReadThatThrowsAsFailed()
+        {
+            // With no printer chosen, reading its paper list throws in the background work.
+            using (var profiles = new ColorCenterProfileManagementVM(new MainWindowVM((IPrinterManager)null), HPCCViewType.ProfileManagement))
+            {
+                profiles.InitializeObject((IViewController)new YesController().GetTransparentProxy(), null);
+
+                Assert.True(SpinWait.SpinUntil(() => profiles.IsFailed, TimeSpan.FromSeconds(10)));
+                Assert.False(profiles.IsProcessing);
+            }
+        }
+
+        [Fact]
         public void ChangedPaperPropertyIsReadBack()
         {
             using (var printer = new Printer(true))

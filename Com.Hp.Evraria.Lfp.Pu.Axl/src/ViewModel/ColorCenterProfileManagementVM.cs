@@ -905,6 +905,13 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.ViewModel
           // groups.
           this.PapersByCategory = this.LoadPapersByCategory();       
         }
+        else if (e.Error != null)
+        {
+          // A printer service call that threw is shown as failed, as a failed result is.
+          HPDesignjetUtilityLogger.Logger.Error("ColorCenter - ColorCenterProfileManagementVM.RunWorkerPapersCompleted ---->The papers process has failed (" + e.Error.Message + ").");
+          this.IsProcessing = false;
+          this.IsFailed = true;
+        }
       }
 
       /// <summary>
