@@ -1,9 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Threading;
 using Address = Com.Hp.Evraria.Lfp.HostIO.Address;
 using DeviceInfo = Com.Hp.Evraria.Lfp.HostIO.DeviceInfo;
 using Com.Hp.Evraria.Lfp.Pu.Axl.Config;
@@ -246,6 +251,50 @@ namespace Axl.Tests
             Assert.True(device.Refresh(RefreshMode.RefreshAlerts));
             Assert.Equal(ConnectionStatus.Ready, device.CurrentConnectionStatus);
             Assert.Equal("cartridgeLow", device.Alerts.Single().Id);
+        }
+
+        /// <summary>
+        /// Answers every call with its type's default; as a printer manager, its updates after the
+        /// first wait until the gate opens, as an update over a slow network would.
+        /// </summary>
+        private sealed class Defaults : RealProxy
+        {
+            public readonly ManualResetEvent Gate = new ManualResetEvent(false);
+            public int Updates;
+
+            public Defaults(Type type)
+                : base(type)
+            {
+            }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                if (call.MethodName == "DoUpdate" && Interlocked.Increment(ref this.Updates) > 1)
+                {
+                    this.Gate.WaitOne();
+                }
+
+                Type type = ((MethodInfo)call.MethodBase).ReturnType;
+                object answer = type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
+                return new ReturnMessage(answer, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void RefreshWhileAnUpdateRunsDoesNotWaitForIt()
+        {
+            var manager = new Defaults(typeof(IPrinterManager));
+            var main = new MainWindowVM((IPrinterManager)manager.GetTransparentProxy(), (IViewController)new Defaults(typeof(IViewController)).GetTransparentProxy());
+            main.DoRefresh();
+            Assert.True(SpinWait.SpinUntil(() => manager.Updates == 2, TimeSpan.FromSeconds(10)));
+
+            Stopwatch refresh = Stopwatch.StartNew();
+            main.DoRefresh();
+            refresh.Stop();
+            manager.Gate.Set();
+
+            Assert.True(refresh.Elapsed < TimeSpan.FromSeconds(1));
         }
 
         [Fact]

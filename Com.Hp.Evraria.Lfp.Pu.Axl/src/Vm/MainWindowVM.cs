@@ -1043,20 +1043,25 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Vm
         public void DoRefresh()
         {
             HPDesignjetUtilityLogger.Logger.Debug("MainWindowVM ---->DoRefresh(): we try to launch the manual refresh.");
-            int numberOfTries = 0;
-            bool launchUpdateFailed = false;
-            do
+            // While an update runs, the refresh waits for it on a worker thread, so the window is
+            // not blocked.
+            ThreadPool.QueueUserWorkItem(state =>
             {
-                launchUpdateFailed = DoBackgroundUpdate(DeviceUpdateMode.DiscoverAndUpdate);
-
-                if (launchUpdateFailed)
+                int numberOfTries = 0;
+                bool launchUpdateFailed = false;
+                do
                 {
-                    numberOfTries++;
-                    Thread.Sleep(2000);
-                    HPDesignjetUtilityLogger.Logger.Debug("MainWindowVM ---->DoRefresh(): Retries = " + numberOfTries + ".");
+                    launchUpdateFailed = DoBackgroundUpdate(DeviceUpdateMode.DiscoverAndUpdate);
+
+                    if (launchUpdateFailed)
+                    {
+                        numberOfTries++;
+                        Thread.Sleep(2000);
+                        HPDesignjetUtilityLogger.Logger.Debug("MainWindowVM ---->DoRefresh(): Retries = " + numberOfTries + ".");
+                    }
                 }
-            }
-            while (launchUpdateFailed && numberOfTries < 10);
+                while (launchUpdateFailed && numberOfTries < 10);
+            });
 
             // Necessary for update the Job Center. 
             this.controller.LaunchNewJobCenterPage();
