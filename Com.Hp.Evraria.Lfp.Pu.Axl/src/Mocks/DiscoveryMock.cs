@@ -50,11 +50,6 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Mocks
             // The collection is created by the constructor, so printers can be added before the
             // first discovery call. Every call returns the same instance, so printers added in
             // between show up in the next result.
-            if (this.Printers == null)
-            {
-                this.Printers = new Collection<Model.DevicePrinter>();
-            }
-
             return this.Printers;
         }
 

@@ -695,10 +695,7 @@ namespace Com.Hp.Evraria.Lfp.Pu.Axl.Model
                 // driverless printers, then copy connection details from each matching freshly
                 // discovered printer onto the one already held. A pass whose discovery gave no
                 // list keeps the list already held as it is.
-                if (tmpPrinterList != null)
-                {
-                    printerListUpdater.Update(this.printers, tmpPrinterList);
-                }
+                printerListUpdater.Update(this.printers, tmpPrinterList);
 
                 printerListUpdater.AddList(this.printers, this.printersDriverLess);
 
