@@ -60,7 +60,7 @@ namespace ProactiveServices.Tests
         }
 
         [Fact]
-        public void PrescriptionsInboxRemovesASolutionForEveryDeviceWhenNoneIsGiven()
+        public void PrescriptionsInboxRemovesASolutionForEveryDeviceAndModelWhenNoneIsGiven()
         {
             AutomatedSupportManager manager = new AutomatedSupportManager();
             string directory;
@@ -68,21 +68,7 @@ namespace ProactiveServices.Tests
             PrescriptionsInbox inbox = manager.GetPrescriptionsInbox(application);
             inbox.AddPrescription("S1", new Device { Id = "SN-1", IdType = DeviceIdType.SerialNumber, DeviceModel = "Model T", FriendlyName = "Printer 1" }, null);
             inbox.AddPrescription("S1", new Device { Id = "SN-2", IdType = DeviceIdType.SerialNumber, DeviceModel = "Model T", FriendlyName = "Printer 2" }, null);
-
-            inbox.RemovePrescription("S1", null);
-
-            Assert.Empty(inbox.PrescriptionsBySolutionId("S1"));
-        }
-
-        [Fact]
-        public void PrescriptionsInboxRemovesASolutionFromEveryModelWhenNoDeviceIsGiven()
-        {
-            AutomatedSupportManager manager = new AutomatedSupportManager();
-            string directory;
-            string application = TestSupport.NewApplication(manager, out directory);
-            PrescriptionsInbox inbox = manager.GetPrescriptionsInbox(application);
-            inbox.AddPrescription("S1", new Device { Id = "SN-1", IdType = DeviceIdType.SerialNumber, DeviceModel = "Model T", FriendlyName = "Printer 1" }, null);
-            inbox.AddPrescription("S1", new Device { Id = "SN-2", IdType = DeviceIdType.SerialNumber, DeviceModel = "Model U", FriendlyName = "Printer 2" }, null);
+            inbox.AddPrescription("S1", new Device { Id = "SN-3", IdType = DeviceIdType.SerialNumber, DeviceModel = "Model U", FriendlyName = "Printer 3" }, null);
 
             inbox.RemovePrescription("S1", null);
 
